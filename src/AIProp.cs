@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Data holder for a prop: id, state and timing values.
+/// </summary>
+public class AIProp : MonoBehaviour {
+
+	public float time;
+	public float elapsedTime;
+	public int propID;
+	public int state;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ColdPayUI : UIBase {
+
+	public UIButton closeBtn;
+	public UIButton confirmBtn;
+	public UISprite[] sp;
+
+	void Start () {
+		Refresh ( null );
+	}
+
+	void Update () {
+	}
+}

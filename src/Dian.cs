@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Empty component, kept as a marker on its object.
+/// </summary>
+public class Dian : MonoBehaviour
+{
+}

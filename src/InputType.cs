@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum InputType
+{
+    Acceleration = 0,
+    Touch = 1,
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class JiesuoZhangjie : PopBase {
+    public UILabel  zhangL;
+    public UILabel contentL;
+    private NewLevelUI ui;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+    public override void Refresh(object refreshData)
+    {
+        base.Refresh(refreshData);
+
+    }
+
+    public void UpdateContent()
+    {
+        if (ui == null)
+        {
+            ui = UIManager.GetInstance().getUI(PageType.level) as NewLevelUI;
+        }
+      int j = ui.Bindex - 1;
+        if (j == 0)
+        {
+            j = 1;
+        }
+        zhangL.text = "第" + ui.Bindex + "章:" + ui.levelName.text;
+        int id = j * GameFacadeManager.NonPreMapNum;
+
+        LevelConfig cfg = ConfigManager.Instance.mLevelConfig.GetCfg(id);
+        contentL.text = "完成上一章节全部关卡且获得"+ cfg.condition + "颗星解锁";
+        ui.tt.SetActive(false);
+    }
+
+    public void cancelDown(GameObject go)
+    {
+        Exit();
+    }
+
+    public void startDown(GameObject go)
+    {
+        Exit();
+    }
+   	
+}

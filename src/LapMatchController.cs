@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class LapMatchController : MatchControllderBase {
+    ConfigManager config = ConfigManager.getInstance();
+    
+
+
+    protected override bool checkMatchStatus() {
+        // The race is finished once rule_id reaches finishLapNum.
+        if (_player.rule_id >= _csv.finishLapNum) {
+            // The first frame past the finish records the time, and the result is decided one
+            // second later.
+            if (_winTimeStamp == 0) { _winTimeStamp = Time.time; }
+
+            if (Time.time - _winTimeStamp < 1) { return false; }
+
+
+
+            int _frame = rankF();
+            // Places 1 to 3 win, giving three, two or one star, which is stored for the current
+            // map. Any worse place loses.
+            if (_frame <=3) {
+                if (_frame == 1) {
+                    config.alterCharacteristic(config.mapInfoIndex, 3);
+                    _rankIndex = 3;
+                } else if (_frame == 2) {
+                    config.alterCharacteristic(config.mapInfoIndex, 2);
+                    _rankIndex = 2;
+                }else  if (_frame == 3) {
+                    config.alterCharacteristic(config.mapInfoIndex, 1);
+                    _rankIndex = 1;
+                }
+                isSucceed = true;
+
+            } else {
+                isSucceed = false;
+            }
+
+            return true;
+        }
+
+
+        return false;
+
+    }
+
+    int rankF(int index) {
+        if (index == 3) {
+            return 1;
+        }else if (index == 2) {
+            return 2;
+        }else if (index == 1) {
+            return 2;
+        }
+        return 0;
+    }
+
+    protected override bool onlyShow() {
+        return false;
+    }
+
+    /// <summary>
+    /// Counts one finished lap match in the session and total counters, saved under key 18.
+    /// </summary>
+    protected override void cjdo() {
+        _config.clearNum++;
+        _config.clearAllNum++;
+        _config.PlayerPrefsSetInt(2, 18, _config.clearAllNum);
+        _config.PlayerPrefsSetInt(1, 18, _config.clearNum);
+    }
+
+    protected override void matchChengjiu() {
+        cjdo();
+    }
+}

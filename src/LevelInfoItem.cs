@@ -1,0 +1,6 @@
+using UnityEngine;
+public class LevelInfoItem : MonoBehaviour
+{
+	public UILabel jinbiL;
+	public UILabel expL;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum MPTrackTriggerType
+{
+    Nil = 0,
+    Fly,
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class MonthRewardUI : PopBase
+{
+    public UIButton confirmBtn;
+    public UILabel jinbL;
+    public UILabel skillNameL;//技能
+    public UILabel skillNumL;
+    public UILabel diamondL;
+    public UISprite skillSp;
+
+    public string[] arr;
+    void Start()
+    {
+        UIEventListener.Get(confirmBtn.gameObject).onClick = ConfirmBtnDown;
+        // Refresh runs before arr is filled, so nothing it triggers may read arr.
+        Refresh(null);
+        PageConfig pg = ConfigManager.instance.PagesCfg.GetCfg(PageType.youhui.ToString());
+        // Indices 1–4 are used: 1 is gold, 2 is the skill id, 3 is the skill count, 4 is diamonds.
+        // Index 0 is not read.
+        arr = pg.peizhi.Split(',');
+        skillSp.spriteName = GameFacadeManager.instance.getSkillicon(int.Parse(arr[2]));
+        jinbL.text = arr[1];
+        diamondL.text = arr[4];
+        skillNameL.text = GameFacadeManager.instance.getSkillName(int.Parse(arr[2]));
+        skillNumL.text = "+" + arr[3];
+    }
+
+    void ConfirmBtnDown(GameObject go)
+    {
+        ConfigManager.instance.goldNum = int.Parse(arr[1]);
+        ConfigManager.instance.diamondNum = int.Parse(arr[4]);
+        GameFacadeManager.instance.SetPropCount(int.Parse(arr[2]), int.Parse(arr[3]));
+        GameFacadeManager.instance.AddBuzuhuiFloattext("月卡奖励已领取");
+        Exit();
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public enum PageType
+{
+    shijiaend,
+    match,//比赛
+	jump,//跳转
+    victory,
+    fail,
+    level,//关卡界面
+    carport,
+	role,
+	chengjiu,
+	top,
+    readymatch,//准备界面
+	treasure,//宝箱
+	libao,//礼包
+	huodong,//活动
+	duihuan,//兑换
+	jiayou,//加油
+	shop,//商店，暂时去掉
+	lockmatch,//警察抓你了
+	touxiang,//头像
+	pvp,
+	login,//登录
+	fuchou,//复仇或者新手礼包
+	youhui,//优惠
+	shijia,//试驾
+    qiandao,//签到
+	guide,//新手引导界面
+	about,
+	help,//礼包说明
+	setting,//设置
+	notili,//体力不足
+    monthCardReward,//月卡领取
+    matchsz,//比赛设置面板
+    itemstrong,//强化道具面板
+    tip1,   //提示框 UITip_0
+	load,
+	tip2,
+	tip3,
+	pvpvictory,//胜利结算界面
+	pvpfail,
+	zhanting,//站
+
+	yindao,
+	daoju,
+	tehui,//特惠道具购买
+	goumaicar,//购买赛车界面
+	quit,//确定是否退出游戏标志
+	libao2,//一元礼包
+	jiesuan,//今日游戏结算
+	gold,//表示在gold界面
+	jiesuozhangjie,//解锁章节
+	goumaidef,//购买一个无敌护盾
+	shijia1,//试驾界面
+	shijia2,//车手试驾
+	shijia3,//自动修理
+	shijia4,//三星试驾
+	goumaifuck,//购买无敌，只是弹框
+	goumairmb,//人民币和钻石共同购买物品，比如满修
+	goumaitip,//只是提示用，摆在hudai上
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class ReverseUI : PopBase
+{
+	public UIButton closeBtn;
+
+	public UIButton fucouBtn;
+
+	public UILabel priceL;
+
+	private int price;
+
+	public ReverseUI()
+	{
+	}
+
+	private void Start()
+	{
+		this.Refresh(null);
+		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.fucouBtn.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.fuchouDown);
+	}
+
+	private void closeDown(GameObject go)
+	{
+		base.Exit();
+		UIManager.GetInstance().openUI(PageType.pvpfail);
+	}
+
+	private void closeL()
+	{
+	}
+
+	private void fuchouDown(GameObject go)
+	{
+		if (!GameFacadeManager.GetInstance().dirChange(this.price, 0, true, true))
+		{
+			GameFacadeManager.GetInstance().tiShi("钻石不足");
+		}
+		else
+		{
+			GameFacadeManager.GetInstance().HandleEvent(GameState.backChuji);
+			Time.timeScale = 1f;
+			GameFacadeManager.GetInstance().isPvPFuChou = true;
+			base.Exit();
+		}
+	}
+
+	public override void Refresh(object refreshData)
+	{
+		base.Refresh(refreshData);
+		CarConfig cfg = ConfigManager.GetInstance().chuJiconfig.GetCfg((uint)ConfigManager.GetInstance().selectItem);
+		if (cfg.level == "youxidating_c")
+		{
+			this.price = 3000;
+		}
+		else if (cfg.level == "youxidating_b")
+		{
+			this.price = 6000;
+		}
+		else if (cfg.level == "youxidating_a")
+		{
+			this.price = 10000;
+		}
+		else if (cfg.level == "youxidating_s")
+		{
+			this.price = 16000;
+		}
+		this.priceL.text = this.price.ToString();
+	}
+
+	private void Update()
+	{
+	}
+}

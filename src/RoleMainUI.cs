@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RoleMainUI : PopBase
+{
+	public UIButton closeBtn;
+
+	public UIButton headBtn;
+
+	public UIProgressBar expBar;
+
+	public UIProgressBar tiliBar;
+
+	public UILabel jinbiL;
+
+	public UILabel diamondL;
+
+	public UILabel expL;
+
+	public UILabel tiliL;
+
+	public UILabel levelL;
+
+	public UISprite bgImg;
+
+	public UILabel accL;
+
+	public UILabel barLevelL;
+
+	public UILabel barTiliL;
+
+	public UILabel[] chengjiuL;
+
+	public UILabel[] finishL;
+
+	public CartPortItem[] itemArr;
+
+	public FinishChengjiuItem[] finishCjArr;
+
+	public UILabel nL;
+
+	public int bindex = 1;
+
+	private List<CjConfig> dayConfigs = new List<CjConfig>();
+
+	public bool isFirst = true;
+
+	public RoleMainUI()
+	{
+	}
+
+	private void Start()
+	{
+		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.headBtn.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.headDown);
+		this.Refresh(null);
+	}
+
+	private void closeDown(GameObject go)
+	{
+		GameFacadeManager.GetInstance().nName = this.nL.text;
+		MonoBehaviour.print(string.Concat("nltext     ", this.nL.text));
+		base.Exit();
+	}
+
+	private void headDown(GameObject go)
+	{
+		UIManager.GetInstance().openUI(PageType.touxiang);
+	}
+
+	public override void Refresh(object refreshData)
+	{
+		base.Refresh(refreshData);
+		this.jinbiL.text = ConfigManager.GetInstance().jinbi.ToString();
+		this.diamondL.text = ConfigManager.GetInstance().diamond.ToString();
+		this.setBindex(ConfigManager.GetInstance().getData());
+		this.tiliBar.value = (float)ConfigManager.GetInstance().tiLi / 10f;
+		this.expBar.value = (float)ConfigManager.GetInstance().exp / (float)ConfigManager.MAXE;
+		this.barTiliL.text = string.Concat(ConfigManager.GetInstance().tiLi.ToString(), "/", 10.ToString());
+		this.barLevelL.text = string.Concat(ConfigManager.GetInstance().exp.ToString(), "/", ConfigManager.MAXE.ToString());
+		this.levelL.text = ConfigManager.GetInstance().level.ToString();
+		this.updateChengjiu();
+		this.UpdateSelectCar();
+		this.nL.text = GameFacadeManager.GetInstance().nName;
+	}
+
+	private void Update()
+	{
+	}
+
+	public void OnFinished()
+	{
+	}
+
+	public void setBindex(int b)
+	{
+		this.bindex = b;
+		this.bgImg.spriteName = string.Concat("touxiang", this.bindex);
+		ConfigManager.GetInstance().saveData(this.bindex);
+	}
+
+	public void UpdateSelectCar()
+	{
+		ConfigManager.GetInstance().getLocalData();
+		string[] strArrs = ConfigManager.GetInstance().carStrings;
+		for (int i = 0; i < (int)this.itemArr.Length; i++)
+		{
+			this.itemArr[i].toLock();
+		}
+		for (int j = 0; j < (int)strArrs.Length - 1; j++)
+		{
+			if (strArrs[j] == string.Empty)
+			{
+				return;
+			}
+			int num = int.Parse(strArrs[j]);
+			this.itemArr[num].unlock();
+		}
+		this.itemArr[0].unlock();
+	}
+
+	public void updateChengjiu()
+	{
+		int num = 0;
+		int num1 = 0;
+		this.dayConfigs.Clear();
+		CjsConfig instance = ConfigManager.GetInstance().cjDayConfig;
+		for (num1 = 0; num1 < instance.GetCount(); num1++)
+		{
+			CjConfig item = instance.cjs[num1];
+			if (item.chengjiuType == 1)
+			{
+				this.dayConfigs.Add(item);
+			}
+		}
+		if (this.dayConfigs.Count < 3)
+		{
+			return;
+		}
+		this.isFirst = false;
+		for (num1 = 0; num1 < 3; num1++)
+		{
+			if (!this.finishCjArr[num1].isF)
+			{
+				this.isFirst = true;
+			}
+		}
+		if (this.isFirst)
+		{
+			for (num1 = 0; num1 < 3; num1++)
+			{
+				if (!this.dayConfigs[num1].isFinish || !this.dayConfigs[num1].isLinqu)
+				{
+					this.finishCjArr[num1].finishL.text = "未完成";
+				}
+				else
+				{
+					this.finishCjArr[num1].isF = true;
+					this.finishCjArr[num1].finishL.text = "已完成";
+				}
+				this.finishCjArr[num1].chengjiuName.text = string.Concat(this.dayConfigs[num1].content, this.dayConfigs[num1].conditionNum, this.dayConfigs[num1].endcontent);
+			}
+		}
+		else
+		{
+			for (num1 = 3; num1 < this.dayConfigs.Count; num1++)
+			{
+				if (num >= 3)
+				{
+					return;
+				}
+				if (!this.dayConfigs[num1].isFinish || !this.dayConfigs[num1].isLinqu)
+				{
+					this.finishCjArr[num].finishL.text = "未完成";
+				}
+				else
+				{
+					this.finishCjArr[num].isF = true;
+					this.finishCjArr[num].finishL.text = "已完成";
+				}
+				this.finishCjArr[num].chengjiuName.text = string.Concat(this.dayConfigs[num1].content, this.dayConfigs[num1].conditionNum, this.dayConfigs[num1].endcontent);
+				num++;
+			}
+		}
+	}
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+
+public class SaicheJyUI : PopBase
+{
+	public UIButton closebtn;
+
+	public UIButton jixuBtn;
+
+	public UILabel timeL;
+
+	public UILabel btnL;
+
+	private int t;
+
+	private int money;
+
+	private string[] arr;
+
+	public SaicheJyUI()
+	{
+	}
+
+	private void Start()
+	{
+		UIEventListener uIEventListener = UIEventListener.Get(this.closebtn.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.jixuBtn.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.jixuDown);
+	}
+
+	private void closeDown(GameObject go)
+	{
+		this.Exit();
+		UIManager.GetInstance().openUI(PageType.fail);
+	}
+
+	public override void exitAfter()
+	{
+		UIManager.GetInstance().openUI(PageType.fail);
+	}
+
+	public override void Exit()
+	{
+		base.Exit();
+		Time.timeScale = 1f;
+	}
+
+	private void jixuDown(GameObject go)
+	{
+		if (GameFacadeManager.GetInstance().dirChange(this.money, 0, false, true))
+		{
+			this.matchContinue(true);
+		}
+		else
+		{
+			base.active = false;
+			GoumaiDefUI fatherUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
+			fatherUI.setFatherUI(this);
+			fatherUI.setText(this.money, 0, null, null);
+		}
+	}
+
+	public override void matchContinue(bool isContinue)
+	{
+		if (!isContinue)
+		{
+			this.Exit();
+			UIManager.GetInstance().openUI(PageType.fail);
+		}
+		else
+		{
+			if (MatchControllderBase.curMatch is TimeMatchController)
+			{
+				if (!(MatchControllderBase.curMatch is PaokuMatchManager))
+				{
+					(MatchControllderBase.curMatch as TimeMatchController).addTIme(this.t);
+				}
+				else
+				{
+					MatchInfo.PerformSkill(SkillType.SpeedUp);
+					MatchInfo.PerformSkill(SkillType.Shield);
+					MatchInfo.PerformSkill(SkillType.Thunder);
+					(MatchControllderBase.curMatch as PaokuMatchManager).addTIme(this.t);
+				}
+			}
+			else if (MatchControllderBase.curMatch is KillMatchController)
+			{
+				(MatchControllderBase.curMatch as KillMatchController).addNum(this.t);
+			}
+			else if (MatchControllderBase.curMatch is AddTimeMatchController)
+			{
+				(MatchControllderBase.curMatch as AddTimeMatchController).activateAdd(this.t);
+			}
+			SoundController.instance.audioBgm.Play();
+			this.Exit();
+		}
+	}
+
+	public override void Refresh(object refreshData)
+	{
+	}
+}

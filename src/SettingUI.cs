@@ -1,0 +1,163 @@
+using UnityEngine;
+
+public class SettingUI : PopBase
+{
+	public UIButton effectButton;
+
+	public UIButton musicButton;
+
+	public UIButton gracityBtn;
+
+	public UIButton closeBtn;
+
+	public GameObject offSp;
+
+	public GameObject yinxiaoSp;
+
+	public GameObject zhongli;
+
+	public GameObject touch;
+
+	public UILabel aLabel;
+
+	private bool gameYinxiaoBool = true;
+
+	private bool gameAudioBool = true;
+
+	private bool touchBool = true;
+
+	public bool GameYinxiaoBool
+	{
+		get
+		{
+			return this.gameYinxiaoBool;
+		}
+		set
+		{
+			if (this.gameYinxiaoBool == value)
+			{
+				return;
+			}
+			this.gameYinxiaoBool = value;
+			if (!this.gameYinxiaoBool)
+			{
+				GameFacadeManager.GetInstance().sFX = true;
+				this.yinxiaoSp.SetActive(true);
+				GameObject gameObject = GameObject.Find("Camera");
+				if (gameObject != null)
+				{
+					AudioSource component = gameObject.GetComponent<AudioSource>();
+					component.enabled = false;
+				}
+			}
+			else
+			{
+				GameFacadeManager.GetInstance().sFX = false;
+				this.yinxiaoSp.SetActive(false);
+				GameObject gameObject1 = GameObject.Find("Camera");
+				if (gameObject1 != null)
+				{
+					AudioSource audioSource = gameObject1.GetComponent<AudioSource>();
+					audioSource.enabled = true;
+				}
+			}
+		}
+	}
+
+	public bool GameAudioBool
+	{
+		get
+		{
+			return this.gameAudioBool;
+		}
+		set
+		{
+			if (this.gameAudioBool == value)
+			{
+				return;
+			}
+			this.gameAudioBool = value;
+			if (this.gameAudioBool)
+			{
+				GameFacadeManager.GetInstance().music = false;
+				SoundController.instance.audioBgm.Play();
+				this.offSp.SetActive(false);
+			}
+			else
+			{
+				GameFacadeManager.GetInstance().music = true;
+				this.offSp.SetActive(true);
+			}
+		}
+	}
+
+	public bool TouchBool
+	{
+		get
+		{
+			return this.touchBool;
+		}
+		set
+		{
+			this.touchBool = value;
+			if (!this.touchBool)
+			{
+				this.zhongli.SetActive(true);
+				this.touch.SetActive(false);
+				GameFacadeManager.GetInstance().isTouch = false;
+				this.aLabel.text = "重力";
+			}
+			else
+			{
+				this.zhongli.SetActive(false);
+				this.touch.SetActive(true);
+				GameFacadeManager.GetInstance().isTouch = true;
+				this.aLabel.text = "触屏";
+			}
+		}
+	}
+
+	public SettingUI()
+	{
+	}
+
+	private void Start()
+	{
+		UIEventListener uIEventListener = UIEventListener.Get(this.effectButton.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.effectDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.musicButton.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.musicDown);
+		UIEventListener uIEventListener2 = UIEventListener.Get(this.gracityBtn.gameObject);
+		uIEventListener2.onClick = new UIEventListener.VoidDelegate(this.gravityDown);
+		UIEventListener uIEventListener3 = UIEventListener.Get(this.closeBtn.gameObject);
+		uIEventListener3.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+	}
+
+	private void effectDown(GameObject go)
+	{
+		this.GameYinxiaoBool = !this.GameYinxiaoBool;
+	}
+
+	private void musicDown(GameObject go)
+	{
+		this.GameAudioBool = !this.GameAudioBool;
+	}
+
+	private void gravityDown(GameObject go)
+	{
+		this.TouchBool = !this.TouchBool;
+	}
+
+	private void closeDown(GameObject go)
+	{
+		base.Exit();
+	}
+
+	public override void Refresh(object refreshData)
+	{
+		base.Refresh(refreshData);
+		this.GameAudioBool = !GameFacadeManager.GetInstance().music;
+		this.GameYinxiaoBool = !GameFacadeManager.GetInstance().sFX;
+		this.TouchBool = GameFacadeManager.GetInstance().isTouch;
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class ShijieEndUI : PopBase
+{
+	public UIButton closeBtn;
+
+	public UIButton confirmBtn;
+
+	public ShijieEndUI.fuckMethod exec;
+
+	public BuyShijiaUI endShijia;
+
+	public ShijieEndUI()
+	{
+	}
+
+	private void Start()
+	{
+		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.confirmBtn.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.confirmDown);
+	}
+
+	private void closeDown(GameObject go)
+	{
+		base.Exit();
+		this.endShijia.Refresh(null);
+	}
+
+	private void confirmDown(GameObject go)
+	{
+		base.Exit();
+		if (this.exec != null)
+		{
+			this.exec();
+		}
+		Jiesuan jiesuan = UIManager.GetInstance().openUI(PageType.jiesuan) as Jiesuan;
+		jiesuan.IsSuccess = MatchControllderBase.curMatch.isSuccessMatch;
+		UIManager.GetInstance().closeUI(PageType.fail);
+		UIManager.GetInstance().closeUI(PageType.victory);
+	}
+
+	public override void Refresh(object refreshData)
+	{
+		base.Refresh(refreshData);
+	}
+
+	public delegate void fuckMethod();
+}

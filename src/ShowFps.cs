@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class ShowFps : MonoBehaviour
+{
+	private double lastInterval;
+
+	private int frames;
+
+	private float currFPS;
+
+	public UILabel fpsLab;
+
+	public float updateInterval = 0.5f;
+
+	public ShowFps()
+	{
+	}
+
+	private void Start()
+	{
+		this.lastInterval = (double)Time.realtimeSinceStartup;
+		this.frames = 0;
+	}
+
+	private void Update()
+	{
+		this.frames++;
+		float realtimeSinceStartup = Time.realtimeSinceStartup;
+		if (realtimeSinceStartup > this.lastInterval + this.updateInterval)
+		{
+			this.currFPS = (float)((double)this.frames / ((double)realtimeSinceStartup - this.lastInterval));
+			this.frames = 0;
+			this.lastInterval = (double)realtimeSinceStartup;
+		}
+		this.fpsLab.text = this.currFPS.ToString("f2");
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class TopInfo : MonoBehaviour
+{
+	public UIButton arrowBtn;
+
+	public UIButton youhuiBtn;
+
+	public UILabel jinbiL;
+
+	public UILabel diamondL;
+
+	public UILabel tiliL;
+
+	public UIProgressBar tilibar;
+
+	public TopInfo()
+	{
+	}
+
+	private void arrowDown(GameObject go)
+	{
+	}
+
+	private void Start()
+	{
+		UIEventListener uIEventListener = UIEventListener.Get(this.arrowBtn.gameObject);
+		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.arrowDown);
+		UIEventListener uIEventListener1 = UIEventListener.Get(this.youhuiBtn.gameObject);
+		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.youhuiDown);
+	}
+
+	public void setInfo(int jinbi, int diamond, int tili)
+	{
+	}
+
+	private void youhuiDown(GameObject go)
+	{
+		UIManager.GetInstance().openUI(PageType.youhui);
+	}
+
+	private void Update()
+	{
+	}
+}

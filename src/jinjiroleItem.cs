@@ -1,0 +1,53 @@
+using UnityEngine;
+/// <summary>
+/// Ranked challenge entry showing an opponent car and challenging it.
+/// </summary>
+public class jinjiroleItem : MonoBehaviour
+{
+	public UILabel carnameL;
+	public UILabel usernameL;
+	public UILabel rankL;
+	public UILabel accL;
+	public UILabel speedL;
+	public UIButton tiaozhanBtn;
+	public UISprite chepai;
+	public int carId;
+	public int playerRank;
+	public int pvpRank;
+	private JinjibisaiUI ui;
+	private void Start()
+	{
+		UIEventListener.Get(this.tiaozhanBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.tiaozhanDown);
+	}
+	public void chanceL(int aiId, int carId, string username, int rank)
+	{
+		AicarConfig cfg = ConfigManager.GetInstance().protoAicarController.GetCfg(aiId);
+		// Integer division runs before the cast, so an accspeed of 57 shows as 5.
+		this.accL.text = ((float)(cfg.accspeed / 10)).ToString();
+		this.speedL.text = cfg.maxspeed.ToString();
+		this.usernameL.text = username;
+		CarConfig cfg2 = ConfigManager.GetInstance().protlCarController.GetCfg(carId);
+		this.chepai.spriteName = cfg2.carlogo;
+		this.carnameL.text = cfg2.name;
+		this.rankL.text = rank.ToString();
+	}
+	private void tiaozhanDown(GameObject go)
+	{
+		// With no stamina left the no-stamina page opens and the challenge is not started.
+		if (ConfigManager.GetInstance().expTili == 0)
+		{
+			UIManager.GetInstance().openUI(PageType.notili);
+			return;
+		}
+		MatchManager.pvpCarID = this.carId;
+		// The player's car is the one selected in the car port, stored both in config and in
+		// MatchManager.
+		ConfigManager.GetInstance().curSelectCarType = (MatchManager.playerCarID = UICarPort.Instance.idx);
+		MatchManager.playerLevel = this.playerRank;
+		MatchManager.pvpLevel = this.pvpRank;
+		GameFacadeManager.worldEnter = true;
+		// The ranked page closes before the state change into race preparation.
+		UIManager.GetInstance().closeUI(PageType.pvp);
+		GameFacadeManager.mod.enterState(GameState.readyMatch);
+	}
+}
