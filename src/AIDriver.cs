@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.talnotia.kartpica;
-using CoroutineManager;
 
 /// <summary>
 /// Computer-driven kart: lane following, side and front avoidance, rank catch-up speed and random
@@ -17,6 +15,18 @@ public class AIDriver : CarBase {
     public AicarConfig aicarConfig;
     public PvpConfig pvpConfig;
     public AIDriverController driverController;
+
+    // The car model instantiated by updateCar and its transform.
+    GameObject carObj;
+    Transform ChangeCar;
+    // Speed-up item of this car (from its skillLevel): multiplier on speed and acceleration while
+    // a boost runs, and its time.
+    ItemConfig fanqieSkill;
+    float playerAddSpeed = 1f;
+    float playerAddSpeedTime;
+    // Start acceleration and AI assist input, set by GernerateCar (AIProp) and AIMotorMapping.
+    public float baseAcc;
+    public float enhanceAccelrate;
 
     protected CharacterController controller;
     protected Transform t;
@@ -44,7 +54,7 @@ public class AIDriver : CarBase {
     int lastLane;
     float speedtime;
 
-    float curSpeed = 2.5f;
+    public float curSpeed = 2.5f;
 
     LayerMask dajiraycast = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
 
@@ -120,6 +130,14 @@ public class AIDriver : CarBase {
     bool turningRight;
     bool turningLeft;
     bool isHit;
+    // Turn direction of an avoid manoeuvre: true turns left, away from something on the right.
+    public bool driftRight;
+    // Turn of the hit reactions (hitrightzhuan/hitleftzhuan): side, degrees a second, time factor.
+    bool driftLeft;
+    float Denstrue = 20f;
+    float ImplicitTime = 1f;
+    // -1 until the first update of a kill match.
+    int _touji = -1;
 
     public AIState aiState = AIState.line;
     public AIState lastAiState = AIState.line;
@@ -182,9 +200,9 @@ public class AIDriver : CarBase {
         {
             chanceState(AIState.line);
         }
-        if (!Die)
+        if (!hasStopFly)
         {
-            controller.Move(accelerator * Time.deltaTime * t.forward);
+            controller.Move(currentSpeed * Time.deltaTime * t.forward);
         }
     }
 
@@ -222,6 +240,26 @@ public class AIDriver : CarBase {
         driftTime = 0;
     }
 
+    /// <summary>
+    /// Bounced off the player's shield: the car loses its speed (further hits are ignored for a
+    /// second) and swerves away from the player.
+    /// </summary>
+    public void Attacked()
+    {
+        Vector3 toPlayer = MatchControllderBase.currentMatchController.myCar.transform.position - transform.position;
+        driftRight = Vector3.Cross(transform.forward, toPlayer).y > 0;
+        subCarSpeed(currentSpeed, 1f);
+        chanceState(AIState.avoidPlayer);
+    }
+
+    /// <summary>
+    /// Ends a running boost at once, before the car is moved on along the track.
+    /// </summary>
+    public void RushEnd()
+    {
+        isUsingN2O = false;
+    }
+
     private void executeBrokeCar()
     {
         driftTime += Time.deltaTime;
@@ -257,7 +295,7 @@ public class AIDriver : CarBase {
     {
         // All four distances are read before any decision; a zero means nothing was hit, not
         // contact.
-        float dis = getRightLaneDis();
+        float dis = getLeftRoad();
         float dis2 = Dis21();
         float dis3 = DisBrokenCar();
         float dis4 = Dis24();
@@ -322,7 +360,7 @@ public class AIDriver : CarBase {
                 // Always reset to 1 after the shift, so playerAiLane never reaches 3 from this
                 // path.
                 playerAiLane = 1;
-                chanceLine(t4);
+                moveToWayPoint(t4);
                 return;
             }
             else if (playerAiLane == 3)
@@ -338,7 +376,7 @@ public class AIDriver : CarBase {
             }
             else
             {
-                chanceLine(t4);
+                moveToWayPoint(t4);
             }
 
 
@@ -412,9 +450,9 @@ public class AIDriver : CarBase {
             normalSpeed = maxSpeed;
             rankMaxSpeed = normalSpeed * curSpeed;
         }
-        if (tempCar != null)
+        if (matchInfo != null)
         {
-            ms = MatchControllderBase.Instance.getRank(tempCar);
+            ms = MatchControllderBase.currentMatchController.getCurRanking(matchInfo);
         }
 
 
@@ -452,7 +490,7 @@ public class AIDriver : CarBase {
     {
         CarConfig carCfg = null;
 
-        carCfg = ConfigManager.getInstance().carConfig.GetCfg((uint)carType);
+        carCfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)carType);
         if (carCfg != null)
         {
             carObj = (GameObject)(Instantiate(Resources.Load(ResourcePathDefine.carModel + carCfg.model)));
@@ -466,15 +504,15 @@ public class AIDriver : CarBase {
             // the model name differs.
             ChangeCar = transform.Find(carCfg.model + "(Clone)");
             ChangeCar.gameObject.layer = LayerMask.NameToLayer("Car");
-            n2oEffect = KKUtils.AddN2OObjs(transform);
+            fireParticleList = KKUtils.AddN2OObjs(transform);
         }
 
         if (MatchManager.matchType == MatchType.JINJI_MATCH)
         {
-            fanqieSkill = GameFacadeManager.skill.getSkillByType(SkillType.SpeedUp, hitIndex);
+            fanqieSkill = GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp, hitIndex);
             if (pvpConfig != null)
             {
-                GameFacadeManager.skill.changeColor(carObj, pvpConfig.color);
+                GameFacadeManager.Instance.setCarColor(carObj, pvpConfig.color);
                 // addRankSpeed is in tenths with a floor of 1, so 25 gives 2.5 and anything under
                 // 10 gives 1.
                 curSpeed = (aicarConfig.addRankSpeed / 10f < 1) ? 1 : aicarConfig.addRankSpeed / 10f;
@@ -492,7 +530,7 @@ public class AIDriver : CarBase {
                     // speed-up skill level, is read; int.Parse throws on a non-number.
                     if (skilllv != null && skilllv.Length > 2)
                     {
-                        fanqieSkill = GameFacadeManager.skill.getSkillByType(SkillType.SpeedUp, int.Parse(skilllv[0]));
+                        fanqieSkill = GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp, int.Parse(skilllv[0]));
                         if (fanqieSkill != null)
                         {
                             // Power and duration are stored in tenths.
@@ -507,7 +545,7 @@ public class AIDriver : CarBase {
         else if (aicarConfig != null)
         {
 
-            GameFacadeManager.skill.changeColor(carObj, aicarConfig.color);
+            GameFacadeManager.Instance.setCarColor(carObj, aicarConfig.color);
 
             string[] skilllv = null;
 
@@ -522,7 +560,7 @@ public class AIDriver : CarBase {
                 skilllv = aicarConfig.skillLevel.Split(',');
                 if (skilllv != null && skilllv.Length > 2)
                 {
-                    fanqieSkill = GameFacadeManager.skill.getSkillByType(SkillType.SpeedUp, int.Parse(skilllv[0]));
+                    fanqieSkill = GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp, int.Parse(skilllv[0]));
                     if (fanqieSkill != null)
                     {
                         playerAddSpeed = fanqieSkill.power / 10f;
@@ -572,8 +610,8 @@ public class AIDriver : CarBase {
     // Use this for initialization
     void Start()
     {
-        float endPos = getRightLaneEndPos();
-        float dis = getRightLaneDis();
+        float endPos = getRightRoad();
+        float dis = getLeftRoad();
         // The lane centre is halfway between the right edge distance and the end distance; t4 is
         // that offset from the current position.
         float midlane = (endPos + dis) / 2;
@@ -588,7 +626,7 @@ public class AIDriver : CarBase {
         chanceState(AIState.line);
         t = transform;
         KKUtils.AddTailLightsEffect(t, false);
-        accelerator = 0;
+        currentSpeed = 0;
 
         ardtime = UnityEngine.Random.Range(5, 12);
 
@@ -614,9 +652,9 @@ public class AIDriver : CarBase {
     {
         // Throws if no handler has been set, so Start must have run first.
         AIstateHandler();
-        if (!Die)
+        if (!hasStopFly)
         {
-            controller.Move(accelerator * Time.deltaTime * t.forward);
+            controller.Move(currentSpeed * Time.deltaTime * t.forward);
         }
     }
 
@@ -725,7 +763,7 @@ public class AIDriver : CarBase {
 
     void testkill()
     {
-        SkillManager.createSkill(SkillType.Thunder, this, MatchControllderBase.Instance.playerCar);
+        SkillManager.createSkill(SkillType.Thunder, this, MatchControllderBase.currentMatchController.myCar);
     }
     // Update is called once per frame
     protected override void Update()
@@ -743,22 +781,22 @@ public class AIDriver : CarBase {
 
 
         // The colour component is fetched once, after updateCar has created carObj.
-        if (clei == null)
+        if (carColor == null)
         {
-            clei = carObj.GetComponent<CarColor>();
-            clei.closeLight();
+            carColor = carObj.GetComponent<CarColor>();
+            carColor.closeLight();
         }
 
         if (Time.timeScale == 1)
         {
-            if (MatchControllderBase.Instance.isRunning || MatchControllderBase.Instance.isReady)
+            if (MatchControllderBase.currentMatchController.isRacing || MatchControllderBase.currentMatchController.currentState == MatchState.MATCH_STATE_READY_COUNTDOWN)
             {
-                carAngle+= accelerator*0.4f;
+                carAngle+= currentSpeed*0.4f;
                 // Wheel spin angle is kept within one turn so it does not grow without bound.
                 carAngle = carAngle % 360;
-                clei.bl.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
-                clei.fl.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
-                clei.fr.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
+                carColor.bl.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
+                carColor.fl.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
+                carColor.fr.transform.localEulerAngles = new Vector3(carAngle, 0, 0);
             }
         }
 
@@ -777,7 +815,7 @@ public class AIDriver : CarBase {
                 updateRankSpeed();
             }
 
-            if (MatchControllderBase.Instance.isRunning)
+            if (MatchControllderBase.currentMatchController.isRacing)
             {
                 plusspeedtimer += Time.deltaTime;
                 if (plusspeedtimer > 1)
@@ -811,15 +849,15 @@ public class AIDriver : CarBase {
 
         }
 
-		if (lineDie)
+		if (hasStopFly)
 		{
-			dieExcute();
+			flySpeed();
 			return;
 		}
 		else if (MatchManager.Instance.current != null && MatchManager.Instance.current.isIdle)
         {
             // Idle matches hold a fixed speed and skip the rest of the update.
-            accelerator = 20;
+            currentSpeed = 20;
             return;
         }
 
@@ -830,30 +868,30 @@ public class AIDriver : CarBase {
   
     void FixedUpdate()
     {
-        if (lineDie)
+        if (hasStopFly)
         {
             return;
         }
 
         // Steering and acceleration run only while the match is ready or running.
-        if (MatchManager.Instance.current == null || !MatchManager.Instance.current.isRunning && !MatchManager.Instance.current.isReady)
+        if (MatchManager.Instance.current == null || !MatchManager.Instance.current.isRacing && MatchManager.Instance.current.currentState != MatchState.MATCH_STATE_READY_COUNTDOWN)
         {
             return;
         }
 
-        if (!Die)
+        if (!hasStopFly)
         {
             ApplySteer();
         }
-		if (isAddSpeed)
+		if (isUsingN2O)
 		{
 			// While boosted both the acceleration and the speed cap are multiplied by
 			// playerAddSpeed.
-			accelerator = Mathf.Min(accelerator + ridyasdfsa * playerAddSpeed * Time.deltaTime, maxSpeed * playerAddSpeed);
+			currentSpeed = Mathf.Min(currentSpeed + ridyasdfsa * playerAddSpeed * Time.deltaTime, maxSpeed * playerAddSpeed);
 		}
 		else
 		{
-			accelerator = Mathf.Min(accelerator + ridyasdfsa * Time.deltaTime, maxSpeed);
+			currentSpeed = Mathf.Min(currentSpeed + ridyasdfsa * Time.deltaTime, maxSpeed);
 		}
 
         if (t.position.y != 0)

@@ -52,7 +52,7 @@ public class AIMotorMapping : MonoBehaviour {
 			}else{
 			
         	// In auto mode the input drives the kart whenever the controller is inactive.
-        	if (!MatchControllderBase.instance.isActived && MatchManager.isAuto)
+        	if (!MatchControllderBase.currentMatchController.isActived && MatchManager.isAuto)
 				{
 					if(car == null) 
 						car =  GetComponent<Car>();
@@ -64,7 +64,7 @@ public class AIMotorMapping : MonoBehaviour {
                 // After the player releases the controller, input keeps driving for inputTime
                 // seconds. It is multiplied by inputEnableTime, so with defaults an input of 0.5
                 // gives 1. This continues until the controller becomes active again.
-                if (!MatchControllderBase.instance.isActived && isAutoLast)
+                if (!MatchControllderBase.currentMatchController.isActived && isAutoLast)
 				{
 					inputTimeCount+=Time.deltaTime;
 					if(inputTimeCount>inputTime)
@@ -77,7 +77,7 @@ public class AIMotorMapping : MonoBehaviour {
 					car.aIAccel=inputReal;
 
                 }
-                else if (MatchControllderBase.instance.isActived)
+                else if (MatchControllderBase.currentMatchController.isActived)
                 {
 					inputTimeCount =0;
                     isAutoLast = true;

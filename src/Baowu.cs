@@ -23,7 +23,7 @@ public class Baowu : MonoBehaviour {
 	{
         if (baowuArr != null)
         {
-            LevelConfig task = MatchControllderBase.instance.LevelConfig;
+            LevelConfig task = MatchControllderBase.currentMatchController.cfg;
             string targetName = task.sceneID;
 
             for (int i = 0; i < baowuArr.Length; i++)

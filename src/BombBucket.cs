@@ -25,7 +25,7 @@ public class BombBucket : MonoBehaviour {
 			if(type==0)
 			{
 				Car car = other.transform.root.GetComponent<Car>();
-				car.curSpeed = 0;
+				car.currentSpeed = 0;
 				
 				Camera.main.gameObject.SendMessage("StartShakeByHit",1.0f);
 				SoundController.instance.PlayEffectSound("crash-edit01",false,100);

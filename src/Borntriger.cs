@@ -35,12 +35,12 @@ public class Borntriger : MonoBehaviour {
 			{
 				if(_points[i].name=="b")
 				{
-					MatchControllderBase.instance.robotList[num].transform.position = _points[i].position;
+					MatchControllderBase.currentMatchController.aiPointList[num].transform.position = _points[i].position;
 					
-					MatchControllderBase.instance.robotList[num].transform.eulerAngles = _points[i].localEulerAngles;
+					MatchControllderBase.currentMatchController.aiPointList[num].transform.eulerAngles = _points[i].localEulerAngles;
 					
 					AIDriver robotAI = 
-						(AIDriver)MatchControllderBase.instance.robotList[num].transform.root.GetComponent<AIDriver>();
+						(AIDriver)MatchControllderBase.currentMatchController.aiPointList[num].transform.root.GetComponent<AIDriver>();
 					
 					if(robotAI)
 					{

@@ -43,13 +43,13 @@ public class BrokeFly : MonoBehaviour
                 float dirToTarget2 = Vector3.Cross(car.transform.forward, direction).y;
                 if (dirToTarget2 < -0.5f)
                 {
-                    ((AIDriver)car).YaWan_2 = false;
-                    ((AIDriver)car).OnChange_b(AIState.avoidPlayer);
+                    ((AIDriver)car).driftRight = false;
+                    ((AIDriver)car).chanceState(AIState.avoidPlayer);
                 }
                 else if (dirToTarget2 > 0.5f)
                 {
-                    ((AIDriver)car).YaWan_2 = true;
-                    ((AIDriver)car).OnChange_b(AIState.avoidPlayer);
+                    ((AIDriver)car).driftRight = true;
+                    ((AIDriver)car).chanceState(AIState.avoidPlayer);
                 }
                 // A negative dot means the player is behind this car's forward direction; the
                 // player, hitting from behind, is the one blown up.
@@ -72,19 +72,19 @@ public class BrokeFly : MonoBehaviour
                         // the player gets.
                         car.X_DelayBand(0.2f);
                     }
-                    CarCamera.instance.Im_QingBuHuanDan_V(0.5f);
+                    CarCamera.Instance.StartShakeByHit(0.5f);
                 }
             }
             else if (MatchManager.matchType == MatchType.KILL_MATCH)
             {//角逐是自己碰到对手，炸了自己
                 car.X_WipeOut();
                 matchUI = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
-                matchUI.openKillLab("摧毁车数:", (MatchManager.Instance.current.offeated_ai_count).ToString());
+                matchUI.openKillLab("摧毁车数:", (MatchManager.Instance.current.finishedBox).ToString());
                 Camera.main.gameObject.SendMessage("StartShakeByHit", UnityEngine.Random.Range(0.6f, 1f));
             }
             else if (MatchManager.matchType == MatchType.PAOKU_MATCH)
             {
-                Car player = MatchControllderBase.Instance.player.GetComponent<Car>();
+                Car player = MatchControllderBase.currentMatchController.myCar;
                 // An eliminated or broken player still destroys the AI, but returns early so the
                 // crash sound plays only once.
                 if (player.A_IsEliminated || player.A_HasBroken)
@@ -95,7 +95,7 @@ public class BrokeFly : MonoBehaviour
                 }
                 else
                 {
-                    MatchControllderBase.Instance.playerHitted = true;
+                    MatchControllderBase.currentMatchController.isFailed = true;
                 }
             }
             // Plays for every mode branch that does not return early, including lap, time and kill

@@ -1,4 +1,3 @@
-using Main;
 using UnityEngine;
 /// <summary>
 /// Empty component, kept as a marker on its object.

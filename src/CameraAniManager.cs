@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message;
 
 public class CameraAniManager : MonoBehaviour {
 
@@ -44,7 +43,7 @@ public class CameraAniManager : MonoBehaviour {
             Loading.Instance.close();
 			isCall=true;
 			cameAnim.gameObject.SetActive(false);
-            MatchControllderBase.instance.setMatchState(MatchState.MATCH_STATE_READY_COUNTDOWN);
+            MatchControllderBase.currentMatchController.ChangeState(MatchState.MATCH_STATE_READY_COUNTDOWN);
 			Destroy(gameObject.transform.parent.gameObject);
 		}
 	}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Game.Mode;
 
 public partial class Car : CarBase
 {
@@ -16,6 +15,14 @@ public partial class Car : CarBase
 	private float m_PiaoyiStartTime = 0f;
 	private float m_DriftEndTime;
 	public bool isPiaoyi;
+	// Drift pads leave the car alone while it is in the ronghe state.
+	public bool ronghe;
+	// The side of the drift pad: while isPiaoyi, steering that way is ignored (ApplySteer).
+	public bool m_angleJudge;
+	// A drift is running: autoDrift sets it, closeDrift clears it.
+	public bool m_Drift;
+	// Drifting is switched off: autoDrift does nothing and a drift earns no boost.
+	private bool isno_drift;
 	private float m_randTime = 0f;
 	private RadialBlurLow m_blurEffect;
 	public float steerRotSpeed;
@@ -23,6 +30,9 @@ public partial class Car : CarBase
 	public float driftInitTheta2 = 0f;
 	private float m_changeSpeedTime;
 	private Transform transCarBody;
+	// The car model instantiated in Start, and its transform, which turns while drifting.
+	private GameObject carModel;
+	private Transform transformCarHolder;
 	private TouchInputProvider ctrlTouch;
 	private AccelerationInputProvider ctrlAcceleration;
 	public CharacterController carController;
@@ -50,10 +60,24 @@ public partial class Car : CarBase
 	private MatchControllderBase curMatch;
 	private bool m_jishiflag;
 	public bool jishiFlag;
-	private float m_driftRotY;
+	public float m_driftRotY;
 	private float i_DriftTimes;
 	public float steerValue;
 	public float InputSteer;
+	// Steering assist input from AIMotorMapping.
+	public float aIAccel;
+	// Side-step state of CarCheshen.turnAngle: off the centre line at speed and steered that way,
+	// the turn grows with the distance to the centre line until the steering is let go.
+	public bool IState;
+	// The camera pulls out (CarCamera.speedEffect) while this is set.
+	public bool Pause;
+	// The last checkpoint touched lies behind the one before (MatchInfo): the car runs backwards.
+	public bool isForword;
+	// Set while the car is held still; restart() lets it go on.
+	public bool isStopped;
+	// Rammed a car from behind (BrokeFly) / out of the race.
+	public bool A_ExplosionSelf;
+	public bool A_IsEliminated;
 	public AIDriverController ai;
 	private GameObject behindGo;
 	public GameObject transSpeedUp;
@@ -73,6 +97,13 @@ public partial class Car : CarBase
 	private GameObject skidmarkObj;
 	private float m_passWallTime;
 	private QianghuaConfig m_qianghua;
+	// N2O upgrade: boost time and the multiplier on the top speed while boosting.
+	private float m_deltaTime;
+	private float PIAOTAN_MAX_WATER = 1f;
+	// The car scrapes a wall (brokeWall); protectForPassWall clears it a second after the sparks end.
+	private bool isPassWall;
+	// The car passes through a layer: Update hands it to GuocengNum and FixedUpdate leaves it alone.
+	private bool layeryingsenstate;
 	private bool brokeWallFlag = false;
 	public bool isDriftFlag2 = false;
 	private driftMethod driftType;
@@ -94,7 +125,7 @@ public partial class Car : CarBase
 	public float m_minSpeed = 25f;
 	public float pandingtime = 0.6f;
 	private int m_rotateRange = 20;
-	private float m_DriftAngle = 45f;
+	public float m_DriftAngle = 45f;
 	public bool funZhilihuatag = true;
 	private float m_driftDelta = 30f;
 	private bool m_bJishiFlag = true;
@@ -137,9 +168,9 @@ public partial class Car : CarBase
 		if (Player.GetInstance() != null) {
 			CarConfig c = null;
 			if (Player.GetInstance().UserMod.equipParts.testCarID != -1) {
-				c = ConfigManager.Instance.carConfigDic.GetCfg(((uint)(Player.GetInstance().UserMod.equipParts.testCarID)));
+				c = ConfigManager.GetInstance()._carsCfgs.GetCfg(((uint)(Player.GetInstance().UserMod.equipParts.testCarID)));
 			} else {
-				c = ConfigManager.Instance.carConfigDic.GetCfg(((uint)(ConfigManager.Instance.curCarID)));
+				c = ConfigManager.GetInstance()._carsCfgs.GetCfg(((uint)(PlayerPrefs.GetInt("cartype"))));
 			}
 			if (c != null) {
 				carModel = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.carPath + c.model));
@@ -154,7 +185,7 @@ public partial class Car : CarBase
 				initLight();
 				carColor = carModel.GetComponent<CarColor>();
 				carColor.closeLight();
-				m_qianghua = GameFacadeManager.Instance.GetQianghuaConfig();
+				m_qianghua = GameFacadeManager.Instance.getCarQianghuaConfig();
 				// An eatcoin of zero means no upgrade, so at least one coin is always awarded per
 				// break.
 				if(m_qianghua.eatcoin==0){
@@ -167,7 +198,7 @@ public partial class Car : CarBase
 				m_deltaTime = m_qianghua.danqiTime / 10f;
 				PIAOTAN_MAX_WATER = m_qianghua.danqiSpeed / 10f;
 				m_accValue = m_qianghua.acc / 10f;
-				m_speedValue = m_qianghua.speed;
+				maxSpeed = m_qianghua.speed;
 				carController = base.GetComponent<CharacterController>();
 				carcheshen = new CarCheshen(carController, this, c);
 				// A piaoyiR of zero falls back to a rotate range of 100 degrees per second.
@@ -198,12 +229,12 @@ public partial class Car : CarBase
 		
 		KKUtils.AddTailLightsEffect(this.transBase, false);
 		transCarBody = transBase.GetChild(0);
-		curSpeed = 0f;
-		// Upgrade stats set m_speedValue above, so these derived values must be computed after
-		// that block. Example: m_speedValue 100 and m_accDuration 2 give m_minSpeed 25 and
+		currentSpeed = 0f;
+		// Upgrade stats set maxSpeed above, so these derived values must be computed after
+		// that block. Example: maxSpeed 100 and m_accDuration 2 give m_minSpeed 25 and
 		// m_accRate (100 - 25) / 2 = 37.5 per second.
-		m_minSpeed = m_speedValue / 4f;
-		m_accRate = (m_speedValue - m_minSpeed) / m_accDuration;
+		m_minSpeed = maxSpeed / 4f;
+		m_accRate = (maxSpeed - m_minSpeed) / m_accDuration;
 		GameObject objectTouch = new GameObject("Input");
 		ctrlTouch = objectTouch.AddComponent<TouchInputProvider>();
 		ctrlAcceleration = objectTouch.AddComponent<AccelerationInputProvider>();
@@ -246,7 +277,7 @@ public partial class Car : CarBase
 			objSpeedUpAnimation.playAutomatically = true;
 		}
 		
-		JishiN2Oobjs = KKUtils.AddN2OObjs(transform);
+		fireParticleList = KKUtils.AddN2OObjs(transform);
 		carGrassPs = KKUtils.AddGrassObjs(transform);
 		
 		Transform trasn_piaoyi = UnityUtils.FindTargetChildInHierarchy(transformCarHolder, "piaoyi");
@@ -268,10 +299,10 @@ public partial class Car : CarBase
 	{
 		skidmarkObj.SetActive(true);
 		Vector3 angles = Vector3.zero;
-		// Steering left scales the rotation rate by curSpeed / 100 while steering right does not,
+		// Steering left scales the rotation rate by currentSpeed / 100 while steering right does not,
 		// so at speed 50 the left swing is half as fast as the right.
 		if (InputSteer < 0) {
-			m_driftRotY -= m_rotateRange * Time.deltaTime * (curSpeed / 100f);
+			m_driftRotY -= m_rotateRange * Time.deltaTime * (currentSpeed / 100f);
 			// The body yaw is clamped to plus or minus m_DriftAngle, which autoDrift sets before
 			// each drift.
 			if (m_driftRotY < -m_DriftAngle) {
@@ -312,7 +343,7 @@ public partial class Car : CarBase
 		// The body yaw eases back toward zero at the same rates as startDrift. Once it reaches
 		// zero the method returns early and skips the heading correction below.
 		if (m_driftRotY < 0) {
-			m_driftRotY += m_rotateRange * Time.deltaTime * (curSpeed / 100f);
+			m_driftRotY += m_rotateRange * Time.deltaTime * (currentSpeed / 100f);
 			if (m_driftRotY > 0) {
 				m_driftRotY = 0;
 				angles = new Vector3(0, m_driftRotY, 0);
@@ -330,7 +361,7 @@ public partial class Car : CarBase
 		}
 		angles = new Vector3(0, m_driftRotY, 0);
 		transformCarHolder.localEulerAngles = angles;
-		float workTag = GetUpdateRotationAngle();
+		float workTag = getRoadAngle();
 		float targetAngle = base.transform.localEulerAngles.y + workTag;
 		// _cacheRotation is seeded in closeDrift, so this lerp starts from the heading the car had
 		// when the drift ended.
@@ -360,6 +391,14 @@ public partial class Car : CarBase
 		AutoDestroySkill autoDestroy = passwalleffectobj.AddComponent<AutoDestroySkill>();
 		autoDestroy.destroyTime = 2;
 	}
+
+	// Coins per break: the upgrade's eatcoin (at least 1) for each object of the current run of
+	// breakables (MatchControllderBase.lianXu), so a reset run gives the plain count again.
+	public void updateLianXu()
+	{
+		int eat = (m_qianghua == null || m_qianghua.eatcoin == 0) ? 1 : m_qianghua.eatcoin;
+		m_curBreakCoinCount = eat * (MatchControllderBase.currentMatchController.lianXu + 1);
+	}
 	
 	public void chanceKillMatchSpeed()
 	{
@@ -368,6 +407,19 @@ public partial class Car : CarBase
 			m_changeSpeedTime = 0;
 			ChangeStartEndPoint();
 		}
+	}
+
+	// The kill match changes the car's speed: the start (m_minSpeed) and end (top speed) of its
+	// acceleration ramp are taken again from the current top speed, as Start does.
+	private void ChangeStartEndPoint()
+	{
+		m_minSpeed = maxSpeed / 4f;
+		m_accRate = (maxSpeed - m_minSpeed) / m_accDuration;
+	}
+
+	public void restart()
+	{
+		isStopped = false;
 	}
 	
 	public void destroyObj()
@@ -380,68 +432,68 @@ public partial class Car : CarBase
 	{
 		if (TaskManager.Instance.isStop)
 			return;
-		if (MatchControllderBase.Instance.IsStart || MatchControllderBase.Instance.IsReadyMatch) {
+		if (MatchControllderBase.currentMatchController.isRacing || MatchControllderBase.currentMatchController.currentState == MatchState.MATCH_STATE_READY_COUNTDOWN) {
 			beginRotate += Time.deltaTime * 1500f;
-			carColor.blw.transform.localEulerAngles = new Vector3(beginRotate, carColor.blw.localEulerAngles.y, 0);
-			carColor.flw.transform.localEulerAngles = new Vector3(beginRotate, carColor.flw.transform.localEulerAngles.y, 0);
-			carColor.frw.transform.localEulerAngles = new Vector3(beginRotate, carColor.frw.transform.localEulerAngles.y, 0);
+			carColor.bl.transform.localEulerAngles = new Vector3(beginRotate, carColor.bl.localEulerAngles.y, 0);
+			carColor.fl.transform.localEulerAngles = new Vector3(beginRotate, carColor.fl.transform.localEulerAngles.y, 0);
+			carColor.fr.transform.localEulerAngles = new Vector3(beginRotate, carColor.fr.transform.localEulerAngles.y, 0);
 		}
 		base.Update();
 		protectForPassWall();
 		tagObj.transform.position = base.transform.position;
 		// tagObj follows the car's position but turns by the track-alignment angle. autoDrift
 		// reads its angle to choose the drift direction.
-		tagObj.transform.localEulerAngles = new Vector3(tagObj.transform.localEulerAngles.x, tagObj.transform.localEulerAngles.y + GetUpdateRotationAngle(tagObj.transform), tagObj.transform.localEulerAngles.z);
+		tagObj.transform.localEulerAngles = new Vector3(tagObj.transform.localEulerAngles.x, tagObj.transform.localEulerAngles.y + getRoadAngle(tagObj.transform), tagObj.transform.localEulerAngles.z);
 		if (layeryingsenstate) {
 			GuocengNum();
 			return;
 		}
-		if (MatchManager.Instance.current != null && MatchManager.Instance.current.IsStart) {
+		if (MatchManager.Instance.current != null && MatchManager.Instance.current.isRacing) {
 			GetInput();
 		}
 		if (MatchManager.matchType == MatchType.KILL_MATCH) {
 			ChangeStartEndPoint();
 		}
-		if (MatchManager.Instance.current != null && MatchManager.Instance.current.IsGameOver) {
-			curSpeed = Mathf.Lerp(curSpeed, 0, 0.5f * Time.deltaTime);
+		if (MatchManager.Instance.current != null && MatchManager.Instance.current.gameOverPostFlag) {
+			currentSpeed = Mathf.Lerp(currentSpeed, 0, 0.5f * Time.deltaTime);
 		}
-		if (MatchControllderBase.Instance.IsStart || MatchControllderBase.Instance.IsReadyMatch) {
-			if (carColor.blw != null && carColor.flw != null) {
+		if (MatchControllderBase.currentMatchController.isRacing || MatchControllderBase.currentMatchController.currentState == MatchState.MATCH_STATE_READY_COUNTDOWN) {
+			if (carColor.bl != null && carColor.fl != null) {
 				Vector3 wheelAngles;
 				if (!m_Drift) {
 					timeCount = Time.time;
 					if (InputSteer == 0) {
-						wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 0, 0);
-						carColor.flw.localEulerAngles = wheelAngles;
-						carColor.frw.localEulerAngles = wheelAngles;
+						wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 0, 0);
+						carColor.fl.localEulerAngles = wheelAngles;
+						carColor.fr.localEulerAngles = wheelAngles;
 					} else if (InputSteer < 0) {
-						wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 340, 0);
-						carColor.frw.localEulerAngles = wheelAngles;
-						carColor.flw.localEulerAngles = wheelAngles;
+						wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 340, 0);
+						carColor.fr.localEulerAngles = wheelAngles;
+						carColor.fl.localEulerAngles = wheelAngles;
 					} else if (InputSteer > 0) {
-						wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 20, 0);
-						carColor.frw.localEulerAngles = wheelAngles;
-						carColor.flw.localEulerAngles = wheelAngles;
+						wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 20, 0);
+						carColor.fr.localEulerAngles = wheelAngles;
+						carColor.fl.localEulerAngles = wheelAngles;
 					}
 				} else {
 					// During a drift the wheels only counter-steer after 0.1 s. timeCount is
 					// refreshed every non-drift frame, so it marks the moment the drift began.
 					if (Time.time - timeCount > 0.1f) {
 						if (InputSteer == 0) {
-							wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 0, 0);
-							carColor.flw.localEulerAngles = wheelAngles;
-							carColor.frw.localEulerAngles = wheelAngles;
+							wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 0, 0);
+							carColor.fl.localEulerAngles = wheelAngles;
+							carColor.fr.localEulerAngles = wheelAngles;
 						} else {
 							if (InputSteer < 0) {
 								// While drifting, the front wheels point opposite to the input:
 								// left input gives 20 degrees and right gives 340.
-								wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 20, 0);
-								carColor.frw.localEulerAngles = wheelAngles;
-								carColor.flw.localEulerAngles = wheelAngles;
+								wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 20, 0);
+								carColor.fr.localEulerAngles = wheelAngles;
+								carColor.fl.localEulerAngles = wheelAngles;
 							} else if (InputSteer > 0) {
-								wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 340, 0);
-								carColor.frw.localEulerAngles = wheelAngles;
-								carColor.flw.localEulerAngles = wheelAngles;
+								wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 340, 0);
+								carColor.fr.localEulerAngles = wheelAngles;
+								carColor.fl.localEulerAngles = wheelAngles;
 							}
 						}
 					}
@@ -465,6 +517,32 @@ public partial class Car : CarBase
 			}
 		}
 	}
+
+	// Seconds since the sparks of a scrape on the right (positive alignment angle) went out, 0
+	// while they show; fuShuTime the same for the left.
+	private float zhongShuTime()
+	{
+		if (_brokeWall.activeSelf) {
+			m_wallTime = Time.time;
+			return 0;
+		}
+		return Time.time - m_wallTime;
+	}
+
+	private float fuShuTime()
+	{
+		if (_brokeWallLeft.activeSelf) {
+			m_passWallTime = Time.time;
+			return 0;
+		}
+		return Time.time - m_passWallTime;
+	}
+
+	// While passing through a layer the car runs straight on at its speed, without input.
+	private void GuocengNum()
+	{
+		carcheshen.Move(transBase, currentSpeed, 0);
+	}
 	
 	private void LateUpdate()
 	{
@@ -484,7 +562,7 @@ public partial class Car : CarBase
 	{
 		// MatchManager.Instance.current must be non-null here, unlike in Update, which checks for
 		// null first.
-		if (!MatchManager.Instance.current.IsStart && !MatchManager.Instance.current.IsReadyMatch) {
+		if (!MatchManager.Instance.current.isRacing && MatchManager.Instance.current.currentState != MatchState.MATCH_STATE_READY_COUNTDOWN) {
 			return;
 		}
 		
@@ -499,9 +577,9 @@ public partial class Car : CarBase
 		ApplySteer();
 		UpdateDrag();
 		if (m_Drift) {
-			carcheshen.doControlCheshen(transBase, curSpeed, InputSteer);
+			carcheshen.driftMove(transBase, currentSpeed, InputSteer);
 		}else{
-			carcheshen.doControlCheshen_Moni(transBase, curSpeed, InputSteer);
+			carcheshen.Move(transBase, currentSpeed, InputSteer);
 		}
 	}
 	
@@ -529,19 +607,19 @@ public partial class Car : CarBase
 		carColor.openLight();
 		m_PiaoyiTime = 0f;
 		SoundController.instance.PlayEffectSoundSync("drift-edit01", false, 0.7f, false);
-		float temp = GetUpdateRotationAngle(tagObj.transform);
+		float temp = getRoadAngle(tagObj.transform);
 		// The drift angle is five times the alignment angle, clamped to 35. Because
 		// DRIFT_STEP_ANGLE is also 35, the result is always 35.
 		float w = Mathf.Abs(temp * 5);
 		Vector3 wheelAngles;
 		if (temp < 0) {
-			wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 320, 0);
-			carColor.frw.localEulerAngles = wheelAngles;
-			carColor.flw.localEulerAngles = wheelAngles;
+			wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 320, 0);
+			carColor.fr.localEulerAngles = wheelAngles;
+			carColor.fl.localEulerAngles = wheelAngles;
 		} else {
-			wheelAngles = new Vector3(carColor.flw.localEulerAngles.x, 40, 0);
-			carColor.frw.localEulerAngles = wheelAngles;
-			carColor.flw.localEulerAngles = wheelAngles;
+			wheelAngles = new Vector3(carColor.fl.localEulerAngles.x, 40, 0);
+			carColor.fr.localEulerAngles = wheelAngles;
+			carColor.fl.localEulerAngles = wheelAngles;
 		}
 		m_DriftAngle = w > 35 ? 35 : w;
 		if (m_DriftAngle < DRIFT_STEP_ANGLE) {
@@ -556,7 +634,7 @@ public partial class Car : CarBase
 	private void GetInput()
 	{
 		if (Input.GetKey(KeyCode.J)) {
-			GameFacadeManager.Instance.ChangeState(GameState.backLevel);
+			GameFacadeManager.Instance.nextPage(GameState.backLevel);
 		}
 		if (Input.GetKey(KeyCode.K)) {
 			CarCamera.SwitchCamera();
@@ -591,7 +669,7 @@ public partial class Car : CarBase
 				}
 			}
 		}
-		MatchControllderBase.Instance.hasInput = false;
+		MatchControllderBase.currentMatchController.hasInput = false;
 	}
 	
 	private void ApplySteer()
@@ -603,41 +681,78 @@ public partial class Car : CarBase
 			    InputSteer < 0 && !m_angleJudge)
 				return;
 		}
-		if (MatchControllderBase.Instance.IsReadyMatch) {
+		if (MatchControllderBase.currentMatchController.currentState == MatchState.MATCH_STATE_READY_COUNTDOWN) {
 			if (m_Drift) {
 				closeDrift();
 			}
-			setCurSpeed(0);
+			currentSpeed = 0;
 		} else {
-			carcheshen.doControlCheshenSteer(transBase, steerRotSpeed, InputSteer); 
+			carcheshen.turnAngle(transBase, steerRotSpeed, InputSteer); 
 		}
 		if (ai == null) {
 			ai = GetComponent<AIDriverController>();
 		}
 	}
 	
+	public void jumpCarStart()
+	{
+		IState = true;
+	}
+
+	public void stopJumpCarStart()
+	{
+		IState = false;
+	}
+
+	// Place of t across the road: its distance to the left of the centre of the checkpoint ahead
+	// (checkpoints span the road, their right axis across it).
+	public float getSlider(Transform t)
+	{
+		Transform way = curMatch.getDoor(matchInfo.index + 1);
+		return Vector3.Dot(way.position - t.position, way.right);
+	}
+
+	// The car's distance to the left of the centre line; CarCheshen stops turning outwards at 40.
+	public float getSlider()
+	{
+		return getSlider(transBase) - GetCenterLineSlider(transBase);
+	}
+
+	// The same measure for the centre line level with t: the line from the checkpoint behind the
+	// car to the one ahead, taken at t's distance along it.
+	public float GetCenterLineSlider(Transform t)
+	{
+		Transform from = curMatch.getDoor(matchInfo.index);
+		Transform way = curMatch.getDoor(matchInfo.index + 1);
+		Vector3 line = way.position - from.position;
+		float length = Vector3.Dot(line, line);
+		float along = length > 0 ? Mathf.Clamp01(Vector3.Dot(t.position - from.position, line) / length) : 0;
+		Vector3 centre = from.position + line * along;
+		return Vector3.Dot(way.position - centre, way.right);
+	}
+
 	private void UpdateDrag()
 	{
 		int dir = 1;
 		// During a wall pass, dir = 0 stops acceleration but still lets the car decelerate from
-		// above m_speedValue.
+		// above maxSpeed.
 		if (isPassWall) {
 			dir = 0;
 		}
-		if (m_btnSpeedUp) {
+		if (isUsingN2O) {
 			if (!isPiaoyi) {
-				// Boosting raises the speed cap to m_speedValue times PIAOTAN_MAX_WATER. Once the
+				// Boosting raises the speed cap to maxSpeed times PIAOTAN_MAX_WATER. Once the
 				// boost ends, excess speed bleeds off at 1.5 times the acceleration rate.
-				m_curMaxSpeed = m_speedValue * PIAOTAN_MAX_WATER;
-				curSpeed = Mathf.Min(curSpeed + (m_accValue * PIAOTAN_MAX_WATER * Time.deltaTime * dir),
+				m_curMaxSpeed = maxSpeed * PIAOTAN_MAX_WATER;
+				currentSpeed = Mathf.Min(currentSpeed + (m_accValue * PIAOTAN_MAX_WATER * Time.deltaTime * dir),
 				m_curMaxSpeed);
 			}
 		}
 		else if (!isPiaoyi) {
-			if (curSpeed > m_speedValue) {
-				curSpeed = Mathf.Max(curSpeed - (m_accValue * 1.5f * Time.deltaTime), m_speedValue);
+			if (currentSpeed > maxSpeed) {
+				currentSpeed = Mathf.Max(currentSpeed - (m_accValue * 1.5f * Time.deltaTime), maxSpeed);
 			} else {
-				curSpeed = Mathf.Min(curSpeed + (m_accValue * Time.deltaTime * dir), m_speedValue);
+				currentSpeed = Mathf.Min(currentSpeed + (m_accValue * Time.deltaTime * dir), maxSpeed);
 			}
 		}
 	}
@@ -659,9 +774,9 @@ public partial class Car : CarBase
 			m_radialBlur.enabled = true;
 		}
 		
-		// The effect lasts as long as m_btnSpeedUp stays set. The speed lines and rush effect are
+		// The effect lasts as long as isUsingN2O stays set. The speed lines and rush effect are
 		// hidden while NewMatchUI.isJishi is true.
-		while (m_btnSpeedUp) {
+		while (isUsingN2O) {
 			if (NewMatchUI.isJishi) {
 				HideSpeedLine();
 				objSuperRush.SetActive(false);
@@ -711,12 +826,12 @@ public partial class Car : CarBase
 	{
 		// A wall scrape bleeds 5 speed per second but never pushes the speed from above 10 to
 		// below it.
-		if (curSpeed > 10) {
-			curSpeed -= Time.deltaTime * 5;
+		if (currentSpeed > 10) {
+			currentSpeed -= Time.deltaTime * 5;
 		}
 		// The sign of the alignment angle chooses the left or right spark effect and records the
 		// side for protectForPassWall.
-		float workTag = GetUpdateRotationAngle();
+		float workTag = getRoadAngle();
 		if (workTag < 0) {
 			_brokeWallLeft.gameObject.SetActive(true);
 			funZhilihuatag = false;
@@ -725,7 +840,7 @@ public partial class Car : CarBase
 			funZhilihuatag = true;
 		}
 		// The wall sound plays only when a pass begins, not on every contact frame.
-		if (isPassWall == false && MatchControllderBase.Instance.IsStart) {
+		if (isPassWall == false && MatchControllderBase.currentMatchController.isRacing) {
 			SoundController.instance.PlayOnceEffectSound("C13-wall", false, 100);
 		}
 		isPassWall = true;

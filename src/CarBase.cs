@@ -3,6 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 public class CarBase : MonoBehaviour {
 	public MatchInfo matchInfo;
+	// Laps passed: -1 until the car crosses the start line, then raised by each Lap gate.
+	public int curLap=-1;
+	// LAPNUM of the last Lap gate the car passed.
+	public int lapcount;
 	public bool isRestart = false;	
 	public Transform carTransform;
 	public float speedUp = 70;
@@ -10,13 +14,17 @@ public class CarBase : MonoBehaviour {
 	public int itemIndex=-1;
 
 	public float currentSpeed=10;
+	// Top speed: the cruise cap of the player car (its upgrade), the configured top speed of an AI car.
+	public float maxSpeed;
 
 	public bool isModel=false;
 	protected bool isPlayer=true;
 	public CarColor colorInfo;  
 	public bool isUsingN2O=false;
-    public int carColor;
+    public CarColor carColor;
 	public bool isHitByN2O=false;
+	// Set while a shield skill covers the car; thunder does not hit it then.
+	public bool isShield=false;
 	public bool isShowing=false;
 	public SkillController skillController;
 	protected float horizontalSpeed;
@@ -68,6 +76,20 @@ public class CarBase : MonoBehaviour {
 		}
 	}
 
+	// Checkpoints in one lap, for the race value lap * trackDistance + checkpoint index.
+	public int trackDistance{
+		get{
+			return MatchTrackTrigger.maxIndex+1;
+		}
+	}
+
+	// True while the car runs above its top speed (a boost); the HUD shows the speed in red then.
+	public bool isInDrag{
+		get{
+			return currentSpeed>maxSpeed;
+		}
+	}
+
 	// Use this for initialization
 	protected virtual void Start () {
 		matchInfo = GetComponent<MatchInfo>();
@@ -97,10 +119,10 @@ public class CarBase : MonoBehaviour {
 		int currentIndex=matchInfo.index+1;
 		// Index past the end of the track wraps to waypoint 2, not 0, so the lap restarts from
 		// that waypoint.
-		if(currentIndex>MatchControllderBase.instance.trackArray.Length){
+		if(currentIndex>MatchControllderBase.currentMatchController.doors.Length){
 			currentIndex=2;
 		}
-		Transform way=MatchControllderBase.instance.getWayPoint(currentIndex);
+		Transform way=MatchControllderBase.currentMatchController.getDoor(currentIndex);
 		if(way!=null){
 			Vector3 wayPos=way.position+way.right*offset;
 			float x=wayPos.x;
@@ -138,6 +160,11 @@ public class CarBase : MonoBehaviour {
 		StartCoroutine(zhuang());
 	}
 
+	// Crash sound of a car rammed by another.
+	public void X_CarSoundToChangeGear(){
+		SoundController.instance.PlayEffectSound("crash-edit01",false,100,false,true);
+	}
+
 	public IEnumerator zhuang(){
 		while(Time.time - zhuangjiTime<0.2f){
 			yield return 0;
@@ -146,7 +173,7 @@ public class CarBase : MonoBehaviour {
 	}
 	public int getRoadDir(){
 		int currentIndex;
-		if(matchInfo.index>=MatchControllderBase.instance.trackArray.Length){
+		if(matchInfo.index>=MatchControllderBase.currentMatchController.doors.Length){
 			currentIndex=0;
 		}else{
 			currentIndex=matchInfo.index;
@@ -154,17 +181,17 @@ public class CarBase : MonoBehaviour {
 		int index=currentIndex;
 		int nextIndex=index+1;
 		
-		if(nextIndex>=MatchControllderBase.instance.trackArray.Length){
-			nextIndex-=MatchControllderBase.instance.trackArray.Length;
+		if(nextIndex>=MatchControllderBase.currentMatchController.doors.Length){
+			nextIndex-=MatchControllderBase.currentMatchController.doors.Length;
 		}
 		
 		
 		// Compares the local yaw of this track piece with the next one; a difference of 7 degrees
 		// or more counts as a turn (-1 or 1), anything less as straight (0).
-		Vector3 rodeDir = MatchControllderBase.instance.trackArray[nextIndex].transform.forward;
-		Vector3 forwardDir = MatchControllderBase.instance.trackArray[index].transform.forward;
-		float currentDegree = MatchControllderBase.instance.trackArray[index].transform.localEulerAngles.y;
-		float nextDegree = MatchControllderBase.instance.trackArray[nextIndex].transform.localEulerAngles.y;
+		Vector3 rodeDir = MatchControllderBase.currentMatchController.doors[nextIndex].transform.forward;
+		Vector3 forwardDir = MatchControllderBase.currentMatchController.doors[index].transform.forward;
+		float currentDegree = MatchControllderBase.currentMatchController.doors[index].transform.localEulerAngles.y;
+		float nextDegree = MatchControllderBase.currentMatchController.doors[nextIndex].transform.localEulerAngles.y;
 		float diff=currentDegree-nextDegree;
 		
 		// Raw yaw values are compared without wrapping, so a step across 0/360 reads as a
@@ -223,6 +250,13 @@ public class CarBase : MonoBehaviour {
 			return false;
 		}
 	}
+	// A boost that adds value to the speed at once and holds the raised cap for time seconds
+	// through the N2O boost, its rate unchanged. True when a new boost started, false when a
+	// running one was only refreshed.
+	public virtual bool addCarSpeed(float value,float time){
+		currentSpeed+=value;
+		return applyN2O(time,speedUpRate);
+	}
 	public void startJump(){
 		if(isYunSu)
 			return;
@@ -243,7 +277,7 @@ public class CarBase : MonoBehaviour {
 					// still unset; later landings just clamp to the ground.
 					if(camera==null){
 						camera=Camera.main.GetComponent<CarCamera>();
-						camera.rs(0.8f);
+						camera.StartShakeByHit(0.8f);
 						SoundController.instance.PlayEffectSound("crash-edit01",false,100,false,true);
 					}
 					isYunSu=false;
@@ -312,7 +346,7 @@ public class CarBase : MonoBehaviour {
 	}
 	protected float beHitTimer=0;
 	protected float hitBySpeedTime;
-	protected bool isBeHitBySpeed;
+	public bool isBeHitBySpeed;
 	private void hitBySpeed(){
 		if(isBeHitBySpeed){
 			beHitTimer+=Time.deltaTime;

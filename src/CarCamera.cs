@@ -129,6 +129,18 @@ public class CarCamera : MonoBehaviour
 
 	public bool m_isNormalCamera = true;
 
+	// Off while the race end holds the camera still (MatchControllderBase.toAnimEnd).
+	public bool isCompute = true;
+
+	// Cleared while the pause menu is open (MatchSzUI); the camera stands still meanwhile.
+	public bool gameRun = true;
+
+	// Cleared by the tutorial steps (TaskManager).
+	public bool isController = true;
+
+	// Set when the intro flight (Tweencamera) has handed the camera back.
+	public bool islock;
+
 	private Vector3 rDomping = new Vector3(0.3f, 0.1f, 0.1f);
 
 	private Vector3 hDomping = new Vector3(0.3f, 0.1f, 0.1f);
@@ -275,6 +287,10 @@ public class CarCamera : MonoBehaviour
 		{
 			return;
 		}
+		if (!this.isCompute || !this.gameRun)
+		{
+			return;
+		}
 		// Shake and slow motion run before positioning, so this frame's timeScale and rect are
 		// already in place.
 		this.shakeCamera();
@@ -322,14 +338,14 @@ public class CarCamera : MonoBehaviour
 		base.transform.LookAt(lookPoint);
 		if (this.myCar != null)
 		{
-			float targetAngle = this.myCar.m_steering * this.m_maxRotateStep;
+			float targetAngle = this.myCar.InputSteer * this.m_maxRotateStep;
 			this.currentRotateAngle = Mathf.Lerp(this.currentRotateAngle, targetAngle, 3f * Time.deltaTime);
 			int rotateStatus;
-			if (this.myCar.m_steering > 0f)
+			if (this.myCar.InputSteer > 0f)
 			{
 				rotateStatus = 1;
 			}
-			else if (this.myCar.m_steering < 0f)
+			else if (this.myCar.InputSteer < 0f)
 			{
 				rotateStatus = -1;
 			}
@@ -411,7 +427,7 @@ public class CarCamera : MonoBehaviour
 				this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.speedEffect);
 				Debug.Log("oldBroke " + this.m_oldBroke);
 			}
-			else if (this.myCar.isBrake)
+			else if (this.myCar.isSlowDown)
 			{
 				if (this.m_oldBroke == 0f)
 				{
@@ -421,7 +437,7 @@ public class CarCamera : MonoBehaviour
 			}
 			else
 			{
-				this.idle_angle = 0f + this.myCar.stearAngle / this.myCar.maxAngle * 2f;
+				this.idle_angle = 0f + this.myCar.m_driftRotY / this.myCar.m_DriftAngle * 2f;
 				if (this.idle_angle > 2f)
 				{
 					this.idle_angle = 2f;
@@ -429,6 +445,24 @@ public class CarCamera : MonoBehaviour
 				this.dis = Mathf.Lerp(this.dis, this.idle_angle, Time.deltaTime * 3f);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Follows the player car of the race, found by its tag.
+	/// </summary>
+	public void getTarget()
+	{
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		this.myCar = player.GetComponent<Car>();
+		this.followTarget = player.transform;
+	}
+
+	/// <summary>
+	/// Debug key K: switches the following camera off and on again.
+	/// </summary>
+	public static void SwitchCamera()
+	{
+		CarCamera.Instance.m_isNormalCamera = !CarCamera.Instance.m_isNormalCamera;
 	}
 
 	public void endMatch()
@@ -517,7 +551,7 @@ public class CarCamera : MonoBehaviour
 		this.dis += Time.deltaTime * 3f;
 		if (this.dis > this.m_oldBroke)
 		{
-			this.myCar.isBrake = false;
+			this.myCar.isSlowDown = false;
 			this.dis = this.m_oldBroke;
 			this.m_oldBroke = 0f;
 			this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.idle);
@@ -560,7 +594,7 @@ public class CarCamera : MonoBehaviour
 		{
 			this.dis = this.m_oldBroke + 2f;
 		}
-		if (!this.myCar.isDrift)
+		if (!this.myCar.m_Drift)
 		{
 			this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.stopSpeedEffect);
 		}

@@ -149,7 +149,7 @@ public class CarCheshen : ICarControl
 		// 57.29578 is degrees per radian, so the input × m_rotSpeed is treated as radians per
 		// second.
 		float turn = 57.29578f * Time.deltaTime * this.tempZRotate * this.m_rotSpeed;
-		float sliderOffset = this.myCar.getSlider(this.myCar.m_hitWheel.transform) - this.myCar.GetCenterLineSlider(this.myCar.m_hitWheel.transform);
+		float sliderOffset = this.myCar.getSlider(this.myCar.carColor.fl.transform) - this.myCar.GetCenterLineSlider(this.myCar.carColor.fl.transform);
 		// At speed 20 or more, with steering input and the car more than jumpXiuZheng slider units
 		// off the centre line, steering back toward the centre starts a jump and resets the slip
 		// accumulators.
@@ -167,7 +167,7 @@ public class CarCheshen : ICarControl
 		{
 			// New players end the jump by releasing the stick or reversing it fully. Other players
 			// end it when the absolute input drops below 0.3.
-			if (GameFacadeManager.PlayerInformation.isNewPlayer)
+			if (GameFacadeManager.isGuide)
 			{
 				if (horiverticle == 0f || (this.sliderTempZRotate > 0f && horiverticle == -1f) || (this.sliderTempZRotate < 0f && horiverticle == 1f))
 				{

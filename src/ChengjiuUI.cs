@@ -65,10 +65,10 @@ public class ChengjiuUI : UIBase {
 		UIEventListener.Get( historyTab.gameObject ).onClick = this.historyTabDown;
 		initDayItems();
 		initHistoryItems();
-		int sum = ConfigManager.Instance.mChengjiuCfg.cjs.Count;
+		int sum = ConfigManager.GetInstance()._cjsCfgs.cjs.Count;
 		for ( int i = 0; i < sum ; i++ )
 		{
-			if ( ConfigManager.Instance.mChengjiuCfg.cjs[ i ].chengjiuType == ( int )( ChengjiuType.dayType ) )
+			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == ( int )( ChengjiuType.dayType ) )
 			{
 				dayCount ++;
 			}else{
@@ -84,8 +84,8 @@ public class ChengjiuUI : UIBase {
 
 	public void updateRedSp()
 	{
-		ConfigManager.Instance.CheckDayChengjiu();
-		ConfigManager.Instance.CheckHistoryChengjiu();
+		ConfigManager.GetInstance().isDayRedSp();
+		ConfigManager.GetInstance().isHistoryRedSp();
 	}
 
 	public override void Refresh( System.Object refreshData )
@@ -111,21 +111,21 @@ public class ChengjiuUI : UIBase {
 	{
 		if ( n == 1 )
 		{
-			finishLab.text = ConfigManager.mDayChengjiuDict.Count + "/" + dayCount ;
+			finishLab.text = ConfigManager.finishDayChengjiuDicts.Count + "/" + dayCount ;
 		}else{
-			finishLab.text = ConfigManager.mHistoryChengjiuDict.Count + "/" + historyCount ;
+			finishLab.text = ConfigManager.finishHistoryChengjiuDicts.Count + "/" + historyCount ;
 		}
 	}
 
 	//生成item
 	private void initDayItems()
 	{
-		int total = ConfigManager.Instance.mChengjiuCfg.GetCount();
+		int total = ConfigManager.GetInstance()._cjsCfgs.GetCount();
 		GameObject go = null;
 		ChengjiuItem cjItem = null;
 		for ( int i = 0; i < total ; i++ )
 		{
-			if ( ConfigManager.Instance.mChengjiuCfg.cjs[ i ].chengjiuType == 1 )
+			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == 1 )
 			{
 				go = Instantiate( Resources.Load( ResourcePathDefine.cjItemPrefabPath + "chengjiubeijing" ) ) as GameObject;
 				go.name = "chengjiubeijing" + i;
@@ -135,7 +135,7 @@ public class ChengjiuUI : UIBase {
 				cjItem = go.GetComponent<ChengjiuItem>();
 				dayItemList.Add( cjItem );
 
-				cjItem.cj = ConfigManager.Instance.mChengjiuCfg.cjs[i];
+				cjItem.cj = ConfigManager.GetInstance()._cjsCfgs.cjs[i];
 				setSortFiled( cjItem, ChengjiuType.dayType,i );
 
 			}
@@ -144,12 +144,12 @@ public class ChengjiuUI : UIBase {
 
 	private void initHistoryItems()
 	{
-		int total = ConfigManager.Instance.mChengjiuCfg.GetCount();
+		int total = ConfigManager.GetInstance()._cjsCfgs.GetCount();
 		GameObject go = null;
 		ChengjiuItem cjItem = null;
 		for ( int i = 0; i < total ; i++ )
 		{
-			if ( ConfigManager.Instance.mChengjiuCfg.cjs[ i ].chengjiuType == 2 )
+			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == 2 )
 			{
 				go = Instantiate( Resources.Load( ResourcePathDefine.cjItemPrefabPath + "chengjiubeijing" ) ) as GameObject;
 				go.name = "chengjiubeijing" + i;
@@ -159,7 +159,7 @@ public class ChengjiuUI : UIBase {
 				cjItem = go.GetComponent<ChengjiuItem>();
 				historyItemList.Add( cjItem );
 
-				cjItem.cj = ConfigManager.Instance.mChengjiuCfg.cjs[i];
+				cjItem.cj = ConfigManager.GetInstance()._cjsCfgs.cjs[i];
 				setSortFiled( cjItem, ChengjiuType.historyType, i );
 				
 			}
@@ -170,9 +170,9 @@ public class ChengjiuUI : UIBase {
 	{
 		Dictionary< int ,Chengjiu > dict = null ;
 		if( type == ChengjiuType.dayType ){
-			dict = ConfigManager.mDayChengjiuDict;
+			dict = ConfigManager.finishDayChengjiuDicts;
 		}else{
-			dict = ConfigManager.mHistoryChengjiuDict;
+			dict = ConfigManager.finishHistoryChengjiuDicts;
 		}
 		if ( dict.ContainsKey( itemC.cj.ID ) )
 		{
@@ -203,9 +203,9 @@ public class ChengjiuUI : UIBase {
 			itemC.transform.localPosition = pos;
 			cjCfg = itemC.cj;
 			cj = null;
-			if ( ConfigManager.mDayChengjiuDict.ContainsKey( cjCfg.ID ) )
+			if ( ConfigManager.finishDayChengjiuDicts.ContainsKey( cjCfg.ID ) )
 			{
-				cj = ConfigManager.mDayChengjiuDict[cjCfg.ID];
+				cj = ConfigManager.finishDayChengjiuDicts[cjCfg.ID];
 					cjCfg.isFinish = cj.isFinish;
 					cjCfg.isLinqu = cj.isLinqu;
 			}
@@ -257,14 +257,14 @@ public class ChengjiuUI : UIBase {
 			
 			cjCfg = itemC.cj;
 			cj = null;
-			if ( ConfigManager.mHistoryChengjiuDict.ContainsKey( cjCfg.ID ) )
+			if ( ConfigManager.finishHistoryChengjiuDicts.ContainsKey( cjCfg.ID ) )
 			{
-				cj = ConfigManager.mHistoryChengjiuDict[cjCfg.ID];
+				cj = ConfigManager.finishHistoryChengjiuDicts[cjCfg.ID];
 				cjCfg.isFinish = cj.isFinish;
 				cjCfg.isLinqu = cj.isLinqu;
 			}
 
-			int cjIndex = ConfigManager.Instance.getCjindex(cjCfg.chengjiuType,cjCfg.conditionType);
+			int cjIndex = ConfigManager.GetInstance().achievementValue(cjCfg.chengjiuType,cjCfg.conditionType);
 			itemC.coinL.text = cjCfg.jiangliNum1.ToString();
 			if( cjCfg.isFinish )
 			{
@@ -345,7 +345,7 @@ public class ChengjiuUI : UIBase {
 		listSort( historyItemList );
 		updateDayItems();
 		updateHistoryItems();
-		GameFacadeManager.Instance.reSetALL();
+		ConfigManager.GetInstance().isRedSp();
 	}
 
 	public static void listSort( List< ChengjiuItem > list )

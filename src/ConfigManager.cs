@@ -126,13 +126,14 @@ public class ConfigManager : MonoBehaviour {
         LoadAllResourceConfigObjects();
         initFinishChengjiu();
         mIndex = idx;
+        enterCount += 1;
 
     }
     private bool isFirstIn = true;
 
     private void toPage() {
         isFirstIn = true;
-        GameFacadeManager.GetInstance().ResetData();
+        GameFacadeManager.Instance.ResetData();
 
     }
 
@@ -444,15 +445,14 @@ public class ConfigManager : MonoBehaviour {
             return mCurrItem1;
         }
         // The assigned value is a change, not a new total. The setter ignores any change that
-        // would drop the count below zero. The check uses the cached field from the last get, so
-        // read the property before assigning.
+        // would drop the count below zero.
         set {
-            int aa = mCurrItem1;
+            int aa = PlayerPrefs.GetInt("currItem1");
             aa += value;
             if (aa < 0) {
                 return;
             }
-            mCurrItem1 += value;
+            mCurrItem1 = aa;
 
             PlayerPrefs.SetInt("currItem1", mCurrItem1);
         }
@@ -467,12 +467,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = mCurrItem2;
+            int aa = PlayerPrefs.GetInt("currItem2");
             aa += value;
             if (aa < 0) {
                 return;
             }
-            mCurrItem2 += value;
+            mCurrItem2 = aa;
 
             PlayerPrefs.SetInt("currItem2", mCurrItem2);
         }
@@ -487,12 +487,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = mCurrItem3;
+            int aa = PlayerPrefs.GetInt("currItem3");
             aa += value;
             if (aa < 0) {
                 return;
             }
-            mCurrItem3 += value;
+            mCurrItem3 = aa;
 
             PlayerPrefs.SetInt("currItem3", mCurrItem3);
         }
@@ -519,6 +519,130 @@ public class ConfigManager : MonoBehaviour {
         set {
             mIsNewPlayer = value;
             PlayerPrefs.SetInt("isNewPlayer", mIsNewPlayer);
+        }
+    }
+
+    //进入游戏次数
+    public int enterCount {
+        get {
+            return PlayerPrefs.GetInt("enterCount");
+        }
+        set {
+            PlayerPrefs.SetInt("enterCount", value);
+        }
+    }
+
+    //第一次点击开始游戏 0还没有
+    public int firstEnterGame {
+        get {
+            return PlayerPrefs.GetInt("firstEnterGame");
+        }
+        set {
+            PlayerPrefs.SetInt("firstEnterGame", value);
+        }
+    }
+
+    //第一次比赛 0还没有
+    public int firstMatch {
+        get {
+            return PlayerPrefs.GetInt("firstMatch");
+        }
+        set {
+            PlayerPrefs.SetInt("firstMatch", value);
+        }
+    }
+
+    //新手引导进度 0开始 2完成
+    public int newHandTaskIndex {
+        get {
+            return PlayerPrefs.GetInt("newHandTaskIndex");
+        }
+        set {
+            PlayerPrefs.SetInt("newHandTaskIndex", value);
+        }
+    }
+
+    //购买金币次数
+    public int buyGoldNum {
+        get {
+            return PlayerPrefs.GetInt("buyGoldNum");
+        }
+        set {
+            PlayerPrefs.SetInt("buyGoldNum", value);
+        }
+    }
+
+    //比赛中拾取技能次数
+    public int curItemskill {
+        get {
+            return PlayerPrefs.GetInt("curItemskill");
+        }
+        set {
+            PlayerPrefs.SetInt("curItemskill", value);
+        }
+    }
+
+    public int IsCanShowAdd {
+        get {
+            return PlayerPrefs.GetInt("IsCanShowAdd");
+        }
+        set {
+            PlayerPrefs.SetInt("IsCanShowAdd", value);
+        }
+    }
+
+    //下一章节已开启
+    public int IsNextPageOpened {
+        get {
+            return PlayerPrefs.GetInt("IsNextPageOpened");
+        }
+        set {
+            PlayerPrefs.SetInt("IsNextPageOpened", value);
+        }
+    }
+
+    //每日完成比赛次数
+    public int daibiWinNum {
+        get {
+            return PlayerPrefs.GetInt("daibiWinNum");
+        }
+        set {
+            PlayerPrefs.SetInt("daibiWinNum", value);
+        }
+    }
+
+    //累计完成比赛次数
+    public int curDopeWinNum {
+        get {
+            return PlayerPrefs.GetInt("curDopeWinNum");
+        }
+        set {
+            PlayerPrefs.SetInt("curDopeWinNum", value);
+        }
+    }
+
+    public int daibiMatchId;
+    public int daibiMatchCurNum;
+
+    //保存
+    public void save() {
+        PlayerPrefs.Save();
+    }
+
+    //关卡对应的车ID 0没有
+    public int GetLevelCarId(int levelId) {
+        LevelConfig cfg = _levelsCfgs.GetCfg(levelId);
+        if (cfg == null) {
+            return 0;
+        }
+        return cfg.boss;
+    }
+
+    //购买礼包后刷新车库
+    public void UpdateCarChapter() {
+        getUnlockCar();
+        if (UICarPort.Instance != null) {
+            UICarPort.Instance.updateBtn();
         }
     }
 
@@ -589,7 +713,7 @@ public class ConfigManager : MonoBehaviour {
             if (value1 >= EXP_LEVELUP) {
                 value1 -= EXP_LEVELUP;
                 playerLevel++;
-                GameFacadeManager.GetInstance().OpenTip("恭喜升到"+playerLevel+"级");
+                GameFacadeManager.Instance.openTipTxt("恭喜升到"+playerLevel+"级");
             }
             mExp = value1;
             PlayerPrefs.SetInt("exp", mExp);
@@ -1218,6 +1342,7 @@ public class ConfigManager : MonoBehaviour {
         finishChoujiangDayNum = 0;
         firstStarBonus = 0;
         finishSpeedBoardDayNum = 0;
+        daibiWinNum = 0;
     }
     /// <summary>
     /// Reloads every cached counter field from storage. The accumulating setters and the
@@ -1303,6 +1428,8 @@ public class ConfigManager : MonoBehaviour {
         finishUseDiamondDayNum = 0;
         finishXiaohaoDaojuDayNum = 0;
         finishUseDiamondHistoryNum = 0;
+        daibiWinNum = 0;
+        curDopeWinNum = 0;
         currLevel = 1;
         finishlevel = 0;
 

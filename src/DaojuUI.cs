@@ -27,7 +27,7 @@ public class DaojuUI : PopBase {
 			Debug.Log( "bindex "  +bindex );
 			if ( peizhiArr == null )
 			{
-				PageConfig pageCfg = ConfigManager.Instance.mPageConfig.GetCfg( PageType.daoju.ToString() );
+				PageConfig pageCfg = ConfigManager.GetInstance()._pagesCfgs.GetCfg( PageType.daoju.ToString() );
 				peizhiArr = pageCfg.peizhi.Split( ',' );
 			}
 			int pz = int.Parse( peizhiArr[ bindex ]);
@@ -79,7 +79,7 @@ public class DaojuUI : PopBase {
 	// 1 2 3 对应  全程体素，防御力 ，雷电
 	public void open( int n)
 	{
-		GameFacadeManager.Instance.TheOtherDlgIsOpen = true;
+		GameFacadeManager.Instance.canTouchEvent = true;
 		switch( n )
 		{
 		case 1 :
@@ -99,7 +99,7 @@ public class DaojuUI : PopBase {
 	
 	public void syMoney()
 	{
-		int chazhi = ConfigManager.Instance.mMoney - int.Parse( countL.text );
+		int chazhi = ConfigManager.GetInstance().belongs - int.Parse( countL.text );
 	}		
 	
 	public override void Refresh( System.Object refreshData )
@@ -108,14 +108,15 @@ public class DaojuUI : PopBase {
 		syMoney();
 		Time.timeScale = 0;
 
-		CarCamera.instance.enableCamera = false;
+		CarCamera.Instance.enabled = false;
 	}
 	
 	public override void Exit()
 	{	
 		base.Exit();
-		GameFacadeManager.Instance.TheOtherDlgIsOpen = false;
+		GameFacadeManager.Instance.canTouchEvent = false;
 		Time.timeScale = 1;
+		CarCamera.Instance.enabled = true;
 	}
 	
 	void skillDown( GameObject go )
@@ -148,10 +149,10 @@ public class DaojuUI : PopBase {
 	void confirmDown( GameObject go )
 	{
 		int pz = int.Parse( countL.text );
-		bool canGoumai = GameFacadeManager.Instance.purchaseGold( pz ,0 ,false);
+		bool canGoumai = GameFacadeManager.Instance.isGoldEnough( pz );
 		if ( !canGoumai )
 		{
-			base.active = false;
+			base.isOpen = false;
 			//弹出１０元充值选择面板
 			GoumaiDefUI  goumaiDefUI = UIManager.GetInstance().openUI( PageType.goumaidef ) as GoumaiDefUI;
 			goumaiDefUI.setFatherUI( this );
@@ -176,14 +177,14 @@ public class DaojuUI : PopBase {
 		if ( isContinue )
 		{
 			int pz = int.Parse( countL.text );
-			ConfigManager.Instance.mMoney = -pz ;
-			ConfigManager.Instance.skillNum0 = skillArr[0] ;
-			ConfigManager.Instance.skillNum1 = skillArr[1];
-			ConfigManager.Instance.skillNum2 = skillArr[2];
+			ConfigManager.GetInstance().belongs = -pz ;
+			ConfigManager.GetInstance().currItem1 = skillArr[0] ;
+			ConfigManager.GetInstance().currItem2 = skillArr[1];
+			ConfigManager.GetInstance().currItem3 = skillArr[2];
 			NewMatchUI matchUI = UIManager.GetInstance().getUI( PageType.match) as NewMatchUI;
-			matchUI.chanceItemLabel( matchUI.item1L ,ConfigManager.Instance.skillNum0);
-			matchUI.chanceItemLabel( matchUI.item2L ,ConfigManager.Instance.skillNum1);
-			matchUI.chanceItemLabel( matchUI.item3L ,ConfigManager.Instance.skillNum2);
+			matchUI.chanceItemLabel( matchUI.item1L ,ConfigManager.GetInstance().currItem1);
+			matchUI.chanceItemLabel( matchUI.item2L ,ConfigManager.GetInstance().currItem2);
+			matchUI.chanceItemLabel( matchUI.item3L ,ConfigManager.GetInstance().currItem3);
 			Exit();
 		}else{
 			Exit();

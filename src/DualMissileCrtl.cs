@@ -81,25 +81,25 @@ public class DualMissileCrtl : SKillControllerBase
         GameObject hit = null;
         foreach (Collider collider in colliders)
         {
-            if (IsVaildTarget(source.transform, collider.transform))
+            if (IsVaildTarget(sourceCar.transform, collider.transform))
             {
                 hit = collider.transform.root.gameObject;
                 CarBase c = hit.transform.root.GetComponent<CarBase>();
                 // In kill matches a hit destroys the car outright; elsewhere it hurts the car
                 // unless it is already hurt.
-                if (MatchControllderBase.Instance as KillMatchController != null)
+                if (MatchControllderBase.currentMatchController as KillMatchController != null)
                 {
                     c.die();
                     NewMatchUI mUI = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
                     if (mUI != null)
                     {
-                        mUI.openKillLab("摧毁车数:",MatchManager.Instance.current.aiKilled.ToString());
+                        mUI.openKillLab("摧毁车数:",MatchManager.Instance.current.finishedBox.ToString());
                     }
                 }
                 else
                 {
-                    if (!c.hartBool)
-                        c.hurtCar(c.carhp - 5f, 2f);
+                    if (!c.isBeHitBySpeed)
+                        c.subCarSpeed(c.carhp - 5f, 2f);
                 }
                 break;
             }

@@ -34,7 +34,7 @@ public class DuihuanUI : PopBase {
 
 	void confirmDown( GameObject go )
 	{
-		GameFacadeManager.Instance.submitTextToServer( textL.text );
+		GameFacadeManager.Instance.duihuan( textL.text );
 	}
 
 	void Update () {

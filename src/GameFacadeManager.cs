@@ -46,6 +46,40 @@ public class GameFacadeManager : MonoBehaviour
 
 	//昵称
 	public string username = string.Empty;
+	//排名 为空时首次注册
+	public string ranK = string.Empty;
+
+	//开场冲刺 速度提升 (比赛开始时生效一次)
+	public bool accelerateBuff;
+	public bool speedBuff;
+	//闪电自动释放 全程护盾
+	public bool bttl2;
+	public bool bttl3;
+
+	//等待支付结果
+	public bool isWaitPayResult;
+	//竞技赛双倍奖励
+	public bool isDoubleReward;
+	//礼包
+	public bool canShowLibao = true;
+	public int libaoShowCount;
+	public bool canWatch;
+	public bool IsStartTask;
+	public bool IsTaskSecond;
+	public bool isMainBg;
+	public bool isPvPFuChou;
+	public bool isRun;
+	public bool isShowShop;
+	public bool inCarPort;
+
+	public static bool NeedReload;
+	public static bool fromBack;
+	public static bool isPvp;
+	public static bool worldEnter;
+	public static bool isShareSignal;
+
+	//回来登录奖励金币
+	public const int LOGIN_MONEY = 100;
 
 	private void Awake()
 	{
@@ -161,6 +195,77 @@ public class GameFacadeManager : MonoBehaviour
 	public void enterGuide()
 	{
 		TaskManager.Instance.taskExec = TaskManager.Instance.newGuide;
+	}
+
+	//新手引导未完成
+	public static bool isGuide
+	{
+		get { return ConfigManager.GetInstance().newHandTaskIndex < 2; }
+	}
+
+	//竞技赛
+	public static bool isJingjishichang
+	{
+		get { return MatchManager.matchType == MatchType.JINJI_MATCH; }
+	}
+
+	//每章关卡数 = 关卡总数 / 章节数
+	public static int NonPreMapNum
+	{
+		get
+		{
+			ConfigManager config = ConfigManager.GetInstance();
+			PageConfig page = config._pagesCfgs.GetCfg(PageType.level.ToString());
+			return config._levelsCfgs.GetCount() / page.peizhi.Split(new char[] { ',' }).Length;
+		}
+	}
+
+	//第一次玩
+	public bool isFirstPlay
+	{
+		get { return ConfigManager.GetInstance().firstEnterGame == 0; }
+	}
+
+	//第一次进入游戏 进入新手引导
+	public void firstEnterGame()
+	{
+		ConfigManager.GetInstance().firstEnterGame = 1;
+		enterGuide();
+	}
+
+	//登录奖励
+	public void moneyAdd()
+	{
+		ConfigManager.GetInstance().belongs = LOGIN_MONEY;
+	}
+
+	public void setCurRank()
+	{
+		int rank = PlayerPrefs.GetInt("playerRank", 0);
+		if (rank > 0)
+		{
+			ranK = rank.ToString();
+		}
+		else
+		{
+			ranK = string.Empty;
+		}
+	}
+
+	//首次注册 默认排名
+	public void firstReg()
+	{
+		ConfigManager.GetInstance().playerRank = 1000000;
+		setCurRank();
+	}
+
+	//重置状态
+	public void ResetData()
+	{
+		listGameState.Clear();
+		listGameState.Add(GameState.Login);
+		nowState = GameState.Login;
+		popbase = null;
 	}
 
 	////////-------链接签到接口服务器参数------------
@@ -507,11 +612,11 @@ public class GameFacadeManager : MonoBehaviour
 			//set
 			DuihuanUI ui = UIManager.GetInstance().openUI(PageType.duihuan) as DuihuanUI;
 			int gold = (int.Parse(jin)*1000);
-			ConfigManager.wg().ࠉ = gold; 
+			ConfigManager.GetInstance().belongs = gold; 
 
 			if (outID > 0)
 			{
-				ConfigManager.wg().ࠏ(outID);
+				ConfigManager.GetInstance().setUnlockCar(outID);
 			}
 			if (errmsg != null)
 			{
@@ -651,19 +756,19 @@ public class GameFacadeManager : MonoBehaviour
 		LevelConfig level = null;
 		if (carId == -1)
 		{
-			car = ConfigManager.wg().sv.GetCfg((uint)ConfigManager.wg().ako);
+			car = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)PlayerPrefs.GetInt("cartype"));
 		}
 		else
 		{
-			car = ConfigManager.wg().sv.GetCfg(carId);
+			car = ConfigManager.GetInstance()._carsCfgs.GetCfg(carId);
 		}
 
 		if (levelId == -1)
 		{
-			levelId = ConfigManager.wg().alb;
+			levelId = ConfigManager.GetInstance().currLevel;
 		}
-		ConfigManager.wg().alb = levelId;
-		level = ConfigManager.wg().ࡢ.GetCfg(levelId);
+		ConfigManager.GetInstance().currLevel = levelId;
+		level = ConfigManager.GetInstance()._levelsCfgs.GetCfg(levelId);
 
 		if (car != null)
 		{
@@ -722,13 +827,13 @@ public class GameFacadeManager : MonoBehaviour
 		switch (type)
 		{
 		case 1:
-			ConfigManager.wg().akv = num;
+			ConfigManager.GetInstance().currItem1 = num;
 			break;
 		case 2:
-			ConfigManager.wg().ࡘ = num;
+			ConfigManager.GetInstance().currItem2 = num;
 			break;
 		case 3:
-			ConfigManager.wg().akw = num;
+			ConfigManager.GetInstance().currItem3 = num;
 			break;
 		}
 	}
@@ -772,13 +877,13 @@ public class GameFacadeManager : MonoBehaviour
 	//按页面配置扣费
 	public bool costPage(PageType type, bool gotoShop = true)
 	{
-		ConfigManager config = ConfigManager.wg();
-		PageConfig page = config.ࠋ.GetCfg(type.ToString());
+		ConfigManager config = ConfigManager.GetInstance();
+		PageConfig page = config._pagesCfgs.GetCfg(type.ToString());
 		if (page.priceMoney != null && page.priceMoney != string.Empty)
 		{
-			if (config.ࠉ >= int.Parse(page.priceMoney))
+			if (config.belongs >= int.Parse(page.priceMoney))
 			{
-				ConfigManager.wg().ࠉ = int.Parse(page.priceMoney) * -1;
+				ConfigManager.GetInstance().belongs = int.Parse(page.priceMoney) * -1;
 			}
 			else
 			{
@@ -792,9 +897,9 @@ public class GameFacadeManager : MonoBehaviour
 
 		if (page.priceDiamond != null && page.priceDiamond != string.Empty)
 		{
-			if (config.ࡄ >= int.Parse(page.priceDiamond))
+			if (config.diamond >= int.Parse(page.priceDiamond))
 			{
-				ConfigManager.wg().ࡄ = int.Parse(page.priceDiamond) * -1;
+				ConfigManager.GetInstance().diamond = int.Parse(page.priceDiamond) * -1;
 			}
 			else
 			{
@@ -811,12 +916,12 @@ public class GameFacadeManager : MonoBehaviour
 	//扣金币
 	public bool costGold(int gold, int diamond, bool gotoShop = true, bool showTip = true)
 	{
-		ConfigManager config = ConfigManager.wg();
+		ConfigManager config = ConfigManager.GetInstance();
 		if (gold != 0)
 		{
-			if (config.ࠉ >= gold)
+			if (config.belongs >= gold)
 			{
-				ConfigManager.wg().ࠉ = gold * -1;
+				ConfigManager.GetInstance().belongs = gold * -1;
 				return true;
 			}
 			if (showTip)
@@ -831,12 +936,12 @@ public class GameFacadeManager : MonoBehaviour
 	//扣金币 tipType 1 弹出购买 2 提示
 	public bool costGold(int gold, int diamond, int tipType, bool canPay = true)
 	{
-		ConfigManager config = ConfigManager.wg();
+		ConfigManager config = ConfigManager.GetInstance();
 		if (gold != 0)
 		{
-			if (config.ࠉ >= gold && canPay)
+			if (config.belongs >= gold && canPay)
 			{
-				ConfigManager.wg().ࠉ = gold * -1;
+				ConfigManager.GetInstance().belongs = gold * -1;
 				return true;
 			}
 			if (tipType == 1)
@@ -893,13 +998,13 @@ public class GameFacadeManager : MonoBehaviour
 	/// <returns>The car name.</returns>
 	public string getCarName(int id)
 	{
-		CarConfig c = ConfigManager.wg().sv.GetCfg((uint)id);
+		CarConfig c = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)id);
 		return c.name;
 	}
 
 	public string getCarNameByID(int id)
 	{
-		CarConfig c = ConfigManager.wg().sv.GetCfg(id);
+		CarConfig c = ConfigManager.GetInstance()._carsCfgs.GetCfg(id);
 		return c.name;
 	}
 
@@ -1048,7 +1153,7 @@ public class GameFacadeManager : MonoBehaviour
 		}
 		if (nowState == GameState.Matching)
 		{
-			cfg = ConfigManager.wg().ࡢ.GetCfg(ConfigManager.wg().alb);
+			cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 			MatchManager.matchType = (MatchType)cfg.matchtype;
 			SoundController.instance.stopALlMusic();
 			tempscense = UnityEngine.Random.Range(1, 15);
@@ -1058,7 +1163,7 @@ public class GameFacadeManager : MonoBehaviour
 		}
 		if (nowState == GameState.JinjiMatching)
 		{
-			cfg = ConfigManager.wg().ࡢ.GetCfg(ConfigManager.wg().alb);
+			cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 			MatchManager.matchType = MatchType.JINJI_MATCH;
 			SoundController.instance.stopALlMusic();
 			StartCoroutine("loadLevel", cfg);
@@ -1354,62 +1459,62 @@ public class GameFacadeManager : MonoBehaviour
 	//体力
 	public string getTiliValueTxt()
 	{
-		return ConfigManager.wg().ale.ToString() + "/" + 10.ToString();
+		return ConfigManager.GetInstance().tili.ToString() + "/" + 10.ToString();
 	}
 
 	public float getTiliPercent()
 	{
-		return ConfigManager.wg().ale / 10f;
+		return ConfigManager.GetInstance().tili / 10f;
 	}
 
 	public void xiaohaoTili(int value = 100)
 	{
-		ConfigManager.wg().ale -= value;
+		ConfigManager.GetInstance().tili = -value;
 	}
 
 	public ItemConfig getSkillItem(SkillType type, int level = -1)
 	{
 		if (level == -1)
 		{
-			return ConfigManager.wg().ta.getItems((int)type, ConfigManager.wg().vv((int)type));
+			return ConfigManager.GetInstance()._itemCfgs.getItems((int)type, ConfigManager.GetInstance().getPrefsLevelSkill((int)type));
 		}
-		return ConfigManager.wg().ta.getItems((int)type, level);
+		return ConfigManager.GetInstance()._itemCfgs.getItems((int)type, level);
 	}
 
 	public QianghuaConfig getCarQianghuaConfig()
 	{
 		if (Player.GetInstance().UserMod.equipParts.testCarID != -1)
 		{
-			return ConfigManager.wg().tb.GetCfg(Player.GetInstance().UserMod.equipParts.testCarID, 0);
+			return ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(Player.GetInstance().UserMod.equipParts.testCarID, 0);
 		}
-		return ConfigManager.wg().tb.GetCfg(ConfigManager.wg().ako, ConfigManager.wg().vg(ConfigManager.wg().ako));
+		return ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(PlayerPrefs.GetInt("cartype"), ConfigManager.GetInstance().getCarLevel(PlayerPrefs.GetInt("cartype")));
 	}
 
 	public QianghuaConfig getCarQianghuaConfig(int carId)
 	{
-		return ConfigManager.wg().tb.GetCfg(carId, ConfigManager.wg().vg(carId));
+		return ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(carId, ConfigManager.GetInstance().getCarLevel(carId));
 	}
 
 	//技能升级 已满级返回true
 	public bool addSkillLevel(SkillType type)
 	{
-		ConfigManager config = ConfigManager.wg();
-		int level = config.vv((int)type);
+		ConfigManager config = ConfigManager.GetInstance();
+		int level = config.getPrefsLevelSkill((int)type);
 		int skill = (int)type;
 		level++;
-		ItemConfig item = config.ta.getItems(skill, level);
+		ItemConfig item = config._itemCfgs.getItems(skill, level);
 		if (item == null)
 		{
 			return true;
 		}
 		Debug.Log("dang qian level " + level);
-		config.vw((int)type, level);
+		config.setPrefsLevelSkill((int)type, level);
 		return false;
 	}
 
 	public void loadPVPLevel()
 	{
-		CarConfig car = ConfigManager.wg().sv.GetCfg((uint)MatchManager.playerCarID);
+		CarConfig car = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)MatchManager.playerCarID);
 		MatchManager.matchType = MatchType.JINJI_MATCH;
 		if (car != null)
 		{
@@ -1423,12 +1528,12 @@ public class GameFacadeManager : MonoBehaviour
 	//试驾
 	public void loadShijiaLevel(int carId)
 	{
-		ConfigManager.ࢬ = carId;
+		ConfigManager.selectedLevel = carId;
 		EquipPart part = new EquipPart();
 		part.testCarID = carId;
 		Player.GetInstance().UserMod.equipParts = part;
 		GameFacadeManager.Instance.nextPage(GameState.Matching);
-		ConfigManager.wg().akt++;
+		ConfigManager.GetInstance().shijiaNum++;
 	}
 
 	public void clearCarInfo(Transform parent)
@@ -1449,11 +1554,11 @@ public class GameFacadeManager : MonoBehaviour
 			clearCarInfo(parent);
 		}
 		parent.gameObject.SetActive(true);
-		CarConfig cfg = ConfigManager.wg().sv.GetCfg((uint)carId);
+		CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)carId);
 		GameObject car = null;
 		if (cfg != null)
 		{
-			car = Instantiate(Resources.Load(ResourcePathDefine.ait + cfg.model)) as GameObject;
+			car = Instantiate(Resources.Load(ResourcePathDefine.CarModelPath + cfg.model)) as GameObject;
 			car.transform.parent = parent;
 			car.layer = LayerMask.NameToLayer("UI");
 			car.transform.localPosition = position;
@@ -1488,7 +1593,7 @@ public class GameFacadeManager : MonoBehaviour
 
 	public bool isGoldEnough(int gold)
 	{
-		int left = ConfigManager.wg().ࠉ - gold;
+		int left = ConfigManager.GetInstance().belongs - gold;
 		if (left < 0)
 		{
 			return false;
@@ -1498,7 +1603,7 @@ public class GameFacadeManager : MonoBehaviour
 
 	public bool isDiamondEnough(int diamond)
 	{
-		int left = ConfigManager.wg().ࡄ - diamond;
+		int left = ConfigManager.GetInstance().diamond - diamond;
 		if (left < 0)
 		{
 			return false;
@@ -1537,50 +1642,50 @@ public class GameFacadeManager : MonoBehaviour
         GameObject map = null;
 		if (MatchManager.matchType == MatchType.KILL_MATCH)
 		{
-            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "kill_" + scenes + "_" + cfg.saidao)) as GameObject;
+            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "kill_" + scenes + "_" + cfg.saidao)) as GameObject;
 		}
 		else if (MatchManager.matchType == MatchType.LAP_MATCH || MatchManager.matchType == MatchType.GOLD_MATCH)
 		{
-            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "lap_" + scenes + "_" + cfg.saidao)) as GameObject;
+            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "lap_" + scenes + "_" + cfg.saidao)) as GameObject;
 		}
 		else if (MatchManager.matchType == MatchType.TAOTAI_MATCH)
 		{
-            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "taotai_" + scenes + "_" + cfg.saidao)) as GameObject;
+            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "taotai_" + scenes + "_" + cfg.saidao)) as GameObject;
 		}
         else if (MatchManager.matchType == MatchType.TIME_MATCH || MatchManager.matchType == MatchType.ADDTIME_MATCH)
 		{
-            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "time_" + scenes + "_" + cfg.saidao)) as GameObject;
+            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "time_" + scenes + "_" + cfg.saidao)) as GameObject;
 		}
 		else if (MatchManager.matchType == MatchType.PAOKU_MATCH)
 		{
-            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "paoku_" + scenes + "_" + cfg.saidao)) as GameObject;
+            map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "paoku_" + scenes + "_" + cfg.saidao)) as GameObject;
 		}
 		else if (MatchManager.matchType == MatchType.JINJI_MATCH)
 		{
 			switch (index2)
 			{
 			case 1:
-                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			case 2:
-                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			case 3:
-                map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			case 4:
-                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			case 5:
-                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			case 6:
-                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.aiu + "jinji_" + scenes + "_1")) as GameObject;
+                    map = Instantiate(Resources.Load<GameObject>(ResourcePathDefine.MapPath + "jinji_" + scenes + "_1")) as GameObject;
 				MatchManager.pvpsaidao = 1;
 				break;
 			}

@@ -55,8 +55,8 @@ public class GernerateCar : MonoBehaviour
         GameObject ai;
         // Settings come from the level chosen in ConfigManager; a null level would fail at the
         // aicars check.
-        LevelConfig level = ConfigManager.Instance.levelconfig.GetCfg(ConfigManager.Instance.selectLevelId);
-        AicarsConfig carsconfig = ConfigManager.Instance.aicarsConfig;
+        LevelConfig level = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
+        AicarsConfig carsconfig = ConfigManager.GetInstance()._aicarsCfgs;
 
         string[] carids = null;
         // aicars is a comma list of AI car config ids, used in spawn order, so "3,5" gives the
@@ -71,7 +71,7 @@ public class GernerateCar : MonoBehaviour
 
         GameObject obj1 = new GameObject();
         obj1.name = "match";
-        // Stays null for any match type not listed below, and the mapType assignment further down
+        // Stays null for any match type not listed below, and the matchType assignment further down
         // would then throw.
         MatchControllderBase matchController= null;
         //创建匹配管理器
@@ -107,11 +107,11 @@ public class GernerateCar : MonoBehaviour
             {
                 // Outside the arena, the level's own match type overwrites the global match type
                 // as well as the controller's.
-                matchController.mapType = (MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
+                matchController.matchType = (MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
             }
             else
             {
-                matchController.mapType = MatchManager.matchType;
+                matchController.matchType = MatchManager.matchType;
             }
             for (int i = 1; i < tfs.Length; i++)
             {
@@ -135,8 +135,8 @@ public class GernerateCar : MonoBehaviour
                     obj.transform.eulerAngles = tfs[i].localEulerAngles;
                     GameObject mc = GameObject.Find("Main Camera");
                     CarCamera cc = mc.GetComponent<CarCamera>();
-                    cc.playerCar = obj.GetComponent<Car>();
-                    cc.playerTransform = obj.transform;
+                    cc.myCar = obj.GetComponent<Car>();
+                    cc.followTarget = obj.transform;
                     
                 }
                 else
@@ -152,27 +152,27 @@ public class GernerateCar : MonoBehaviour
                     if (MatchManager.matchType == MatchType.JINJI_MATCH)
                     {
                         //竞技场pk
-                        PvpsConfig trycfg = ConfigManager.Instance.pvpsConfig;
+                        PvpsConfig trycfg = ConfigManager.GetInstance()._pvpsCfgs;
                         ((matchController as PvpMatchControler)).driver = aiDriver;
                         // In the arena the opponent's stats come from the pvp config, and its
                         // cartype is shifted down by one, unlike the aicars path.
-                        aiDriver.cfg = trycfg.GetCfg(MatchManager.pvpCarID);
-                        if (aiDriver.cfg != null)
+                        aiDriver.pvpConfig = trycfg.GetCfg(MatchManager.pvpCarID);
+                        if (aiDriver.pvpConfig != null)
                         {
-                            aiDriver.maxSpeed = aiDriver.cfg.maxspeed;
+                            aiDriver.maxSpeed = aiDriver.pvpConfig.maxspeed;
                             // Config acceleration is stored ten times larger, so 85 becomes 8.5.
-                            aiDriver.accSpeed = aiDriver.cfg.accspeed / 10.0f;
-                            aiDriver.partsType = aiDriver.cfg.cartype - 1;                        
+                            aiDriver.ridyasdfsa = aiDriver.pvpConfig.accspeed / 10.0f;
+                            aiDriver.carType = aiDriver.pvpConfig.cartype - 1;                        
                         }                        
                     }         
                     else if (carids != null && carids.Length > 0 && _tmpI < carids.Length)
                     {
-                        aiDriver.baseCfg = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
-                        if (aiDriver.baseCfg != null)
+                        aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
+                        if (aiDriver.aicarConfig != null)
                         {
-                            aiDriver.maxSpeed = aiDriver.baseCfg.maxspeed;
-                            aiDriver.accSpeed = aiDriver.baseCfg.accspeed / 10.0f;
-                            aiDriver.partsType = aiDriver.baseCfg.cartype;
+                            aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
+                            aiDriver.ridyasdfsa = aiDriver.aicarConfig.accspeed / 10.0f;
+                            aiDriver.carType = aiDriver.aicarConfig.cartype;
                         }
                     }
                     else
@@ -181,21 +181,21 @@ public class GernerateCar : MonoBehaviour
                         if (aiprop != null)
                         {
                             aiDriver.maxSpeed = aiprop.maxSpeed;
-                            aiDriver.accSpeed = aiprop.accspeed;
+                            aiDriver.ridyasdfsa = aiprop.accspeed;
                             aiDriver.baseAcc = aiprop.baseAcc;
-                            aiDriver.partsType = aiprop.partsType;
+                            aiDriver.carType = aiprop.partsType;
                         }
                         else
                         {
                             // Random stats: maxSpeed 30 to 74, accSpeed 10 to 19, partsType 0 to
                             // 9, because the upper bound of the int Range is exclusive.
                             aiDriver.maxSpeed = 30 + UnityEngine.Random.Range(0, 45);
-                            aiDriver.accSpeed = 10 + UnityEngine.Random.Range(0, 10);
-                            aiDriver.partsType = UnityEngine.Random.Range(0, 10);
+                            aiDriver.ridyasdfsa = 10 + UnityEngine.Random.Range(0, 10);
+                            aiDriver.carType = UnityEngine.Random.Range(0, 10);
                         }
                     } 
                     // Runs after the stats are set so the initialisation sees them.
-                    aiDriver.InitWithBaseInfo();
+                    aiDriver.updateCar();
                     ais.Add(ai.GetComponent<MatchInfo>());
                     ai.transform.position = tfs[i].position;
                     // AI cars are dropped to ground height y = 0 whatever the marker height is.
@@ -223,8 +223,8 @@ public class GernerateCar : MonoBehaviour
     /// </summary>
     public void pvpcarSpeed(int min, int carConfigId, int max, int carId, AIDriver aiDriver)
     {
-        CarConfig carConfig = ConfigManager.Instance.carConfig.GetCfg((uint)carConfigId);
-        QianghuaConfig qianghuaConfig = GameFacadeManager.Instance.GetQianghuaInfo(carConfigId);
+        CarConfig carConfig = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)carConfigId);
+        QianghuaConfig qianghuaConfig = GameFacadeManager.Instance.getCarQianghuaConfig(carConfigId);
 
         float maxSpeed = qianghuaConfig.speed;
         float accSpeed = qianghuaConfig.acc / 10.0f;
@@ -235,56 +235,56 @@ public class GernerateCar : MonoBehaviour
         if (distans < 10)
         {
             speedRate = 0.05f;
-            aiDriver.grade = 1;
+            aiDriver.carLevel = 1;
 
         }
         if (distans >= 10 && distans < 20)
         {
             speedRate = 0.1f;
-            aiDriver.grade = 1;
+            aiDriver.carLevel = 1;
         }
         if (distans >= 20 && distans < 30)
         {
             speedRate = 0.12f;
-            aiDriver.grade = 2;
+            aiDriver.carLevel = 2;
         }
         if (distans >= 30 && distans < 40)
         {
             speedRate = 0.1f;
-            aiDriver.grade = 2;
+            aiDriver.carLevel = 2;
         }
         if (distans >= 40 && distans < 50)
         {
             speedRate = 0.1f;
-            aiDriver.grade = 3;
+            aiDriver.carLevel = 3;
         }
         if (distans >= 50 && distans < 60)
         {
             speedRate = 0.15f;
-            aiDriver.grade = 3;
+            aiDriver.carLevel = 3;
         }
         if (distans >= 60 && distans < 70)
         {
             speedRate = 0.15f;
-            aiDriver.grade = 4;
+            aiDriver.carLevel = 4;
         }
         if (distans >= 70 && distans < 80)
         {
             speedRate = 0.2f;
-            aiDriver.grade = 4;
+            aiDriver.carLevel = 4;
         }
         if (distans >= 80)
         {
             speedRate = 0.2f;
-            aiDriver.grade = 5;
+            aiDriver.carLevel = 5;
         }
 
         accSpeed *= (1 + speedRate);
         maxSpeed *= (1 + speedRate);       
 
         aiDriver.maxSpeed = maxSpeed;
-        aiDriver.accSpeed = accSpeed;
-        aiDriver.partsType = carConfigId;
+        aiDriver.ridyasdfsa = accSpeed;
+        aiDriver.carType = carConfigId;
     }
     /// <summary>
     /// Spawn path for time, parkour, kill and add-time matches. It needs a child named "player" and
@@ -298,8 +298,8 @@ public class GernerateCar : MonoBehaviour
 
         List<MatchInfo> ais = new List<MatchInfo>();
         string[] carids = null;
-        LevelConfig level = ConfigManager.Instance.levelconfig.GetCfg(ConfigManager.Instance.selectLevelId);
-        AicarsConfig carsconfig = ConfigManager.Instance.aicarsConfig;
+        LevelConfig level = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
+        AicarsConfig carsconfig = ConfigManager.GetInstance()._aicarsCfgs;
 
         if (level.aicars != null && level.aicars != string.Empty)
         {
@@ -343,8 +343,8 @@ public class GernerateCar : MonoBehaviour
         obj.transform.eulerAngles = tft.localEulerAngles;
         GameObject mc = GameObject.Find("Main Camera");
         CarCamera cc = mc.GetComponent<CarCamera>();
-        cc.playerCar = obj.GetComponent<Car>();
-        cc.playerTransform = obj.transform;
+        cc.myCar = obj.GetComponent<Car>();
+        cc.followTarget = obj.transform;
         // The marker is hidden only after its pose has been copied.
         tft.gameObject.SetActive(false);
 
@@ -353,7 +353,7 @@ public class GernerateCar : MonoBehaviour
 
         // Runs after the controller is created; an unlisted match type leaves the controller null
         // and this line throws.
-        matchController.mapType =(MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
+        matchController.matchType =(MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
 
 
         for (int i = 1; i < tfs.Length; i++)
@@ -366,12 +366,12 @@ public class GernerateCar : MonoBehaviour
                 AIDriver aiDriver = ai.GetComponent<AIDriver>();
                 if (carids != null && carids.Length > 0 && _tmpI < carids.Length)
                 {
-                    aiDriver.baseCfg = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
-                    if (aiDriver.baseCfg != null)
+                    aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
+                    if (aiDriver.aicarConfig != null)
                     {
-                        aiDriver.maxSpeed = aiDriver.baseCfg.maxspeed;
-                        aiDriver.accSpeed = aiDriver.baseCfg.accspeed / 10.0f;
-                        aiDriver.partsType = aiDriver.baseCfg.cartype;
+                        aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
+                        aiDriver.ridyasdfsa = aiDriver.aicarConfig.accspeed / 10.0f;
+                        aiDriver.carType = aiDriver.aicarConfig.cartype;
                     }
                 }
                 else
@@ -380,18 +380,18 @@ public class GernerateCar : MonoBehaviour
                     if (aiprop != null)
                     {
                         aiDriver.maxSpeed = aiprop.maxSpeed;
-                        aiDriver.accSpeed = aiprop.accspeed;
+                        aiDriver.ridyasdfsa = aiprop.accspeed;
                         aiDriver.baseAcc = aiprop.baseAcc;
-                        aiDriver.partsType = aiprop.partsType;
+                        aiDriver.carType = aiprop.partsType;
                     }
                     else
                     {                        
                         aiDriver.maxSpeed = 30 + UnityEngine.Random.Range(0, 45);
-                        aiDriver.accSpeed = 10 + UnityEngine.Random.Range(0, 10);
-                        aiDriver.partsType = UnityEngine.Random.Range(0, 10);
+                        aiDriver.ridyasdfsa = 10 + UnityEngine.Random.Range(0, 10);
+                        aiDriver.carType = UnityEngine.Random.Range(0, 10);
                     }
                 }
-                aiDriver.InitWithBaseInfo();
+                aiDriver.updateCar();
                 _tmpI++;
 
 
@@ -409,7 +409,7 @@ public class GernerateCar : MonoBehaviour
                 }
 
                 //给比赛管理加载ai 车
-                MatchControllderBase.Instance.aiTfs.Add(ai.transform);
+                MatchControllderBase.currentMatchController.aiPointList.Add(ai.transform);
             }
 
 

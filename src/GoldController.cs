@@ -6,28 +6,28 @@ public class GoldController : MatchControllderBase {
     protected tipMehod _tm;
 
 
-    protected ConfigManager config = ConfigManager.getInstance();
+    protected ConfigManager config = ConfigManager.GetInstance();
    
    
 
-    protected override void reset() {
+    public override void reset() {
         base.reset();
         // A limit time of zero falls back to 10 seconds.
-        _allTime =  (_csv.limittime == 0)?10: _csv.limittime;
+        ModelTimer =  (cfg.limittime == 0)?10: cfg.limittime;
     }
 
 
     protected override bool checkMatchStatus() {
-        if (MatchManager.instance.isMatching) {
-            if (_player != null) {
-                // While rule_id is -1, an empty clock is refilled.
-                if (ui.time <= 0 && _player.rule_id == -1) { ui.time = _allTime; }
-                ui.tmpT += Time.deltaTime;
+        if (MatchManager.Instance.current.isRacing) {
+            if (myCar != null) {
+                // While curLap is -1, an empty clock is refilled.
+                if (matchUI.time <= 0 && myCar.curLap == -1) { matchUI.time = ModelTimer; }
+                matchUI.tmpT += Time.deltaTime;
 
                 // Running out of time always ends the match as a three-star win.
-                if (ui.time <= 0) {
+                if (matchUI.time <= 0) {
                     _rankIndex = 3;
-                    isSucceed = true;
+                    gameOver = true;
                     return true;
                 }
             }

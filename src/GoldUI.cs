@@ -11,8 +11,8 @@ public class GoldUI : PopBase {
 		UIEventListener.Get( closeBtn.gameObject ).onClick = this.closeDown;
 		UIEventListener.Get( confirmBtn.gameObject ).onClick = this.confirmDown;
 
-		ConfigManager C = ConfigManager.Instance;
-		PageConfig tipsCfg = C.mPageConfig.GetCfg( PageType.gold.ToString() );
+		ConfigManager C = ConfigManager.GetInstance();
+		PageConfig tipsCfg = C._pagesCfgs.GetCfg( PageType.gold.ToString() );
 		l = int.Parse( tipsCfg.priceMoney );
 	}
 	
@@ -42,7 +42,7 @@ public class GoldUI : PopBase {
 	//购买金币
 	void confirmDown( GameObject go )
 	{
-		string orderId = GameFacadeManager.getorderId( 5 , 2 );
+		string orderId = GameFacadeManager.convertRMB2Order( 5 , 2 );
 		SoundController.callAndroid(  "GameController" ,"receiveGold",orderId ,"2" +(string.Empty) );
 	}
 
@@ -51,10 +51,10 @@ public class GoldUI : PopBase {
 		Exit();
 		if ( str.EndsWith( "1|")  )
 		{
-			GameFacadeManager.Instance.showTip( "购买成功" );
-			ConfigManager.Instance.buyGoldNum ++;
+			GameFacadeManager.Instance.openTipTxt( "购买成功" );
+			ConfigManager.GetInstance().buyGoldNum ++;
 		}else{
-			GameFacadeManager.Instance.showTip( "支付失败" );
+			GameFacadeManager.Instance.openTipTxt( "支付失败" );
 		}
 	}
 }

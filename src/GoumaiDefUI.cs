@@ -48,16 +48,16 @@ public class GoumaiDefUI : PopBase {
 			if ( popType == 0 )
 			{
 				int[] texts = convert2Text();
-				GameFacadeManager.Instance.isBuy = true;
+				GameFacadeManager.Instance.isWaitPayResult = true;
 				
-				string orderId = GameFacadeManager.getorderId( 1 , texts[1] );
+				string orderId = GameFacadeManager.convertRMB2Order( 1 , texts[1] );
 				
 				SoundController.callAndroid( "goumaidef(Clone)"   ,orderId );
 			}
 			else if ( popType == 1 )
 			{
-				GameFacadeManager.Instance.isBuy = true;
-				string orderId = GameFacadeManager.getorderId( 2 , money );
+				GameFacadeManager.Instance.isWaitPayResult = true;
+				string orderId = GameFacadeManager.convertRMB2Order( 2 , money );
 				SoundController.callAndroid( "goumaiRMBcar(Clone)"  , orderId  );
 			} 
 			else if ( popType == 2 )
@@ -71,16 +71,16 @@ public class GoumaiDefUI : PopBase {
 			if ( popType == 0 )
 			{
 				int[] texts = convert2Text();
-				GameFacadeManager.Instance.isBuy = true;
+				GameFacadeManager.Instance.isWaitPayResult = true;
 				
-				string orderId = GameFacadeManager.getorderId( 1 , texts[1] );
+				string orderId = GameFacadeManager.convertRMB2Order( 1 , texts[1] );
 				
 				SoundController.callAndroid( "goumaidef(Clone)"   ,orderId );
 			}
 			else if ( popType == 1 )
 			{
-				GameFacadeManager.Instance.isBuy = true;
-				string orderId = GameFacadeManager.getorderId( 2 , money );
+				GameFacadeManager.Instance.isWaitPayResult = true;
+				string orderId = GameFacadeManager.convertRMB2Order( 2 , money );
 				SoundController.callAndroid( "goumaiRMBcar(Clone)"  , orderId  );
 			} 
 			else if ( popType == 2 )
@@ -95,23 +95,23 @@ public class GoumaiDefUI : PopBase {
 		Exit();
 		if ( str.EndsWith( "1|" ) )
 		{
-			GameFacadeManager.Instance.showTip( "购买成功" );
+			GameFacadeManager.Instance.openTipTxt( "购买成功" );
 			if ( fatherUI != null )
 			{
 				if ( popType == 0 )
 				{
 					int[] texts = convert2Text();
-					ConfigManager.Instance.mMoney = texts[2];
+					ConfigManager.GetInstance().belongs = texts[2];
 				}
 				fatherUI.matchContinue( true );
-				GameFacadeManager.Instance.isBuy = false;
+				GameFacadeManager.Instance.isWaitPayResult = false;
 				fatherUI = null;
 			}else{
 				if ( popType == 0 )
 				{
 					int[] texts = convert2Text();
-					ConfigManager.Instance.mMoney = texts[2];
-					GameFacadeManager.Instance.isBuy = false;
+					ConfigManager.GetInstance().belongs = texts[2];
+					GameFacadeManager.Instance.isWaitPayResult = false;
 				}
 			}
 		}else{
@@ -120,8 +120,8 @@ public class GoumaiDefUI : PopBase {
 				fatherUI.matchContinue( false );
 				fatherUI = null;
 			}
-			GameFacadeManager.Instance.showTip( "支付失败" );
-			GameFacadeManager.Instance.isBuy = false;
+			GameFacadeManager.Instance.openTipTxt( "支付失败" );
+			GameFacadeManager.Instance.isWaitPayResult = false;
 		}
 	}
 	//m:需要多少钱
@@ -164,7 +164,7 @@ public class GoumaiDefUI : PopBase {
 		if ( p == null )
 		{
 			
-			p  = ConfigManager.Instance.mPageConfig.GetCfg( PageType.shop.ToString() );
+			p  = ConfigManager.GetInstance()._pagesCfgs.GetCfg( PageType.shop.ToString() );
 			string[] strArr = p.peizhi.Split( ',' );
 			string[] boxPeizhi = p.czpeizhi.Split( ',' );
 
@@ -183,7 +183,7 @@ public class GoumaiDefUI : PopBase {
 		initPeizhi();
 		int[] result = new int[ 3 ];
 		//需要购买的　金币　数量　
-		int currJinbi = ConfigManager.Instance.mMoney;
+		int currJinbi = ConfigManager.GetInstance().belongs;
 		int valueJinbi = money - currJinbi;
 		if ( valueJinbi > 0 )
 		{

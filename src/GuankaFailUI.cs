@@ -18,26 +18,26 @@ public class GuankaFailUI : PopBase {
 	public void UpdateShijia()
 	{
 		//获得试驾信息　并刷新试驾信息。
-		CarConfig car = ConfigManager.Instance.mCarCfg.GetCfg((uint)shijiaID);
+		CarConfig car = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)shijiaID);
 		carportSp.spriteName = car.carlogo;
 		shijiaL.text = car.name;
 	}
 
 	//能试家则返回true ，否则返回false
 	public bool isFuckLockCar(){
-		shijiaID = int.Parse( peizhiArr[ ConfigManager.Instance.shijiaIndex ]);
-		bool isLock = ConfigManager.Instance.isLock( shijiaID );
+		shijiaID = int.Parse( peizhiArr[ ConfigManager.GetInstance().idx ]);
+		bool isLock = ConfigManager.GetInstance().isExistUnLockCar( shijiaID );
 		while ( isLock )
 		{
-			ConfigManager.Instance.shijiaIndex ++;
-			if ( ConfigManager.Instance.shijiaIndex >= 4 )
+			ConfigManager.GetInstance().idx ++;
+			if ( ConfigManager.GetInstance().idx >= 4 )
 			{
 				return false;
 			}
-			shijiaID= int.Parse( peizhiArr[ ConfigManager.Instance.shijiaIndex ]);
-			isLock = ConfigManager.Instance.isLock( shijiaID );
+			shijiaID= int.Parse( peizhiArr[ ConfigManager.GetInstance().idx ]);
+			isLock = ConfigManager.GetInstance().isExistUnLockCar( shijiaID );
 		}
-		if ( ConfigManager.Instance.shijiaIndex >= 4 )
+		if ( ConfigManager.GetInstance().idx >= 4 )
 		{
 			return false;
 		}else{
@@ -48,16 +48,16 @@ public class GuankaFailUI : PopBase {
 	public override void Refresh( System.Object refreshData )
 	{
 		base.Refresh( refreshData );
-		PageConfig pageCfg = ConfigManager.Instance.mPageConfig.GetCfg( PageType.fail.ToString() );
+		PageConfig pageCfg = ConfigManager.GetInstance()._pagesCfgs.GetCfg( PageType.fail.ToString() );
 		peizhiArr =  pageCfg.peizhi.Split(',');
 
-		if ( MatchManager.matchType != MatchType.KILL_MATCH && ConfigManager.Instance.shijiaIndex < 4 )
+		if ( MatchManager.matchType != MatchType.KILL_MATCH && ConfigManager.GetInstance().idx < 4 )
 		{
 			shijiaObj.SetActive( true );
-			shijiaID = int.Parse( peizhiArr[ ConfigManager.Instance.shijiaIndex ]);
+			shijiaID = int.Parse( peizhiArr[ ConfigManager.GetInstance().idx ]);
 	
 			bool can = isFuckLockCar();
-			if (  ConfigManager.Instance.shijiaIndex < 4 ){
+			if (  ConfigManager.GetInstance().idx < 4 ){
 				Debug.Log( "卧槽尼玛" );
 				UpdateShijia();
 				fuckL.text = "点击屏幕试驾";
@@ -79,7 +79,7 @@ public class GuankaFailUI : PopBase {
 	void shijiaDown(  GameObject go )
 	{
 		GameFacadeManager.isShareSignal = true;
-		GameFacadeManager.Instance.playShijia( shijiaID );
+		GameFacadeManager.Instance.loadShijiaLevel( shijiaID );
 	}
 	
 	void backDown(  GameObject go )

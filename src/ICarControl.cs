@@ -2,7 +2,7 @@ using UnityEngine;
 
 public interface ICarControl
 {
-    void steerCar(Transform carTrans, float Speed, float v);
-    void reverseCar(Transform carTrans, float m_steer, float inputV);
-    void reverseCar_Touch(Transform carTrans, float Speed, float inputV);
+    void Move(Transform tran, float distince, float steersv);
+    void turnAngle(Transform usercar, float distince, float horiverticle);
+    void driftMove(Transform tran, float turn_angle, float user_angle);
 }

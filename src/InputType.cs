@@ -4,4 +4,5 @@ public enum InputType
 {
     Acceleration = 0,
     Touch = 1,
+    NGUI = 2,
 }

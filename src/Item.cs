@@ -60,30 +60,30 @@ public class Item : MonoBehaviour {
     {
         if (mycar == null)
         {
-            mycar =MatchControllderBase.Instance.curCar as Car;
+            mycar =MatchControllderBase.currentMatchController.myCar;
         }
-        mycar.coin();
+        mycar.openEatEffect();
 
         //金币
         if (type == 0)
         {
-            MatchControllderBase.Instance.curItemCoin++;
+            MatchControllderBase.currentMatchController.recoinNum++;
             if (ui == null)
             {
                 ui = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
             }
             // The displayed coin value is the pickup count times the car's per-coin multiplier, so
             // 4 pickups at 5 shows 20.
-            ui.coinNumL.text = (MatchControllderBase.Instance.curItemCoin * mycar.acrossItemCoin).ToString();
+            ui.coinNumL.text = (MatchControllderBase.currentMatchController.recoinNum * mycar.m_curBreakCoinCount).ToString();
         }
 
         //加时
         else if (type == 2)
         {
             // Extra time only has an effect in time matches; elsewhere it is used up for nothing.
-            if (MatchControllderBase.Instance as TimeMatchController != null)
+            if (MatchControllderBase.currentMatchController as TimeMatchController != null)
             {
-                (MatchControllderBase.Instance as TimeMatchController).addTime(10);
+                (MatchControllderBase.currentMatchController as TimeMatchController).addTime(10);
             }
         }
         //技能卡
@@ -92,7 +92,7 @@ public class Item : MonoBehaviour {
             randomSKill();
             SkillController skc = other.transform.root.GetComponent<SkillController>();
             skc.equipSkill(t);
-            ConfigManager.Instance.curItemskill++;
+            ConfigManager.GetInstance().curItemskill++;
         }
 
         

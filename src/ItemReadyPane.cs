@@ -36,7 +36,7 @@ public class ItemReadyPane : MonoBehaviour {
         if (skillId == 1)
         {
             str = "速度技能+1";
-            b =  GameFacadeManager.Instance.SpeedAllUpgraged(SkillType.SpeedUp);
+            b =  GameFacadeManager.Instance.addSkillLevel(SkillType.SpeedUp);
             if (b)
             {
                 str = "速度满级";
@@ -45,7 +45,7 @@ public class ItemReadyPane : MonoBehaviour {
         if (skillId == 2)
         {
             str = "闪电技能+1";
-            b = GameFacadeManager.Instance.SpeedAllUpgraged(SkillType.Thunder);
+            b = GameFacadeManager.Instance.addSkillLevel(SkillType.Thunder);
             if (b)
             {
                 str = "闪电满级";
@@ -54,7 +54,7 @@ public class ItemReadyPane : MonoBehaviour {
         if (skillId == 3)
         {
             str = "护盾技能+1";
-            b = GameFacadeManager.Instance.SpeedAllUpgraged(SkillType.Shield);
+            b = GameFacadeManager.Instance.addSkillLevel(SkillType.Shield);
             if (b)
             {
                 str = "护盾满级";

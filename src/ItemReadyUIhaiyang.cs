@@ -26,7 +26,7 @@ public class ItemReadyUIhaiyang : PopBase {
 
     public void startDown(GameObject go)
     {
-        GameFacadeManager.Instance.StartRace(-1,-1);
+        GameFacadeManager.Instance.enterMatch(-1,-1);
     }
 
 

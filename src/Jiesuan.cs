@@ -42,7 +42,7 @@ public class Jiesuan : PopBase
     private int  money;
     private int currStar;
     private bool isSuccess;
-    private LevelConfig cfg = ConfigManager.Instance.mLevelConfig.GetCfg(ConfigManager.Instance.CurrUINum);
+    private LevelConfig cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
     public override void Refresh(object refreshData)
     {
         isOpen = true;
@@ -78,7 +78,7 @@ public class Jiesuan : PopBase
 
     private void updatePane()
     {
-        if (MatchControllderBase.Instance.PlayerRank == 0)
+        if (MatchControllderBase.currentMatchController._rankIndex == 0)
         {
             backL.text = "强化";
             nextL.text = "重玩";
@@ -92,29 +92,35 @@ public class Jiesuan : PopBase
         int add = 0;
         float per = cfg.coinAdd / 100f;
         addL.text = "(+"+cfg.coinAdd + "%)";
-        matchCoinL.text = MatchControllderBase.Instance.CurrCoin.ToString();
-        if (MatchControllderBase.Instance is PvpMatchControler)
+        matchCoinL.text = MatchControllderBase.currentMatchController.recoinNum.ToString();
+        if (MatchControllderBase.currentMatchController is PvpMatchControler)
         {
             MatchManager.playerLevel = MatchManager.pvpLevel;
 
             money = 2000;
             money += (int)(per * money);
 
-            ConfigManager.Instance.CoinNum = money;
+            ConfigManager.GetInstance().belongs = money;
             jinbiL.text = "+" + money;
             return;
         }
 
         updateCurrStar();
-        ConfigManager.Instance.UpdateLevelStar(ConfigManager.Instance.CurrUINum,currStar);
-        int stars = ConfigManager.Instance.HadSatrNum;
+        ConfigManager.GetInstance().setPrefsLevelStar(ConfigManager.GetInstance().currLevel,currStar);
+        if (currStar > 0)
+        {
+            // A level cleared with at least one star is recorded as passed, which unlocks the
+            // next level on the level page.
+            ConfigManager.GetInstance().finishlevel = ConfigManager.GetInstance().currLevel;
+        }
+        int stars = ConfigManager.GetInstance().getHistoryStarCount();
 
         rankL.text = "通关奖励";
         if (currStar == 0)
         {
-            if (MatchControllderBase.Instance is LapMatchController)
+            if (MatchControllderBase.currentMatchController is LapMatchController)
             {
-                rankL.text = "第" + MatchControllderBase.Instance.OrderNum + "名";
+                rankL.text = "第" + MatchControllderBase.currentMatchController.getCurrentIndex() + "名";
             }
 
             money = cfg.money4==0? 150 : cfg.money4;
@@ -124,7 +130,7 @@ public class Jiesuan : PopBase
         if (currStar == 1)
         {
             money = cfg.money1==0? 150: cfg.money1;
-            if (MatchControllderBase.Instance is LapMatchController)
+            if (MatchControllderBase.currentMatchController is LapMatchController)
             {
                 rankL.text = "第三名";
             }
@@ -133,7 +139,7 @@ public class Jiesuan : PopBase
         else if (currStar == 2)
         {
             money = cfg.money2==0? 300 : cfg.money2;
-            if (MatchControllderBase.Instance is LapMatchController)
+            if (MatchControllderBase.currentMatchController is LapMatchController)
             {
                 rankL.text ="第二名";
             }
@@ -143,7 +149,7 @@ public class Jiesuan : PopBase
         else if (currStar == 3)
         {
             money = cfg.money3==0? 500 : cfg.money3;
-            if (MatchControllderBase.Instance is LapMatchController)
+            if (MatchControllderBase.currentMatchController is LapMatchController)
             {
                 rankL.text = "第一名";
             }
@@ -154,83 +160,83 @@ public class Jiesuan : PopBase
 
         starMoneyL.text = money + "";
 
-        money += MatchControllderBase.Instance.CurrCoin;
+        money += MatchControllderBase.currentMatchController.recoinNum;
         money += (int)(per * money);
-        ConfigManager.Instance.CoinNum = money;
+        ConfigManager.GetInstance().belongs = money;
         jinbiL.text = "" + money;
 
 
-        int lastId = ConfigManager.Instance.CurrUINum;
+        int lastId = ConfigManager.GetInstance().currLevel;
         int nextPageType = 0;
         int nextPageId = 0;
 
-        int num = ConfigManager.Instance.CurrUINum % GameFacadeManager.NonPreMapNum;
+        int num = ConfigManager.GetInstance().currLevel % GameFacadeManager.NonPreMapNum;
 
         if (num == 0)
         {
-            nextPageType = ConfigManager.Instance.CurrUINum / GameFacadeManager.NonPreMapNum;
+            nextPageType = ConfigManager.GetInstance().currLevel / GameFacadeManager.NonPreMapNum;
         }
         else
         {
-            nextPageType = ConfigManager.Instance.CurrUINum / GameFacadeManager.NonPreMapNum + 1;
+            nextPageType = ConfigManager.GetInstance().currLevel / GameFacadeManager.NonPreMapNum + 1;
         }
         nextPageId = nextPageType + 1;
 
        int nextId = nextPageType * GameFacadeManager.NonPreMapNum;
 
-       LevelConfig nextCfg = ConfigManager.Instance.mLevelConfig.GetCfg(nextId);
+       LevelConfig nextCfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(nextId);
        if (nextCfg != null)
        {
-           int stars2 = ConfigManager.Instance.HadSatrNum;
-           int carid = ConfigManager.Instance.GetLevelCarId(nextId);
+           int stars2 = ConfigManager.GetInstance().getHistoryStarCount();
+           int carid = ConfigManager.GetInstance().GetLevelCarId(nextId);
            if (nextCfg.condition <= stars2 && carid  > 0)
            {
-               ConfigManager.Instance.CurrUINum = nextId;
-               ConfigManager.Instance.CurrPageIndex = nextPageId;
-               ConfigManager.Instance.IsNextPageOpened = 1;
-               ConfigManager.Instance.IsCanShowAdd = 1;
-               ConfigManager.Instance.AchievementProcess(2,31,1);
+               ConfigManager.GetInstance().currLevel = nextId;
+               ConfigManager.GetInstance().bigLevelIndex = nextPageId;
+               ConfigManager.GetInstance().IsNextPageOpened = 1;
+               ConfigManager.GetInstance().IsCanShowAdd = 1;
+               ConfigManager.GetInstance().isChengjiuConditionFinish(2,31,1);
            }
         }
 
         if (currStar > 0)
         {
-            if (ConfigManager.Instance.CurrPageIndex == nextId && ConfigManager.Instance.GetLevelCarId(nextPageId)== 0)
+            if (ConfigManager.GetInstance().bigLevelIndex == nextId && ConfigManager.GetInstance().GetLevelCarId(nextPageId)== 0)
             {
                 return;
             }
 
-           ConfigManager.Instance.IsCanShowAdd = 1;
-           ConfigManager.Instance.AchievementProcess(1,30,1);
-           ConfigManager.Instance.CurrPageIndex = ConfigManager.Instance.CurrUINum;
-           ConfigManager.Instance.CurrUINum++;
+           ConfigManager.GetInstance().IsCanShowAdd = 1;
+           ConfigManager.GetInstance().isChengjiuConditionFinish(1,30,1);
+           ConfigManager.GetInstance().bigLevelIndex = ConfigManager.GetInstance().currLevel;
+           ConfigManager.GetInstance().currLevel++;
         }
     }
 
     public void updateCurrStar()
     {
-        currStar = MatchControllderBase.Instance.PlayerRank;
+        currStar = MatchControllderBase.currentMatchController._rankIndex;
     }
 
     void backDown(GameObject go)
     {
-        GameFacadeManager.Instance.SetEnum(GameState.CarPort);
+        GameFacadeManager.Instance.nextPage(GameState.CarPort);
     }
 
     void nextDown(GameObject go)
     {
-        if (ConfigManager.Instance.CurrUINum == 0)
+        if (ConfigManager.GetInstance().currLevel == 0)
         {
-            ConfigManager.Instance.CurrUINum = 1;
+            ConfigManager.GetInstance().currLevel = 1;
         }
         try
         {
             Exit();
-            GameFacadeManager.Instance.SetEnum(GameState.backLevel);
+            GameFacadeManager.Instance.nextPage(GameState.backLevel);
         }
         catch (Exception)
         {
-            GameFacadeManager.Instance.SetEnum(GameState.backLevel);
+            GameFacadeManager.Instance.nextPage(GameState.backLevel);
         }
     }
 }

@@ -30,7 +30,7 @@ public class JiesuoZhangjie : PopBase {
         zhangL.text = "第" + ui.Bindex + "章:" + ui.levelName.text;
         int id = j * GameFacadeManager.NonPreMapNum;
 
-        LevelConfig cfg = ConfigManager.Instance.mLevelConfig.GetCfg(id);
+        LevelConfig cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(id);
         contentL.text = "完成上一章节全部关卡且获得"+ cfg.condition + "颗星解锁";
         ui.tt.SetActive(false);
     }

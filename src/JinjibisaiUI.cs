@@ -41,7 +41,7 @@ public class JinjibisaiUI : UIBase
         "尘","语","轩","歌","熙","韵","影","莫","然","枫"
     };
     
-    ConfigManager config = ConfigManager.Instance;
+    ConfigManager config = ConfigManager.GetInstance();
 
     public int  Index
     {
@@ -128,17 +128,17 @@ public class JinjibisaiUI : UIBase
     public override void Refresh(object refreshData)
     {
         base.Refresh(refreshData);
-        nickL.text = GameFacadeManager.Instance.playerName;
-        tiliL.text = ConfigManager.Instance.TiliValue.ToString();
+        nickL.text = GameFacadeManager.Instance.username;
+        tiliL.text = ConfigManager.GetInstance().tili.ToString();
         UIManager.GetInstance().maskUI.gameObject.SetActive(true);
         duishouRange();
 
-        myRank = ConfigManager.Instance.CurrentRank;
+        myRank = ConfigManager.GetInstance().playerRank;
         updateRank();
         updatePropValue();
-        nickL.text = GameFacadeManager.Instance.playerName;
-        moneyL.text = ConfigManager.Instance.CoinNum.ToString();
-        jinbihuanL.text = string.Empty + ConfigManager.Instance.MoneyCostNum;
+        nickL.text = GameFacadeManager.Instance.username;
+        moneyL.text = ConfigManager.GetInstance().belongs.ToString();
+        jinbihuanL.text = string.Empty + ConfigManager.GetInstance().huanyipi;
 
 
 
@@ -152,9 +152,9 @@ public class JinjibisaiUI : UIBase
 
     private string currLevelCar()
     {
-        int r = ConfigManager.Instance.GetCurrCarId();
+        int r = PlayerPrefs.GetInt("cartype");
         Debug.Log("r--- " + r);
-        CarConfig carConfig = ConfigManager.Instance.mCarConfig.GetCfg((uint)r);
+        CarConfig carConfig = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)r);
 
         if (carConfig.level == "youxidating_c")
         {
@@ -222,7 +222,7 @@ public class JinjibisaiUI : UIBase
     }
 	// Use this for initialization
 	void Start () {
-        tiliL.text = ConfigManager.Instance.TiliValue.ToString();
+        tiliL.text = ConfigManager.GetInstance().tili.ToString();
         UIEventListener.Get(rankBtn.gameObject).onClick = rankDown;
         UIEventListener.Get(historyBtn.gameObject).onClick = historyDown;
         UIEventListener.Get(huanyipiBtn.gameObject).onClick = huanyipiDOwn;
@@ -231,7 +231,7 @@ public class JinjibisaiUI : UIBase
         rankItem();
         refreshItem();
 
-        myRank = config.CurrentRank;
+        myRank = config.playerRank;
         if (myRank <= 100 )
         {
             jinjiItemList[myRank-1].sp.gameObject.SetActive(true);
@@ -252,28 +252,28 @@ public class JinjibisaiUI : UIBase
     private void backDown(GameObject go)
     {
         Exit();
-        GameFacadeManager.Instance.EnterMVP();
+        GameFacadeManager.Instance.lastPage();
     }
 
     private void shopDown(GameObject go)
     {
         Exit();
-        GameFacadeManager.Instance.ChangeGameState(GameState.scUI);
+        GameFacadeManager.Instance.nextPage(GameState.scUI);
     }
 
     private void huanyipiDOwn(GameObject go)
     {
-        if (GameFacadeManager.Instance.CkeckMoneyEnough( ConfigManager.Instance.MoneyCostNum))
+        if (GameFacadeManager.Instance.costGold( ConfigManager.GetInstance().huanyipi, 0, false, false))
         {
-            GameFacadeManager.Instance.LogInfo("消耗金币"+ConfigManager.Instance.MoneyCostNum);
-            moneyL.text = ConfigManager.Instance.CoinNum.ToString();
+            GameFacadeManager.Instance.openTipTxt("消耗金币"+ConfigManager.GetInstance().huanyipi);
+            moneyL.text = ConfigManager.GetInstance().belongs.ToString();
             updateRank();
-            ConfigManager.Instance.MoneyCostNum += 100;
-            jinbihuanL.text = string.Empty + ConfigManager.Instance.MoneyCostNum;
+            ConfigManager.GetInstance().huanyipi += 100;
+            jinbihuanL.text = string.Empty + ConfigManager.GetInstance().huanyipi;
         }
         else
         {
-            GameFacadeManager.Instance.LogInfo("金币不足");
+            GameFacadeManager.Instance.openTipTxt("金币不足");
         }
     }
 
@@ -288,7 +288,7 @@ public class JinjibisaiUI : UIBase
     {
         if (levelC == null || levelC.Length == 0)
         {
-            PageConfig pagecig = ConfigManager.Instance.mPageConfig.GetCfg(PageType.pvp.ToString());
+            PageConfig pagecig = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.pvp.ToString());
             levelA = pagecig.A.Split(new char[] { ',' });
             levelB = pagecig.B.Split(new char[] { ',' });
             levelC = pagecig.C.Split(new char[] { ',' });
@@ -317,8 +317,8 @@ public class JinjibisaiUI : UIBase
             id = int.Parse(levelS[UnityEngine.Random.Range(0, levelS.Length)]);
         }
 
-        PvpConfig pCfg = ConfigManager.Instance.mPvpConfig.GetCfg(id);
-        CarConfig carC = ConfigManager.Instance.mCarConfig.GetCfg((uint)(pCfg.cartype - 1));
+        PvpConfig pCfg = ConfigManager.GetInstance()._pvpsCfgs.GetCfg(id);
+        CarConfig carC = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)(pCfg.cartype - 1));
         jinjiroles[0].carnameL.text = carC.name;
         jinjiroles[0].chepai.spriteName = carC.carlogo;
         jinjiroles[0].carId = id;
@@ -368,8 +368,8 @@ public class JinjibisaiUI : UIBase
             {
                 id = int.Parse(levelS[UnityEngine.Random.Range(0, levelS.Length)]);
             }
-            pCfg = ConfigManager.Instance.mPvpConfig.GetCfg(id);
-            carC = ConfigManager.Instance.mCarConfig.GetCfg((uint)(pCfg.cartype - 1));
+            pCfg = ConfigManager.GetInstance()._pvpsCfgs.GetCfg(id);
+            carC = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)(pCfg.cartype - 1));
             jinjiroles[i].accL.text =(pCfg.accspeed / 10f) + "";
             jinjiroles[i].speedL.text = (pCfg.maxspeed * 4) + "";
             jinjiroles[i].carnameL.text = carC.name;
@@ -383,6 +383,6 @@ public class JinjibisaiUI : UIBase
 
     void Update()
     {
-        GameFacadeManager.Instance.FlushEventCache();
+        GameFacadeManager.Instance.backEscape();
     }
 }

@@ -1,23 +1,23 @@
 using UnityEngine;
 
 public class KillMatchController : MatchControllderBase {
-    ConfigManager config = ConfigManager.getInstance();
+    ConfigManager config = ConfigManager.GetInstance();
     int _frame_old=-1; 
 
     
 
-    protected override void reset() {
+    public override void reset() {
         base.reset();
-        _allTime = _csv.limittime;
+        ModelTimer = cfg.limittime;
     }
 
 
     protected override bool checkMatchStatus() {
         
         // This refill happens even when no match is running.
-        if (ui.time <= 0 && _player.rule_id==-1) { ui.time = _allTime; }
+        if (matchUI.time <= 0 && myCar.curLap==-1) { matchUI.time = ModelTimer; }
 
-        if (isMatching) {
+        if (isRacing) {
             // Rank is the number of thresholds the kill count reaches, checked from the highest.
             // With star1 5, star2 10, star3 15 and 12 kills, the rank is 2.
             int frame = calRank();
@@ -27,30 +27,30 @@ public class KillMatchController : MatchControllderBase {
             if (_frame_old!= _rankIndex) {
                 _frame_old = _rankIndex;
                 if (_frame_old == 0) {
-                    ui.openTipLab("1星目标 ", _csv.star1num.ToString());
-                    ui.quanNum1L.text = _csv.star1num.ToString();
+                    matchUI.openTipLab("1星目标 ", cfg.star1num.ToString());
+                    matchUI.quanNum1L.text = cfg.star1num.ToString();
                 } else if (_frame_old == 1) {
-                    ui.openTipLab("2星目标 ", _csv.star2num.ToString());
-                    ui.quanNum1L.text = _csv.star2num.ToString();
+                    matchUI.openTipLab("2星目标 ", cfg.star2num.ToString());
+                    matchUI.quanNum1L.text = cfg.star2num.ToString();
                 } else if (_frame_old == 2) {
-                    ui.openTipLab("3星目标 ", _csv.star3num.ToString());
-                    ui.quanNum1L.text = _csv.star3num.ToString();
+                    matchUI.openTipLab("3星目标 ", cfg.star3num.ToString());
+                    matchUI.quanNum1L.text = cfg.star3num.ToString();
                 }
             }
          
-            string kn = _killEnemyNum.ToString();
+            string kn = finishedBox.ToString();
             
-            ui.quanNum2L.text = kn.ToString();
+            matchUI.quanNum2L.text = kn.ToString();
                 
-            ui.tmpT += Time.deltaTime;
+            matchUI.tmpT += Time.deltaTime;
 
            
             // At time out, one or more stars counts as a win.
-            if (ui.time <= 0) {
+            if (matchUI.time <= 0) {
                 if (frame>0) {
-                    isSucceed = true;
+                    gameOver = true;
 
-                }else { isSucceed = false; }
+                }else { gameOver = false; }
 
                 
                 return true;
@@ -61,9 +61,9 @@ public class KillMatchController : MatchControllderBase {
     }
 
     int calRank() {
-        if (_killEnemyNum >= _csv.star3num) { return 3; }
-        if (_killEnemyNum >= _csv.star2num) { return 2; }
-        if (_killEnemyNum >= _csv.star1num) { return 1; }
+        if (finishedBox >= cfg.star3num) { return 3; }
+        if (finishedBox >= cfg.star2num) { return 2; }
+        if (finishedBox >= cfg.star1num) { return 1; }
         return 0;
     }
 
@@ -77,29 +77,29 @@ public class KillMatchController : MatchControllderBase {
     /// 2).
     /// </summary>
     protected override void cjdo() {
-        _config.killEnemyNum++;
-        _config.killEnemyAllNum++;
+        cm.finishKillDayNum++;
+        cm.finishKillHistoryNum++;
 
-        _config.PlayerPrefsSetInt(2, 1, _config.killEnemyAllNum);
-        _config.PlayerPrefsSetInt(1, 1, _config.killEnemyNum);
+        cm.isChengjiuConditionFinish(2, 1, cm.finishKillHistoryNum);
+        cm.isChengjiuConditionFinish(1, 1, cm.finishKillDayNum);
        
 
-        _config.score += _killEnemyNum;
-        _config.nowScore += _killEnemyNum;
-        _config.PlayerPrefsSetInt(2, 2, _config.nowScore);
-        _config.PlayerPrefsSetInt(1, 2, _config.score);
+        cm.finishBrokecarDayNum += finishedBox;
+        cm.finishBrokecarHistoryNum += finishedBox;
+        cm.isChengjiuConditionFinish(2, 2, cm.finishBrokecarHistoryNum);
+        cm.isChengjiuConditionFinish(1, 2, cm.finishBrokecarDayNum);
     }
 
     /// <summary>
-    /// Resets elapsed time, sets the clock and _allTime to t, loads the first map and shows the
+    /// Resets elapsed time, sets the clock and ModelTimer to t, loads the first map and shows the
     /// added seconds.
     /// </summary>
     public void setTime(int t) {
-        ui.tmpT = 0;
-        ui.time = t;
-        _allTime = t;
+        matchUI.tmpT = 0;
+        matchUI.time = t;
+        ModelTimer = t;
         loadFirstMap();
-        ui.setTip1Lab("增加游戏时间 " + t + "秒");
+        matchUI.setTip1Lab("增加游戏时间 " + t + "秒");
 
     }
 

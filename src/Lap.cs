@@ -49,18 +49,18 @@ public class Lap : MonoBehaviour
         }
         if (MatchManager.matchType == MatchType.ADDTIME_MATCH)
         {
-            if (c.lapNum == 0)
+            if (c.curLap == 0)
             {
                 setAll(false);
                 lap1Obj.gameObject.SetActive(true);
             }
-            if (c.lapNum == 1)
+            if (c.curLap == 1)
             {
                 setAll(false);
                 lap2Obj.gameObject.SetActive(true);
             }
             // Can follow the lap1 or lap2 checks, in which case the finish banner replaces them.
-            if (c.lapNum == num - 1)
+            if (c.curLap == num - 1)
             {
                 setAll(false);
                 finishObj.gameObject.SetActive(true);
@@ -70,7 +70,7 @@ public class Lap : MonoBehaviour
         if (MatchManager.matchType == MatchType.LAP_MATCH)
         {
             setAll(false);
-            if (c.lapNum == num - 1)
+            if (c.curLap == num - 1)
             {
                 setAll(false);
                 finishObj.gameObject.SetActive(true);
@@ -80,21 +80,21 @@ public class Lap : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-		if (MatchControllderBase.Instance != null && !MatchControllderBase.Instance.isMatchOver) {
+		if (MatchControllderBase.currentMatchController != null && !MatchControllderBase.currentMatchController.gameOverPostFlag) {
 			if (other.transform.root.tag == "Player") {
 				// Caches the first player car that passes; later passes reuse it.
 				if (c == null) {
 					c = other.transform.root.GetComponent<Car> ();
 				}
-				c.lapNum++;
-				int num = MatchControllderBase.Instance.curTry.finishLapNum;
+				c.curLap++;
+				int num = MatchControllderBase.currentMatchController.cfg.finishLapNum;
 				displayT = Time.time;
 				StartCoroutine (displayLap (c, num));
 				// Records which gate this was, taken from LAPNUM.
 				c.lapcount = LAPNUM;
 			} else if (other.transform.root.tag == "AI") {
 				AIDriver a = other.transform.root.GetComponent<AIDriver> ();
-				a.lapNum++;
+				a.curLap++;
 				a.lapcount = LAPNUM;
 			}
 		}

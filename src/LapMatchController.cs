@@ -1,13 +1,15 @@
 using UnityEngine;
 
 public class LapMatchController : MatchControllderBase {
-    ConfigManager config = ConfigManager.getInstance();
+    ConfigManager config = ConfigManager.GetInstance();
+    // Time the player crossed the finish; the result is taken a second later.
+    float _winTimeStamp;
     
 
 
     protected override bool checkMatchStatus() {
-        // The race is finished once rule_id reaches finishLapNum.
-        if (_player.rule_id >= _csv.finishLapNum) {
+        // The race is finished once curLap reaches finishLapNum.
+        if (myCar.curLap >= cfg.finishLapNum) {
             // The first frame past the finish records the time, and the result is decided one
             // second later.
             if (_winTimeStamp == 0) { _winTimeStamp = Time.time; }
@@ -16,24 +18,24 @@ public class LapMatchController : MatchControllderBase {
 
 
 
-            int _frame = rankF();
+            int _frame = getCurrentIndex();
             // Places 1 to 3 win, giving three, two or one star, which is stored for the current
             // map. Any worse place loses.
             if (_frame <=3) {
                 if (_frame == 1) {
-                    config.alterCharacteristic(config.mapInfoIndex, 3);
+                    config.setPrefsLevelStar(config.currLevel, 3);
                     _rankIndex = 3;
                 } else if (_frame == 2) {
-                    config.alterCharacteristic(config.mapInfoIndex, 2);
+                    config.setPrefsLevelStar(config.currLevel, 2);
                     _rankIndex = 2;
                 }else  if (_frame == 3) {
-                    config.alterCharacteristic(config.mapInfoIndex, 1);
+                    config.setPrefsLevelStar(config.currLevel, 1);
                     _rankIndex = 1;
                 }
-                isSucceed = true;
+                gameOver = true;
 
             } else {
-                isSucceed = false;
+                gameOver = false;
             }
 
             return true;
@@ -63,10 +65,10 @@ public class LapMatchController : MatchControllderBase {
     /// Counts one finished lap match in the session and total counters, saved under key 18.
     /// </summary>
     protected override void cjdo() {
-        _config.clearNum++;
-        _config.clearAllNum++;
-        _config.PlayerPrefsSetInt(2, 18, _config.clearAllNum);
-        _config.PlayerPrefsSetInt(1, 18, _config.clearNum);
+        cm.finishLapDayNum++;
+        cm.finishLapHistoryNum++;
+        cm.isChengjiuConditionFinish(2, 18, cm.finishLapHistoryNum);
+        cm.isChengjiuConditionFinish(1, 18, cm.finishLapDayNum);
     }
 
     protected override void matchChengjiu() {

@@ -75,18 +75,18 @@ public class LianxuChoujiang : PopBase {
                 }
                 else if (currItem.itemType == 4)
                 {
-                    ConfigManager.Instance.AddTiliValue(currItem.Num);
+                    ConfigManager.GetInstance().tili = currItem.Num;
                 }
             }
 
-            int t =  ConfigManager.Instance.yueKaShield;
-            t = ConfigManager.Instance.badUpgageType;
-            t = ConfigManager.Instance.yueKaZhixianSpeedup;
-            ConfigManager.Instance.CoinNum = p;
-            ConfigManager.Instance.yueKaShield = l;
-            ConfigManager.Instance.badUpgageType = d;
-            ConfigManager.Instance.yueKaZhixianSpeedup =x;
-            GameFacadeManager.Instance.LogInfo("成功领取 ");
+            int t =  ConfigManager.GetInstance().currItem1;
+            t = ConfigManager.GetInstance().currItem2;
+            t = ConfigManager.GetInstance().currItem3;
+            ConfigManager.GetInstance().belongs = p;
+            ConfigManager.GetInstance().currItem1 = l;
+            ConfigManager.GetInstance().currItem2 = d;
+            ConfigManager.GetInstance().currItem3 =x;
+            GameFacadeManager.Instance.openTipTxt("成功领取 ");
         }
     }
 	

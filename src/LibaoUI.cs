@@ -24,41 +24,41 @@ public class LibaoUI : PopBase
     private void confirmDown_bak(GameObject go)
     {
         Exit();
-        ConfigManager.Instance.MallBuyTimes++;
+        ConfigManager.GetInstance().buyTotalDiamondChengjiu++;
 
-        ConfigManager.Instance.AchievementProcess(2, 34, ConfigManager.Instance.MallBuyTimes);
-        ConfigManager.Instance.IsCanShowMallLibao = 1;
+        ConfigManager.GetInstance().isChengjiuConditionFinish(2, 34, ConfigManager.GetInstance().buyTotalDiamondChengjiu);
+        ConfigManager.GetInstance().libao = 1;
 
         int c = int.Parse(peizhiArr[1]);
         int l = int.Parse(peizhiArr[2]);
         int t = int.Parse(peizhiArr[3]);
 
-        ConfigManager.Instance.CoinNum = c;
-        ConfigManager.Instance.yueKaShield = l;
-        ConfigManager.Instance.badUpgageType = l;
-        ConfigManager.Instance.yueKaZhixianSpeedup = l;
+        ConfigManager.GetInstance().belongs = c;
+        ConfigManager.GetInstance().currItem1 = l;
+        ConfigManager.GetInstance().currItem2 = l;
+        ConfigManager.GetInstance().currItem3 = l;
        
         if (t > 0)
         {
-            ConfigManager.Instance.TiliValue += t;
+            ConfigManager.GetInstance().tili = t;
             UICarPort.Instance.updateBtn();
         }
 
-        GameFacadeManager.Instance.LogInfo("购买成功!金币+ " + c);
+        GameFacadeManager.Instance.openTipTxt("购买成功!金币+ " + c);
 
-        ConfigManager.Instance.UpdateCarChapter();
+        ConfigManager.GetInstance().UpdateCarChapter();
     }
 
     private void confirmDown(GameObject go)
     {
-        if (ConfigManager.Instance.IsFirstMallLibao == 0)
+        if (ConfigManager.GetInstance().libao == 0)
         {
-            string pay = GameFacadeManager.PayCode(3,30);
+            string pay = GameFacadeManager.convertRMB2Order(3,30);
             SoundController.callAndroid("GameController", "receiveLibao", pay, 201 + string.Empty);
         }
         else 
         {
-            string pay = GameFacadeManager.PayCode(3, 20);
+            string pay = GameFacadeManager.convertRMB2Order(3, 20);
             SoundController.callAndroid("GameController", "receiveLibao", pay, 202 + string.Empty);  
         }
     }
@@ -68,32 +68,32 @@ public class LibaoUI : PopBase
         Exit();
         if (str.EndsWith("1|"))
         {
-            GameFacadeManager.Instance.LogInfo("购买成功");
-            ConfigManager.Instance.MallBuyTimes++;
+            GameFacadeManager.Instance.openTipTxt("购买成功");
+            ConfigManager.GetInstance().buyTotalDiamondChengjiu++;
 
-            ConfigManager.Instance.AchievementProcess(2, 34, ConfigManager.Instance.MallBuyTimes);
-            ConfigManager.Instance.IsCanShowMallLibao = 1;
+            ConfigManager.GetInstance().isChengjiuConditionFinish(2, 34, ConfigManager.GetInstance().buyTotalDiamondChengjiu);
+            ConfigManager.GetInstance().libao = 1;
 
             int c = int.Parse(peizhiArr[1]);
             int l = int.Parse(peizhiArr[2]);
             int t = int.Parse(peizhiArr[3]);
 
-            ConfigManager.Instance.CoinNum = c;
-            ConfigManager.Instance.yueKaShield = l;
-            ConfigManager.Instance.badUpgageType = l;
-            ConfigManager.Instance.yueKaZhixianSpeedup = l;
+            ConfigManager.GetInstance().belongs = c;
+            ConfigManager.GetInstance().currItem1 = l;
+            ConfigManager.GetInstance().currItem2 = l;
+            ConfigManager.GetInstance().currItem3 = l;
 
             if (t > 0)
             {
-                ConfigManager.Instance.TiliValue += t;
+                ConfigManager.GetInstance().tili = t;
                 UICarPort.Instance.updateBtn();
             }
-            ConfigManager.Instance.UpdateCarChapter();
+            ConfigManager.GetInstance().UpdateCarChapter();
         }
         else
         {
-            GameFacadeManager.Instance.LogInfo("支付失败");
-            ConfigManager.Instance.UpdateCarChapter();
+            GameFacadeManager.Instance.openTipTxt("支付失败");
+            ConfigManager.GetInstance().UpdateCarChapter();
         }
     }
 
@@ -102,13 +102,13 @@ public class LibaoUI : PopBase
     {
         base.Refresh(refreshData);
         Time.timeScale = 1;
-        if (ConfigManager.Instance.IsFirstMallLibao == 0)
+        if (ConfigManager.GetInstance().libao == 0)
         {
-            config = ConfigManager.Instance.mPageConfig.GetCfg(PageType.libao.ToString());
+            config = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.libao.ToString());
         }
         else
         {
-            config = ConfigManager.Instance.mPageConfig.GetCfg(PageType.libao2.ToString());
+            config = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.libao2.ToString());
         }
 
         peizhiArr = config.peizhi.Split(new char[] { ',' });

@@ -30,7 +30,7 @@ public class Loading : PopBase
     }
     public void open()
     {
-        content(GameFacadeManager.instance.iamgeNum);
+        content(GameFacadeManager.Instance.tempscense);
     }
     public void close()
     {

@@ -11,8 +11,8 @@ public class LockMatchUI : PopBase
     {
         UIEventListener.Get(closeBtn.gameObject).onClick = closeDown;
         UIEventListener.Get(confirmBtn.gameObject).onClick = confirmDown;
-        ConfigManager cm = ConfigManager.instance;
-        PageConfig pg = cm.PagesCfg.GetCfg(PageType.lockmatch.ToString());
+        ConfigManager cm = ConfigManager.GetInstance();
+        PageConfig pg = cm._pagesCfgs.GetCfg(PageType.lockmatch.ToString());
         // The price is parsed once in Start and reused on confirm, so priceMoney must be an
         // integer string or Start throws.
         l = int.Parse(pg.priceMoney);
@@ -27,16 +27,16 @@ public class LockMatchUI : PopBase
     {
         // The popup closes before the charge, so it is gone whether or not the purchase succeeds.
         Exit();
-        bool b = GameFacadeManager.instance.ReduMoney(l, 0, false, true);
+        bool b = GameFacadeManager.Instance.costGold(l, 0, false, true);
         if (b)
         {
-            ConfigManager.instance.M_unlockBigArr(bigLebel);
+            ConfigManager.GetInstance().setUnLockBigLevel(bigLebel);
             NewLevelUI lev = UIManager.GetInstance().getUI(PageType.level) as NewLevelUI;
             lev.updateUI();
         }
         else
         {
-            GameFacadeManager.instance.AddBuzuhuiFloattext("金币不足");
+            GameFacadeManager.Instance.openTipTxt("金币不足");
         }
     }
     public override void Refresh(object refreshData)

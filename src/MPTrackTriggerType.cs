@@ -4,4 +4,5 @@ public enum MPTrackTriggerType
 {
     Nil = 0,
     Fly,
+    Normal,
 }

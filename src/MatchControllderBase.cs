@@ -39,7 +39,7 @@ public class MatchControllderBase : MonoBehaviour
 
 	public MatchType matchType;
 
-	private ConfigManager cm = ConfigManager.GetInstance ();
+	protected ConfigManager cm = ConfigManager.GetInstance ();
 
 	public LevelConfig cfg;
 	public float levelTime;
@@ -72,6 +72,18 @@ public class MatchControllderBase : MonoBehaviour
     public float countdownTime;
     public float leftTime;
     protected float startDelay;
+    // Cars destroyed in this race: CarBase.setFly counts them in kill and paoku matches.
+    public int finishedBox;
+    // Stars won in this race, 0 to 3. In races by place 3 is first, 2 second and 1 third.
+    public int _rankIndex;
+    // Set once initFunc has registered the cars and started the intro.
+    public bool isInited;
+    public bool hasInput;
+    public bool isActived;
+    public bool isIdle;
+    public bool isNoStart;
+    public bool isWatch;
+    public bool InitView;
 
     public int lianXu
     {
@@ -149,6 +161,7 @@ public class MatchControllderBase : MonoBehaviour
             baowuCon = baowuGo.GetComponent<Baowu>();
             baowuCon.openWupin();
         }
+        isInited = true;
     }
 
     protected virtual void Start()
@@ -167,7 +180,7 @@ public class MatchControllderBase : MonoBehaviour
 		isRacing = true;
 		gameOverPostFlag = false;
 		// Resumes a stopped race at full speed with normal time scale.
-		myCar.speed = myCar.maxSpeed;
+		myCar.currentSpeed = myCar.maxSpeed;
 		if (myCar.isStopped)
 			myCar.restart();
 		currentState = MatchState.MATCH_STATE_MATCH;
@@ -184,6 +197,23 @@ public class MatchControllderBase : MonoBehaviour
 
 	protected virtual bool checkPreMatch(){
 		return true;
+	}
+
+	// The race's end check, run every frame of the match state: true ends the race, and gameOver
+	// tells a win from a loss.
+	protected virtual bool checkMatchStatus(){
+		return isWin() || isFailue();
+	}
+
+	protected virtual bool onlyShow(){
+		return false;
+	}
+
+	protected virtual void cjdo(){
+	}
+
+	// Achievement counts of the race's own mode, given with the other ones when the race is won.
+	protected virtual void matchChengjiu(){
 	}
 
     public virtual void reset()
@@ -204,8 +234,8 @@ public class MatchControllderBase : MonoBehaviour
 	}
 
 	private void getConfig(){
-		int mm = ConfigManager.GetInstance().levelCfgId;
-		cfg = ConfigManager.GetInstance().ml.GetCfg(mm);
+		int mm = ConfigManager.GetInstance().currLevel;
+		cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(mm);
 
 		ModelTimer = leftTime = cfg.limittime;
         cur = cfg.oldcreateVel;
@@ -324,6 +354,7 @@ public class MatchControllderBase : MonoBehaviour
 				break;
 			case MatchState.MATCH_STATE_PREMATCH:
 				if(checkPreMatch()) {
+					PreMatch_End();
 					ChangeState(MatchState.MATCH_STATE_READY_ANIMATOR);
 				}
 				break;
@@ -544,6 +575,11 @@ public class MatchControllderBase : MonoBehaviour
         matchTime = 0;
     }
 
+    // Runs when the prematch check passes, before the intro and countdown (a restart).
+    protected virtual void PreMatch_End()
+    {
+    }
+
     protected virtual void showCountdownUI()
     {
     }
@@ -609,25 +645,25 @@ public class MatchControllderBase : MonoBehaviour
 		// it. For example, the speed buff lifts maxSpeed 200 to 220.
 		if (GameFacadeManager.Instance.accelerateBuff)
 		{
-			myCar.acceleration = myCar.acceleration * 4f;
+			myCar.m_accValue = myCar.m_accValue * 4f;
 			GameFacadeManager.Instance.accelerateBuff = false;
-			myCar.speedUp(5f, 1.1f);
+			myCar.applyN2O(5f, 1.1f);
 		}
 		if (GameFacadeManager.Instance.speedBuff)
 		{
 			GameFacadeManager.Instance.speedBuff = false;
 			myCar.maxSpeed = myCar.maxSpeed * 1.1f;
-			myCar.acceleration = myCar.acceleration * 1.1f;
+			myCar.m_accValue = myCar.m_accValue * 1.1f;
 		}
 	}
 
 	protected virtual bool MatchUpate()
 	{
-		if (isWin() || isFailue()) {
+		if (checkMatchStatus()) {
 			SoundController.instance.PlayEffectLoopSoundStatus (2,0,0);
 			return true;
 		}
-		SoundController.instance.PlayEffectLoopSoundStatus (1,myCar.speed,myCar.maxSpeed);
+		SoundController.instance.PlayEffectLoopSoundStatus (1,myCar.currentSpeed,myCar.maxSpeed);
 		return false;
 	}
 
@@ -657,10 +693,10 @@ public class MatchControllderBase : MonoBehaviour
 
             if (Player.GetInstance().UserMod.equipParts.testCarID != -1)
             {
-                // The trial car is cleared first so the offer shows once. caShiDouType 1 to 4
+                // The trial car is cleared first so the offer shows once. idx 1 to 4
                 // picks the page, and any other value opens none.
                 Player.GetInstance().UserMod.equipParts.testCarID = -1;
-                if (ConfigManager.GetInstance().caShiDouType == 1)
+                if (ConfigManager.GetInstance().idx == 1)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia1))
                     {
@@ -668,7 +704,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().caShiDouType == 2)
+                else if (ConfigManager.GetInstance().idx == 2)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia2))
                     {
@@ -676,7 +712,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().caShiDouType == 3)
+                else if (ConfigManager.GetInstance().idx == 3)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia3))
                     {
@@ -684,7 +720,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().caShiDouType == 4)
+                else if (ConfigManager.GetInstance().idx == 4)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia4))
                     {
@@ -720,16 +756,17 @@ public class MatchControllderBase : MonoBehaviour
     protected void chanceChengjiu()
     {
         cm.daibiMatchCurNum = cm.daibiMatchId;
-        cm.SupdateDaiBiCfg(2,15,ConfigManager.GetInstance().beatNum);
-        cm.SupdateDaiBiCfg(2,33,ConfigManager.GetInstance().rankNum1);
-        cm.SupdateDaiBiCfg(1,33,ConfigManager.GetInstance().rankNum2);
-        cm.SupdateDaiBiCfg(2,29,ConfigManager.GetInstance().huojiangNum);
-        cm.SupdateDaiBiCfg(1,29,ConfigManager.GetInstance().huojiangNum2);
-        cm.SupdateDaiBiCfg(2,9,ConfigManager.GetInstance().winRaceNum);
+        cm.isChengjiuConditionFinish(2,15,ConfigManager.GetInstance().finishlevel);
+        cm.isChengjiuConditionFinish(2,33,ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum);
+        cm.isChengjiuConditionFinish(1,33,ConfigManager.GetInstance().finishXiaohaoDaojuDayNum);
+        cm.isChengjiuConditionFinish(2,29,ConfigManager.GetInstance().finishSpeedBoardHistoryNum);
+        cm.isChengjiuConditionFinish(1,29,ConfigManager.GetInstance().finishSpeedBoardDayNum);
+        cm.isChengjiuConditionFinish(2,9,ConfigManager.GetInstance().finishTreasureHistoryNum);
         cm.daibiWinNum+=1;
         cm.curDopeWinNum +=1;
-        cm.SupdateDaiBiCfg(2,22,cm.curDopeWinNum);
-        cm.SupdateDaiBiCfg(1,22,cm.daibiWinNum);
+        cm.isChengjiuConditionFinish(2,22,cm.curDopeWinNum);
+        cm.isChengjiuConditionFinish(1,22,cm.daibiWinNum);
+        matchChengjiu();
     }
 	 
 	protected virtual void failEnd()
@@ -762,6 +799,15 @@ public class MatchControllderBase : MonoBehaviour
         else
         failEnd();
 	} 
+
+    // Carries the race on after time was added (the continue offer): like resetTime for a stopped
+    // race, with the HUD and the track objects back as reset() gives them.
+    protected void loadFirstMap()
+    {
+        resetTime();
+        matchUI.gameObject.SetActive(true);
+        baowuCon.openWupin();
+    }
 
     private void toAnimEnd()
     {
@@ -936,7 +982,7 @@ public class MatchInfo : MonoBehaviour {
         {
             if (myMatchInfo != null)
             {
-                return myMatchInfo.car.speed;
+                return myMatchInfo.car.currentSpeed;
             }
             return 0;
         }
@@ -1014,7 +1060,7 @@ public class MatchInfo : MonoBehaviour {
     {
         if (myMatchInfo != null)
         {
-            myMatchInfo.car.skill.PerformSkill(type);
+            myMatchInfo.car.skillController.PeformSkill(type);
         }
     }
 
@@ -1032,28 +1078,6 @@ public class MatchLogic : MonoBehaviour {
 }
 
 
-public enum MatchType{
-        LAP_MATCH = 0,
-        TIME_MATCH = 1,
-		BATTLE_MATCH = 2,
-        GOLD_MATCH = 3,
-		TARGET_MATCH = 4,
-		KILL_MATCH = 5,
-		KILL_TARGET_MATCH = 6,
-		RESIST_MATCH = 7,
-		GUIDE_MATCH = 8,
-		NORMAL_MATCH = 9,
-		PAOKU_MATCH =10,
-		DEFENCE_MATCH =11,
-		WEIDA_MATCH = 12,
-		TREND_MATCH = 13,
-	TEST_MATCH = 14,
-	TEST2_MATCH = 15,
-	ZHIZUN_MATCH = 16,
-	ONLINE = 17,
-	JINJI_MATCH = 18,
-    BATTLE_MATCH2 = 19
-    }
 	public class MatchManager
     {
         public static int pvpLevel;
@@ -1208,7 +1232,7 @@ public class PaokuMatchManager : TimeMatchController
         cm.daibiWinNum += 1;
         cm.curDopeWinNum += 1;
 
-        cm.SupdateDaiBiCfg(2, 21, cm.curDopeWinNum); 
-        cm.SupdateDaiBiCfg(1, 21, cm.daibiWinNum);
+        cm.isChengjiuConditionFinish(2, 21, cm.curDopeWinNum); 
+        cm.isChengjiuConditionFinish(1, 21, cm.daibiWinNum);
     }
 }

@@ -16,8 +16,8 @@ public class MatchJieshaoUI : MonoBehaviour
     public GameObject gg;
     void Start()
     {
-        CarConfig cfg = ConfigManager.instance.CarCfg.GetCfg((uint)UICarPort.Instance.idx);
-        LevelConfig lcfg = ConfigManager.instance.LevelCfg.GetCfg(ConfigManager.instance.CurLevel);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)UICarPort.Instance.idx);
+        LevelConfig lcfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
         // Sets the global match type from the current level so both the labels below and the race
         // that follows use the same mode.
         MatchManager.matchType = (MatchType)lcfg.matchtype;
@@ -47,7 +47,7 @@ public class MatchJieshaoUI : MonoBehaviour
     }
     void loadLevel()
     {
-        CarConfig cfg = ConfigManager.instance.CarCfg.GetCfg((uint)UICarPort.Instance.idx);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)UICarPort.Instance.idx);
         // The race only starts when the selected car has a config. Otherwise the button does
         // nothing.
         if (cfg != null)
@@ -55,7 +55,7 @@ public class MatchJieshaoUI : MonoBehaviour
             EquipPart equip = new EquipPart();
             equip.CarID = cfg.ID;
             Player.GetInstance().UserMod.equipParts = equip;
-            GameFacadeManager.instance.SetGameState(GameState.Matching);
+            GameFacadeManager.Instance.nextPage(GameState.Matching);
         }
     }
 

@@ -30,7 +30,7 @@ public class MatchSzUI : PopBase{
 			gameAudioBool = value;
 			if(gameAudioBool)
 			{
-				GameFacadeManager.GetInstance().Silence=false;
+				GameFacadeManager.Instance.IsCloseAudio=false;
 				musicSp.SetActive(false);
 				// Only the on path restarts the background track; turning it off only flips the
 				// facade flag and the icon.
@@ -38,7 +38,7 @@ public class MatchSzUI : PopBase{
 			}
 			else 
 			{
-				GameFacadeManager.GetInstance().Silence=true;
+				GameFacadeManager.Instance.IsCloseAudio=true;
 				musicSp.SetActive(true);
 			}
 		}
@@ -58,7 +58,7 @@ public class MatchSzUI : PopBase{
 			
 			if(gameYinxiaoBool)
 			{
-				GameFacadeManager.GetInstance().IsMute=false;
+				GameFacadeManager.Instance.IsCloseYinxiao=false;
 				yinxiaoSp.SetActive(false);
 				if(cameraObj!=null)
 				{
@@ -72,7 +72,7 @@ public class MatchSzUI : PopBase{
 			}
 			else 
 			{
-				GameFacadeManager.GetInstance().IsMute=true;
+				GameFacadeManager.Instance.IsCloseYinxiao=true;
                 yinxiaoSp.SetActive(true);
 				
 				
@@ -129,19 +129,19 @@ public class MatchSzUI : PopBase{
 	{
 		base.Refresh(refreshData);
 		Time.timeScale = 0;
-		CarCamera.getInstance.gameRun = false;
+		CarCamera.Instance.gameRun = false;
 		// The toggles are synced from the facade, which owns the real sound state across screens.
-		GameAudioBool = !GameFacadeManager.GetInstance().Silence;
-		GameYinxiaoBool = !GameFacadeManager.GetInstance().IsMute;
+		GameAudioBool = !GameFacadeManager.Instance.IsCloseAudio;
+		GameYinxiaoBool = !GameFacadeManager.Instance.IsCloseYinxiao;
 		
 		transform.localPosition = Vector3.zero;
 		
-		ConfigManager config = ConfigManager.getInst();
-		config.TaskMdlContentPos(2,33,ConfigManager.getInst().tongyongtaskgaojing);
-		config.TaskMdlContentPos(1,33,ConfigManager.getInst().tongyongtaskmoshi);
-		config.TaskMdlContentPos(2,29,ConfigManager.getInst().tongyongtaskyuanjian);
-		config.TaskMdlContentPos(1,29,ConfigManager.getInst().tongyongtaskzhanshi);
-		config.TaskMdlContentPos(2,9,ConfigManager.getInst().jingjishichangtaskyunyin);
+		ConfigManager config = ConfigManager.GetInstance();
+		config.isChengjiuConditionFinish(2,33,ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum);
+		config.isChengjiuConditionFinish(1,33,ConfigManager.GetInstance().finishXiaohaoDaojuDayNum);
+		config.isChengjiuConditionFinish(2,29,ConfigManager.GetInstance().finishSpeedBoardHistoryNum);
+		config.isChengjiuConditionFinish(1,29,ConfigManager.GetInstance().finishSpeedBoardDayNum);
+		config.isChengjiuConditionFinish(2,9,ConfigManager.GetInstance().finishTreasureHistoryNum);
 	}
 	/// <summary>
 	/// Resets the task and reopens the zhanting page, then zeroes the match speed after the popup
@@ -149,11 +149,11 @@ public class MatchSzUI : PopBase{
 	/// </summary>
 	public void startDown(GameObject go)
 	{
-		GameFacadeManager.GetInstance().IsTaskSecond = true;
+		GameFacadeManager.Instance.IsTaskSecond = true;
 		TaskManager.Instance.reset();
 		Exit();
 		UIManager.GetInstance().openUI(PageType.zhanting);
-		MatchControllderBase.instance.speed=0;
+		MatchControllderBase.currentMatchController.myCar.currentSpeed=0;
 	}
 	/// <summary>
 	/// Restart: returns the match to the prematch state with speed zeroed and InitView cleared so
@@ -162,18 +162,19 @@ public class MatchSzUI : PopBase{
 	public void cDown(GameObject go)
 	{
 		Exit();
-		MatchControllderBase.instance.speed = 0;
-		MatchControllderBase.instance.InitView = false;
-		MatchControllderBase.instance.SetState(MatchState.MATCH_STATE_PREMATCH);
+		MatchControllderBase.currentMatchController.myCar.currentSpeed = 0;
+		MatchControllderBase.currentMatchController.InitView = false;
+		MatchControllderBase.currentMatchController.ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 	/// <summary>
-	/// Overrides the base Exit to hide the shared mask and clear the gamePause flag before OnExit.
+	/// Overrides the base Exit to hide the shared mask and clear the gamePause flag and restart the race camera before OnExit.
 	/// </summary>
 	public override void Exit()
 	{
 		UIManager.GetInstance().maskUI.gameObject.SetActive(false);
 		isOpen = false;
 		MatchManager.gamePause = false;
+		CarCamera.Instance.gameRun = true;
 		OnExit();
 
 	}
@@ -182,9 +183,9 @@ public class MatchSzUI : PopBase{
 	{
 		TaskManager.Instance.reset2();
         MatchManager.gamePause = false;
-		GameFacadeManager.GetInstance().SetState(GameState.CarPort);
-		GameFacadeManager.GetInstance().IsStartTask = false;
-        GameFacadeManager.GetInstance().IsTaskSecond = true;
+		GameFacadeManager.Instance.nextPage(GameState.CarPort);
+		GameFacadeManager.Instance.IsStartTask = false;
+        GameFacadeManager.Instance.IsTaskSecond = true;
 	}
 	
 	

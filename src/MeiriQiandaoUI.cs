@@ -16,9 +16,9 @@ public class MeiriQiandaoUI : PopBase
     void Start()
     {
         // n is today's slot, 0–6. Earlier slots show as collected and slot n is highlighted.
-        n = GameFacadeManager.instance.sevencode;//今天星期几
+        n = GameFacadeManager.Instance.qiandaoValue;//今天星期几
         UIEventListener.Get(confirmBtn.gameObject).onClick = confirmDown;
-        pages = ConfigManager.instance.PagesCfg;
+        pages = ConfigManager.GetInstance()._pagesCfgs;
         PageConfig pg = pages.GetCfg(PageType.qiandao.ToString());
         peizhiArr = pg.peizhi.Split(',');//配置的类型
         songpeizhiArr = pg.songpeizhi.Split(',');//配置的数量
@@ -73,20 +73,20 @@ public class MeiriQiandaoUI : PopBase
         {
             case "0":
                 // The count must parse as an integer. Each counter is assigned through its setter.
-                ConfigManager.instance.goldNum = int.Parse(songpeizhi);
-                GameFacadeManager.instance.AddBuzuhuiFloattext("第" + (h + 1) + "天 金币 +" + songpeizhi);
+                ConfigManager.GetInstance().belongs = int.Parse(songpeizhi);
+                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 金币 +" + songpeizhi);
                 break;
             case "1":
-                ConfigManager.instance.speedNum = int.Parse(songpeizhi);
-                GameFacadeManager.instance.AddBuzuhuiFloattext("第" + (h + 1) + "天 冲刺 +" + songpeizhi);
+                ConfigManager.GetInstance().currItem1 = int.Parse(songpeizhi);
+                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 冲刺 +" + songpeizhi);
                 break;
             case "2":
-                ConfigManager.instance.canDun = int.Parse(songpeizhi);
-                GameFacadeManager.instance.AddBuzuhuiFloattext("第" + (h + 1) + "天 护盾 +" + songpeizhi);
+                ConfigManager.GetInstance().currItem2 = int.Parse(songpeizhi);
+                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 护盾 +" + songpeizhi);
                 break;
             case "3":
-                ConfigManager.instance.zidanNum = int.Parse(songpeizhi);
-                GameFacadeManager.instance.AddBuzuhuiFloattext("第" + (h + 1) + "天 闪电 +" + songpeizhi);
+                ConfigManager.GetInstance().currItem3 = int.Parse(songpeizhi);
+                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 闪电 +" + songpeizhi);
                 break;
         }
         contentL.text = chanceTxt(peizhi, songpeizhi);
@@ -121,8 +121,8 @@ public class MeiriQiandaoUI : PopBase
     {
         // The sign-in count is incremented and stored before the reward is given, so it advances
         // even if the grant throws.
-        ConfigManager.instance.serialLogConts++;
-        ConfigManager.instance.SetCfg(2, 35, ConfigManager.instance.serialLogConts);
+        ConfigManager.GetInstance().historyQiandaoChengjiu = 1;
+        ConfigManager.GetInstance().isChengjiuConditionFinish(2, 35, ConfigManager.GetInstance().historyQiandaoChengjiu);
         getJiangli(n);
         Exit();
     }

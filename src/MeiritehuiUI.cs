@@ -14,7 +14,7 @@ public class MeiritehuiUI : PopBase
     {
         UIEventListener.Get(closeBtn.gameObject).onClick = closeDown;
         UIEventListener.Get(fucouBtn.gameObject).onClick = fuchouDown;
-        PageConfig pg = ConfigManager.instance.PagesCfg.GetCfg(PageType.tehui.ToString());
+        PageConfig pg = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.tehui.ToString());
         // The config must hold at least four entries: dash, shield, bullet, then gold.
         arr = pg.peizhi.Split(',');
         skill1L.text = arr[0];
@@ -27,11 +27,11 @@ public class MeiritehuiUI : PopBase
     public void getBonus()
     {
         // Each entry is assigned by position, so the config order above must not change.
-        ConfigManager.instance.speedNum = int.Parse(arr[0]);
-        ConfigManager.instance.canDun = int.Parse(arr[1]);
-        ConfigManager.instance.zidanNum = int.Parse(arr[2]);
-        ConfigManager.instance.goldNum = int.Parse(arr[3]);
-        GameFacadeManager.instance.AddBuzuhuiFloattext("奖励领取成功");
+        ConfigManager.GetInstance().currItem1 = int.Parse(arr[0]);
+        ConfigManager.GetInstance().currItem2 = int.Parse(arr[1]);
+        ConfigManager.GetInstance().currItem3 = int.Parse(arr[2]);
+        ConfigManager.GetInstance().belongs = int.Parse(arr[3]);
+        GameFacadeManager.Instance.openTipTxt("奖励领取成功");
     }
 
     private void closeDown(GameObject go)
@@ -41,7 +41,7 @@ public class MeiritehuiUI : PopBase
     }
     private void fuchouDown(GameObject go)
     {
-        GameFacadeManager.instance.OpenDiamondMall();
+        GameFacadeManager.Instance.nextPage(GameState.scUI);
         Exit();
     }
 

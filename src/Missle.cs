@@ -18,13 +18,13 @@ public class Missle : SKillControllerBase
         curr = Time.time;
         // The launch point is 0.8 units above the source, with the source's rotation; the missile
         // is detached right after.
-        transform.parent = source.transform;
+        transform.parent = sourceCar.transform;
         transform.localPosition = new Vector3(0, 0.8f, 0);
         transform.localRotation = Quaternion.identity;
 
         transform.parent = null;
         // The starting speed equals the source's current hp.
-        speed = source.carhp;
+        speed = sourceCar.carhp;
         execFunc = idle;
 	}
     /// <summary>
@@ -40,7 +40,7 @@ public class Missle : SKillControllerBase
         // Enemies are the opposite side of the source: AI missiles hit the player and others hit
         // AI cars.
         string enemyTag = string.Empty ;
-        if(source.transform.root.tag == "AI")
+        if(sourceCar.transform.root.tag == "AI")
         {
             enemyTag = "Player";
         }else{
@@ -54,11 +54,11 @@ public class Missle : SKillControllerBase
             SKillControllerBase sc = effectobj.AddComponent<SKillControllerBase>();
             // The effect is bound to target, which must already be set, even though the collider
             // that was struck may be a different car.
-            sc.setSource(this.target, null, this.target.transform.position,false, 2f,false);
+            sc.setSource(this.targetCar, null, this.targetCar.transform.position,false, 2f,false);
 
-            if (!this.target.hartBool)
+            if (!this.targetCar.isBeHitBySpeed)
             {
-                this.target.hurtCar(200, 1);
+                this.targetCar.subCarSpeed(200, 1);
             }
             Destroy(this.gameObject);
         }
@@ -91,28 +91,28 @@ public class Missle : SKillControllerBase
 
     void go()
     {
-        target = MatchControllderBase.Instance.getPlayer();
-        if (target == null)
+        targetCar = MatchControllderBase.currentMatchController.myCar;
+        if (targetCar == null)
         {
             execFunc = move;
             return;
         }
         speed += 2;
-        transform.LookAt(target.transform);
+        transform.LookAt(targetCar.transform);
 
         transform.Translate(Vector3.forward * speed * Time.deltaTime);
 
         // The hit counts when the target is within one frame of travel, so the missile cannot
         // overshoot it.
-        if (Vector3.Distance(transform.position, target.transform.position) <= speed * Time.deltaTime)
+        if (Vector3.Distance(transform.position, targetCar.transform.position) <= speed * Time.deltaTime)
         {
             //播放特效
             GameObject effectobj = Instantiate(Resources.Load(ResourcePathDefine.aniPath + "TongYong_BufEff04")) as GameObject;
 
             SKillControllerBase sc = effectobj.AddComponent<SKillControllerBase>();
-            sc.setSource(this.target, null, this.target.transform.position, false, 2f, false);
+            sc.setSource(this.targetCar, null, this.targetCar.transform.position, false, 2f, false);
 
-            target.die();
+            targetCar.die();
             Destroy(this.gameObject);
         }
     }

@@ -19,7 +19,7 @@ public class NewCarDriverUI : PopBase
 
     private void UpdateCarInfo()
     {
-        CarConfig cfg = ConfigManager.instance.CarCfg.GetCfg((uint)carId);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)carId);
         if (cfg != null)
         {
             // The prefab path comes from the car config's model name under the UI prefab folder.
@@ -58,8 +58,8 @@ public class NewCarDriverUI : PopBase
         Exit();
         // Restores time scale before starting the race, since the offer appears after a race.
         Time.timeScale = 1;
-        CarConfig cfg = ConfigManager.instance.CarCfg.GetCfg((uint)carId);
-        LevelConfig lcfg = ConfigManager.instance.LevelCfg.GetCfg(ConfigManager.instance.CurLevel);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)carId);
+        LevelConfig lcfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
         MatchManager.matchType = (MatchType)lcfg.matchtype;
         if (cfg != null)
         {
@@ -68,7 +68,7 @@ public class NewCarDriverUI : PopBase
             // owned.
             equip.testCarID = cfg.ID;
             Player.GetInstance().UserMod.equipParts = equip;
-            GameFacadeManager.instance.SetGameState(GameState.Matching);
+            GameFacadeManager.Instance.nextPage(GameState.Matching);
         }
     }
 }

@@ -13,7 +13,7 @@ public class NewFailUI : PopBase
         UIEventListener.Get(selectBtn.gameObject).onClick = selectDown;
         UIEventListener.Get(againBtn.gameObject).onClick = againDown;
         // The defeat reward is a fixed 50 gold, granted as soon as the screen starts.
-        ConfigManager.instance.goldNum = 50;
+        ConfigManager.GetInstance().belongs = 50;
         jinbiL.text = string.Empty + 50;
     }
 
@@ -34,14 +34,14 @@ public class NewFailUI : PopBase
     private void selectDown(GameObject go)
     {
         Time.timeScale = 1;
-        GameFacadeManager.instance.SetGameState(GameState.backJinji);
+        GameFacadeManager.Instance.nextPage(GameState.backJinji);
         Exit();
     }
 
     private void againDown(GameObject go)
     {
         Time.timeScale = 1;
-        GameFacadeManager.instance.SetGameState(GameState.backChuji);
+        GameFacadeManager.Instance.nextPage(GameState.backChuji);
         Exit();
     }
     public override void Exit()

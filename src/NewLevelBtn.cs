@@ -20,7 +20,7 @@ public class NewLevelBtn : MonoBehaviour
             isLock = value;
             // CLEAR_LEVEL_FLAG shows every level as unlocked. A locked level also hides all three
             // stars.
-            if (isLock && !GameFacadeManager.CLEAR_LEVEL_FLAG)
+            if (isLock && !ConfigManager.debugMode)
             {
                 lockObj.SetActive(true);
                 jiesuoObj.SetActive(true);
@@ -53,7 +53,7 @@ public class NewLevelBtn : MonoBehaviour
         if (ui)
         {
             bigLevel = ui.Bindex;
-            int bo = ConfigManager.instance.M_jiesuoBigArr(bigLevel);
+            int bo = ConfigManager.GetInstance().getPrefsUnLockBigLevel(bigLevel);
             // The big level counts as unlocked only when its flag is exactly 1.
             if (bo == 1)
             {
@@ -88,8 +88,8 @@ public class NewLevelBtn : MonoBehaviour
 
     private void updateBtn()
     {
-        ConfigManager cm = ConfigManager.instance;
-        levelC = cm.LevelCfg.GetCfg(lev);
+        ConfigManager cm = ConfigManager.GetInstance();
+        levelC = cm._levelsCfgs.GetCfg(lev);
         if (levelC != null)
         {
             // A missing map background falls back to "minimap_01".
@@ -116,11 +116,11 @@ public class NewLevelBtn : MonoBehaviour
     public void myBtnDown(GameObject go)
     {
         // An unlocked level becomes the current level and shows the start button.
-        if (!IsLock || GameFacadeManager.CLEAR_LEVEL_FLAG)
+        if (!IsLock || ConfigManager.debugMode)
         {
             if (levelC != null)
             {
-                ConfigManager.instance.CurLevel = lev;
+                ConfigManager.GetInstance().currLevel = lev;
                 if (ui.currBtn != null)
                 {
                     ui.currBtn.quan.SetActive(false);
@@ -133,7 +133,7 @@ public class NewLevelBtn : MonoBehaviour
         }
         // A locked level can still be highlighted and described, but it never changes CurLevel and
         // hides the start button.
-        if (IsLock && !GameFacadeManager.CLEAR_LEVEL_FLAG)
+        if (IsLock && !ConfigManager.debugMode)
         {
             if (ui.currBtn != null)
             {
@@ -148,7 +148,7 @@ public class NewLevelBtn : MonoBehaviour
 
     void currLevel()
     {
-        if (ConfigManager.instance.CurLevel == lev)
+        if (ConfigManager.GetInstance().currLevel == lev)
         {
             if (ui == null)
                 ui = UIManager.GetInstance().getUI(PageType.level) as NewLevelUI;
@@ -167,7 +167,7 @@ public class NewLevelBtn : MonoBehaviour
     void currStar()
     {
         //当前星星数
-        int cStar = ConfigManager.instance.M_starArr(lev);
+        int cStar = ConfigManager.GetInstance().getPrefsLevelStar(lev);
         // Stars are cleared first, so the count must be 0–3 or starArr indexing throws.
         for (int i = 0; i < 3; i++)
         {
@@ -183,7 +183,7 @@ public class NewLevelBtn : MonoBehaviour
     {
         // Levels up to one past the last cleared level are open. For example, truePassLevelID 4
         // unlocks levels 1–5.
-        if (lev <= ConfigManager.instance.truePassLevelID + 1)
+        if (lev <= ConfigManager.GetInstance().finishlevel + 1)
         {
             IsLock = false;
         }

@@ -51,7 +51,7 @@ public class NewLevelUI : DangPage
 			updateUI ();
 			// Any chapter after the first with zero progress opens the unlock page. Test mode
 			// skips this check.
-			if (bindex > 1 && ConfigManager.getInstance ().getGamePrograss (bindex) == 0 && !GameFacadeManager.isTestMode) {
+			if (bindex > 1 && ConfigManager.GetInstance ().getPrefsUnLockBigLevel (bindex) == 0 && !ConfigManager.debugMode) {
 				// Reuses the unlock page when it already exists; zj must already be set from an
 				// earlier open for the next lines to work.
 				if (!UIManager.GetInstance ().isExistPage (PageType.jiesuozhangjie)) {
@@ -89,7 +89,7 @@ public class NewLevelUI : DangPage
 		// Pins the page at the origin and keeps the game paused for every frame while this screen
 		// runs.
 		gameObject.transform.localPosition = Vector3.zero;
-		GameFacadeManager.Instance.inPause ();
+		GameFacadeManager.Instance.backEscape ();
 		if (Input.GetKeyDown (KeyCode.O)) {
 			scrollView.MoveRelative (new Vector3 (0, 280, 0));		
 		}
@@ -192,7 +192,7 @@ public class NewLevelUI : DangPage
 
 	
 		UIEventListener.Get (startBtn.gameObject).onClick = startDown;
-		PagesConfig pageS = ConfigManager.getInstance ()._AllPageConfig;
+		PagesConfig pageS = ConfigManager.GetInstance ()._pagesCfgs;
 		PageConfig pp =	pageS.GetCfg (PageType.level.ToString ());
 		levelnameArr = pp.peizhi.Split (new char[]{ ',' });
 		bigMaxLevel = levelnameArr.Length;
@@ -206,7 +206,7 @@ public class NewLevelUI : DangPage
 
 	void initLevelUI ()
 	{
-		maxcount = ConfigManager.getInstance ().heroBasisConfig.GetCount ();
+		maxcount = ConfigManager.GetInstance ()._levelsCfgs.GetCount ();
 		// Levels per chapter is integer division of total levels by chapter count from the config
 		// list. Example: 48 levels and 4 names give 12 buttons. Any leftover levels beyond pageNum
 		// * bigMaxLevel get no button.
@@ -263,9 +263,9 @@ public class NewLevelUI : DangPage
 		// Chapter maximum is three stars per level slot, counting slots even on a short final
 		// chapter.
 		int maxStarL = pageNum * 3;
-		int currStarNum = ConfigManager.getInstance ().getLevelSumStar (startL, endL);
+		int currStarNum = ConfigManager.GetInstance ().getChapterStarCount (startL, endL);
 		starL.text = currStarNum + "/" + maxStarL;
-		chuangguanL.text = ConfigManager.getInstance ().getCurrMaxLevel().ToString();
+		chuangguanL.text = ConfigManager.GetInstance ().finishlevel.ToString();
 		refreshLevelJieshao ();
 
 
@@ -319,7 +319,7 @@ public class NewLevelUI : DangPage
 		chanceLevel3 ();
 		UIManager.GetInstance().maskUI.gameObject.SetActive(false);
 
-		if (GameFacadeManager.Instance.isPause) {
+		if (GameFacadeManager.Instance.IsCloseAudio) {
 			GameObject dd = GameObject.Find ("Camera");
 			if (dd != null) {
 				AudioSource mp3 = dd.GetComponent<AudioSource> ();
@@ -363,9 +363,9 @@ public class NewLevelUI : DangPage
 	//define the selected level
 	public void chanceLevel ()
 	{
-		// Selects the level after the last one played; it is zero only if currentmatchLevel is -1,
+		// Selects the level after the last one played; it is zero only if finishlevel is -1,
 		// and that case is mapped to level 1.
-		int currentLevel =ConfigManager.getInstance().currentmatchLevel+1;
+		int currentLevel =ConfigManager.GetInstance().finishlevel+1;
 		if (currentLevel == 0) {
 			currentLevel = 1;
 		}
@@ -416,19 +416,19 @@ public class NewLevelUI : DangPage
 			if (currBtn.levelC.matchtype == 7) {
 					// A type 7 level that has already been played opens the gold page while jb is
 					// zero, rather than starting the race.
-					if(ConfigManager.getInstance().jb==0&&ConfigManager.getInstance().currentmatchLevel>=currBtn.lev)
+					if(ConfigManager.GetInstance().goldticket==0&&ConfigManager.GetInstance().finishlevel>=currBtn.lev)
 					{
 						UIManager.GetInstance().openUI(PageType.gold);
 						return;
 					}
 				
-				ConfigManager.getInstance ().jb = 0;
+				ConfigManager.GetInstance ().goldticket = 0;
 
 			}
-			Debug.Log ("currBtn.lev  " + currBtn.lev + "  " + ConfigManager.getInstance ().tempLevel);
-			ConfigManager.getInstance ().tempLevel = currBtn.lev;
+			Debug.Log ("currBtn.lev  " + currBtn.lev + "  " + ConfigManager.GetInstance ().currLevel);
+			ConfigManager.GetInstance ().currLevel = currBtn.lev;
 			GameFacadeManager.NeedReload = false;
-			GameFacadeManager.Instance.ChangeGameState (GameState.readyMatch);
+			GameFacadeManager.Instance.nextPage (GameState.readyMatch);
 		}
 	}
 
@@ -449,15 +449,15 @@ public class NewLevelUI : DangPage
 
 	public void chanceLevel3 ()
 	{
-		int currentLevel = ConfigManager.getInstance ().currentmatchLevel + 1;
+		int currentLevel = ConfigManager.GetInstance ().finishlevel + 1;
 		int index2 = currentLevel;
 		// Recomputes the layout if this runs from Refresh before Start has set pageNum, which
 		// would otherwise cause division by zero below.
 		if (pageNum == 0) {
-			maxcount = ConfigManager.getInstance ().heroBasisConfig.GetCount ();
+			maxcount = ConfigManager.GetInstance ()._levelsCfgs.GetCount ();
 
 			if (bigMaxLevel == 0) {
-				PagesConfig pageS = ConfigManager.getInstance ()._AllPageConfig;
+				PagesConfig pageS = ConfigManager.GetInstance ()._pagesCfgs;
 				PageConfig pp = pageS.GetCfg (PageType.level.ToString ());
 				levelnameArr = pp.peizhi.Split (new char[]{ ',' });
 				bigMaxLevel = levelnameArr.Length;
@@ -472,7 +472,7 @@ public class NewLevelUI : DangPage
 	
 		// When the player has already passed this chapter, its last level is selected instead of
 		// the next unplayed one.
-		if(ConfigManager.getInstance ().currentmatchLevel>=mmLevel)
+		if(ConfigManager.GetInstance ().finishlevel>=mmLevel)
 		{
 			index2 = mmLevel;
 		}
@@ -506,7 +506,7 @@ public class NewLevelUI : DangPage
 			zz = 0;
 		}
 
-		scrollView.MoveRelative (zz, zz);
+		scrollView.MoveRelative (new Vector3 (0, zz, 0));
 		refreshLevelJieshao ();
 	}
 }

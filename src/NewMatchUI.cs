@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using Heluo.Game.GameFoundation.Logic;
 
 /// <summary>
 /// In-race HUD that shows speed, timer, rank or lap counter and item counts, and drives the three
@@ -61,7 +60,7 @@ public class NewMatchUI : UIBase {
     /// Resolved once when the component is created, so it reflects the level selected before this
     /// UI was built.
     /// </summary>
-    private LevelConfig config = ConfigManager.GetInstance().levelConfigs.GetCfg(ConfigManager.GetInstance().curLevelId);
+    private LevelConfig config = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 
     public float tmpT = 0;
 
@@ -131,7 +130,7 @@ public class NewMatchUI : UIBase {
             quanNum1L.text = quanNum2L.text = MatchInfo.PlayerCount.ToString();
         }
 
-        if(GameFacadeManager.Instance.isTouchControl) {
+        if(GameFacadeManager.istouchGame) {
             touchType = 1;
         } else {
             touchType = 2;
@@ -162,7 +161,7 @@ public class NewMatchUI : UIBase {
             stopBtn.enabled = false;
         }
 
-        if(GameFacadeManager.Instance.isMute) {
+        if(GameFacadeManager.Instance.IsCloseAudio) {
             GameObject cameraObj = GameObject.Find("Camera");
             if(cameraObj != null) {
                 AudioSource audios = cameraObj.GetComponent<AudioSource>();
@@ -180,7 +179,7 @@ public class NewMatchUI : UIBase {
     /// check and never starts one.
     /// </summary>
     public void OnClickSkill01Btn(GameObject go) {
-        if(!MatchControllderBase.Instance.isStart) {
+        if(!MatchControllderBase.currentMatchController.isRacing) {
             return;
         }
         if(isCd1) {
@@ -188,14 +187,14 @@ public class NewMatchUI : UIBase {
         }
         if(useItem(item1L, 1)) {
             MatchInfo.PerformSkill(SkillType.SpeedUp);
-            ConfigManager.GetInstance().skillUseNum ++;
-            ConfigManager.GetInstance().totalSkillUseNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuDayNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum ++;
             startCD(1);
         }
     }
     public void OnClickSkill02Btn(GameObject go) {
 
-        if(!MatchControllderBase.Instance.isStart) {
+        if(!MatchControllderBase.currentMatchController.isRacing) {
             return;
         }
         if(isCd2) {
@@ -203,19 +202,19 @@ public class NewMatchUI : UIBase {
         }
         if(useItem(item2L, 2)) {
             MatchInfo.PerformSkill(SkillType.Shield);
-            ConfigManager.GetInstance().skillUseNum ++;
-            ConfigManager.GetInstance().totalSkillUseNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuDayNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum ++;
             startCD(2);
         }
     }
     public void OnClickSkill03Btn(GameObject go) {
-        if(!MatchControllderBase.Instance.isStart) {
+        if(!MatchControllderBase.currentMatchController.isRacing) {
             return;
         }
         if(useItem(item3L, 3)) {
             MatchInfo.PerformSkill(SkillType.Thunder);
-            ConfigManager.GetInstance().skillUseNum ++;
-            ConfigManager.GetInstance().totalSkillUseNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuDayNum ++;
+            ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum ++;
         }
     }
 
@@ -227,10 +226,10 @@ public class NewMatchUI : UIBase {
 
         if(touchType == 1) {
             chanceShoudong(true);
-            mycar.inputType = InputType.Touch;
+            mycar.curInputType = InputType.Touch;
         } else if(touchType == 2) {
             chanceShoudong(false);
-            mycar.inputType = InputType.Acceleration;
+            mycar.curInputType = InputType.Acceleration;
         }
     }
 
@@ -251,14 +250,14 @@ public class NewMatchUI : UIBase {
             return false;
         }
         switch(n) {
-            case 1: ConfigManager.GetInstance().speedUpNum = -1;
-                chanceItemLabel(item, ConfigManager.GetInstance().speedUpNum);
+            case 1: ConfigManager.GetInstance().currItem1 = -1;
+                chanceItemLabel(item, ConfigManager.GetInstance().currItem1);
                 break;
-            case 2: ConfigManager.GetInstance().shieldNum = -1;
-                chanceItemLabel(item, ConfigManager.GetInstance().shieldNum);
+            case 2: ConfigManager.GetInstance().currItem2 = -1;
+                chanceItemLabel(item, ConfigManager.GetInstance().currItem2);
                 break;
-            case 3: ConfigManager.GetInstance().thunderNum = -1;
-                chanceItemLabel(item, ConfigManager.GetInstance().thunderNum);
+            case 3: ConfigManager.GetInstance().currItem3 = -1;
+                chanceItemLabel(item, ConfigManager.GetInstance().currItem3);
                 break;
         }
         return true;
@@ -274,7 +273,7 @@ public class NewMatchUI : UIBase {
             rightArrow.gameObject.SetActive(false);
 
             // Hiding the arrows also overwrites the car's steer with moniSteer.
-            mycar.steer = moniSteer;
+            mycar.InputSteer = moniSteer;
         }
     }
 
@@ -324,9 +323,9 @@ public class NewMatchUI : UIBase {
     }
 
     public void resetItem() {
-        int i = ConfigManager.GetInstance().speedUpNum;
-        int j = ConfigManager.GetInstance().shieldNum;
-        int k = ConfigManager.GetInstance().thunderNum;
+        int i = ConfigManager.GetInstance().currItem1;
+        int j = ConfigManager.GetInstance().currItem2;
+        int k = ConfigManager.GetInstance().currItem3;
 
         chanceItemLabel(item1L, i);
         chanceItemLabel(item2L, j);
@@ -459,7 +458,7 @@ public class NewMatchUI : UIBase {
     /// branch first, so its mention in the lap branch never applies.
     /// </summary>
     private void idle() {
-        if(MatchControllderBase.Instance != null && MatchControllderBase.Instance.isStart) {
+        if(MatchControllderBase.currentMatchController != null && MatchControllderBase.currentMatchController.isRacing) {
             if(MatchManager.matchType == MatchType.TIME_MATCH || MatchManager.matchType == MatchType.PAOKU_MATCH
                 || MatchManager.matchType == MatchType.GOLD_MATCH|| MatchManager.matchType == MatchType.ADDTIME_MATCH) {
                 exec = UpdateTimeMatch;
@@ -506,7 +505,7 @@ public class NewMatchUI : UIBase {
     /// clamped at 0, but tmpT only grows in the count-up branch.
     /// </summary>
     private void UpdateTimer(UILabel t) {
-        if(!MatchControllderBase.Instance.isStart) {
+        if(!MatchControllderBase.currentMatchController.isRacing) {
             return;
         }
         int minute;
@@ -519,7 +518,7 @@ public class NewMatchUI : UIBase {
             T = tmpT;
         }
         else {
-            time = MatchControllderBase.Instance.limitTime - tmpT;
+            time = MatchControllderBase.currentMatchController.ModelTimer - tmpT;
             if(time < 0) {
                 time = 0;
             }
@@ -546,7 +545,7 @@ public class NewMatchUI : UIBase {
         millisecond = (int)(T * 60);
 
         // Before the first lap in add-time mode the text is left unchanged.
-        if(mycar.lap == -1 && MatchManager.matchType == MatchType.ADDTIME_MATCH) {
+        if(mycar.curLap == -1 && MatchManager.matchType == MatchType.ADDTIME_MATCH) {
             t.color = Color.white;
             return;
         }
@@ -565,7 +564,7 @@ public class NewMatchUI : UIBase {
         }
 
         // At exact top speed the reading jitters by kmV so the number doesn't sit frozen.
-        if(mycar.speed == mycar.maxSpeed) {
+        if(mycar.currentSpeed == mycar.maxSpeed) {
             currentkm = (int)(mycar.maxSpeed * 7.3f + kmV);
         }
 
@@ -588,7 +587,7 @@ public class NewMatchUI : UIBase {
         string CI = MatchInfo.CurrentIdx.ToString();
         string PC = MatchInfo.PlayerCount.ToString();
 
-        if(mycar.lap > -1) {
+        if(mycar.curLap > -1) {
             rankNumL.text = CI + "/" + PC;
         }
 
@@ -596,7 +595,7 @@ public class NewMatchUI : UIBase {
 
     private void UpdateTaotaiRanking() {
         if(mycar != null) {
-            if(mycar.lap > -1) {
+            if(mycar.curLap > -1) {
                 string CI = MatchInfo.CurrentIdx.ToString();
                 string PC = MatchInfo.PlayerCount.ToString();
 
@@ -609,10 +608,10 @@ public class NewMatchUI : UIBase {
     }
 
     private void UpdateLap() {
-        if(MatchControllderBase.Instance != null && MatchControllderBase.Instance.playerCar != null) {
+        if(MatchControllderBase.currentMatchController != null && MatchControllderBase.currentMatchController.myCar != null) {
             // lap is -1 before the first crossing, so both -1 and 0 show as lap 1. The value is
             // capped at finishLapNum so the counter never overshoots after the finish.
-            int F = MatchControllderBase.Instance.playerCar.lap + 1;
+            int F = MatchControllderBase.currentMatchController.myCar.curLap + 1;
             if(F == 0) {
                 F = 1;
             }
@@ -642,15 +641,15 @@ public class NewMatchUI : UIBase {
     /// </summary>
     protected override void Update() {
         if(!MatchManager.gamePause) {
-            if(!MatchControllderBase.Instance.isOver && MatchControllderBase.Instance.isStart) {
+            if(!MatchControllderBase.currentMatchController.gameOverPostFlag && MatchControllderBase.currentMatchController.isRacing) {
                 exec();
             }
             updateCDSkill();
         }
-        if(Input.GetKeyDown(KeyCode.Escape) && MatchControllderBase.Instance.isStart && !MatchControllderBase.Instance.isEnd) {
-            if(GameFacadeManager.Instance.curPop != null && GameFacadeManager.Instance.curPop.isOpen) {
-                GameFacadeManager.Instance.curPop.Exit();
-                GameFacadeManager.Instance.curPop = null;
+        if(Input.GetKeyDown(KeyCode.Escape) && MatchControllderBase.currentMatchController.isRacing && !MatchControllderBase.currentMatchController.gameOverPostFlag) {
+            if(GameFacadeManager.Instance.popbase != null && GameFacadeManager.Instance.popbase.isOpen) {
+                GameFacadeManager.Instance.popbase.Exit();
+                GameFacadeManager.Instance.popbase = null;
                 if(Time.timeScale == 0) {
                     Time.timeScale = 1;
                 }
@@ -670,9 +669,9 @@ public class NewMatchUI : UIBase {
         transform.localPosition = Vector3.zero;
         isOpen = true;
         killrootobj.SetActive(false);
-        item1L.text = ConfigManager.GetInstance().speedUpNum.ToString();
-        item2L.text = ConfigManager.GetInstance().shieldNum.ToString();
-        item3L.text = ConfigManager.GetInstance().thunderNum.ToString();
+        item1L.text = ConfigManager.GetInstance().currItem1.ToString();
+        item2L.text = ConfigManager.GetInstance().currItem2.ToString();
+        item3L.text = ConfigManager.GetInstance().currItem3.ToString();
     }
     public static bool isJishi = false;
     /// <summary>

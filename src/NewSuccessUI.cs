@@ -8,7 +8,7 @@ public class NewSuccessUI : PopBase {
     public UIButton backbtn;
     public UILabel slL;
 
-    LevelConfig cfg = ConfigManager.GetInstance().levelConfigs.GetCfg(ConfigManager.GetInstance().curLevelId);
+    LevelConfig cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 
     private bool delayClick;
     
@@ -30,7 +30,7 @@ public class NewSuccessUI : PopBase {
 
         int r = 0;
         if (MatchManager.matchType == MatchType.TAOTAI_MATCH|| MatchManager.matchType == MatchType.LAP_MATCH) {
-            r =MatchControllderBase.Instance.rankStar;
+            r =MatchControllderBase.currentMatchController._rankIndex;
 
             setText(r);
         }else {

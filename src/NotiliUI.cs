@@ -12,22 +12,22 @@ public class NotiliUI : PopBase {
 	}
 
     /// <summary>
-    /// Costs 20000 through CostMoney. On success stamina is set to exactly 10, not added, and the
+    /// Costs 20000 through costGold. On success 10 stamina is added, which fills it to the cap of 10, and the
     /// labels on the pvp page are refreshed, so that page must already exist.
     /// </summary>
     private void confirmDown(GameObject go) {
-        if (GameFacadeManager.Instance.CostMoney(20000, 0, false, true))
+        if (GameFacadeManager.Instance.costGold(20000, 0, false, true))
         {
             Exit();
             ConfigManager.GetInstance().tili = 10;
             JinjibisaiUI jj = (JinjibisaiUI)UIManager.GetInstance().getUI(PageType.pvp);
             jj.tiliL.text = ConfigManager.GetInstance().tili.ToString();
-            jj.moneyL.text = ConfigManager.GetInstance().money.ToString();
-            GameFacadeManager.Instance.ShowTip("购买体力成功");
+            jj.moneyL.text = ConfigManager.GetInstance().belongs.ToString();
+            GameFacadeManager.Instance.openTipTxt("购买体力成功");
         }
         else
         {
-            GameFacadeManager.Instance.ShowTip("金币不足");
+            GameFacadeManager.Instance.openTipTxt("金币不足");
         }
     }
     private void closeDown(GameObject go) {

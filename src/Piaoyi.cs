@@ -22,11 +22,11 @@ public class Piaoyi : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // A player car that is in the ronghe state does not drift here.
-        if (other.transform.root.tag == "Player" && !((MatchManager.Instance.current.curPlayer.car as Car)).ronghe)
+        if (other.transform.root.tag == "Player" && !((MatchManager.Instance.current.myInfo.car as Car)).ronghe)
         {
 
-            (MatchManager.Instance.current.curPlayer.car as Car).isLeft = isLeft;
-            (MatchManager.Instance.current.curPlayer.car as Car).DriftAction();
+            (MatchManager.Instance.current.myInfo.car as Car).m_angleJudge = isLeft;
+            (MatchManager.Instance.current.myInfo.car as Car).autoDrift();
         }
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for modal popups. Opening records the popup as curPop so Escape in the HUD can close it,
+/// Base for modal popups. Opening records the popup as popbase so Escape in the HUD can close it,
 /// and shows the mask at depth 250.
 /// </summary>
 public class PopBase : UIBase {
@@ -10,7 +10,7 @@ public class PopBase : UIBase {
 
     public override void Refresh(object refreshData) {
         base.Refresh(refreshData);
-        GameFacadeManager.Instance.curPop = this;
+        GameFacadeManager.Instance.popbase = this;
         UIManager.GetInstance().maskPanel.depth = 250;
         isOpen = true;
         UIManager.GetInstance().maskUI.gameObject.SetActive(true);

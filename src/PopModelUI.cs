@@ -39,16 +39,16 @@ public class PopModelUI : PopBase {
 	}
 
     public void startDown(GameObject go) {
-        ConfigManager.GetInstance().curLevelId = levels;
+        ConfigManager.GetInstance().currLevel = levels;
         loadLevel(levels);
     }
     private void loadLevel(int Id) {
         // Uses the car currently selected in the car port. If that config is missing, the match
         // type and level id are still set but no match starts.
-        CarConfig myType = ConfigManager.GetInstance().carConfigs.GetCfg((uint)UICarPort.Instance.idx);
-        LevelConfig lvC = ConfigManager.GetInstance().levelConfigs.GetCfg(Id);
+        CarConfig myType = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)UICarPort.Instance.idx);
+        LevelConfig lvC = ConfigManager.GetInstance()._levelsCfgs.GetCfg(Id);
 
-        ConfigManager.GetInstance().curLevelId = Id;
+        ConfigManager.GetInstance().currLevel = Id;
 
         MatchManager.matchType = (MatchType)lvC.matchtype;
 
@@ -56,7 +56,7 @@ public class PopModelUI : PopBase {
             EquipPart equipparts = new EquipPart();
             equipparts.CarID = myType.ID;
             Player.GetInstance().UserMod.equipParts = equipparts;
-            GameFacadeManager.Instance.ChangeState(GameState.Matching);
+            GameFacadeManager.Instance.nextPage(GameState.Matching);
         }
     }
     public void closeDown(GameObject go) {
@@ -69,7 +69,7 @@ public class PopModelUI : PopBase {
     public void setLevel(int l) {
         Debug.Log("level--------------- " + l);
         levels = l;
-        LevelConfig lvC = ConfigManager.GetInstance().levelConfigs.GetCfg(levels);
+        LevelConfig lvC = ConfigManager.GetInstance()._levelsCfgs.GetCfg(levels);
         if(lvC != null) {
             introduceL.text = lvC.introduce;
             matchnameL.text = lvC.name;
@@ -90,8 +90,8 @@ public class PopModelUI : PopBase {
     }
 
     public void setItemNum() {
-        item1L.text = "X" + ConfigManager.GetInstance().speedUpNum;
-        item2L.text = "X" + ConfigManager.GetInstance().shieldNum;
-        item3L.text = "X" + ConfigManager.GetInstance().thunderNum;
+        item1L.text = "X" + ConfigManager.GetInstance().currItem1;
+        item2L.text = "X" + ConfigManager.GetInstance().currItem2;
+        item3L.text = "X" + ConfigManager.GetInstance().currItem3;
     }
 }

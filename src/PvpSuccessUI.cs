@@ -24,7 +24,7 @@ public class PvpSuccessUI : PopBase {
             b = 2;
             GameFacadeManager.Instance.isDoubleReward = false;
         }
-        CarConfig cfg = ConfigManager.GetInstance().carConfigs.GetCfg((uint)ConfigManager.GetInstance().pvpCarId);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)MatchManager.pvpCarID);
         if(cfg.level == "youxidating_c") {
             f = 0;
             a = 1500*b;
@@ -42,13 +42,13 @@ public class PvpSuccessUI : PopBase {
         UIEventListener.Get(cancelBtn.gameObject).onClick = cancelDown;
         UIEventListener.Get(confirmBtn.gameObject).onClick = confirmDown;
         MatchManager.playerLevel = MatchManager.pvpLevel;
-        config = GameFacadeManager.Instance.GetQianghuaConfig();
+        config = GameFacadeManager.Instance.getCarQianghuaConfig();
         // Grade bonus on top of the base reward. Example: grade b doubled gives a = 10000, and f =
         // 0.1 raises it to 11000.
         a += ((int)(f * a));
         // Assigns money directly to a; what the money setter does with this is defined in
         // ConfigManager.
-        ConfigManager.GetInstance().money = a;
+        ConfigManager.GetInstance().belongs = a;
         coinL.text = "+" + a.ToString()+"("+config.coinAdd +"%)";
 
 
@@ -59,15 +59,15 @@ public class PvpSuccessUI : PopBase {
         timeL.text = match.timeL.text;
         ConfigManager cfgM = ConfigManager.GetInstance();
         // The ternary keeps the smaller of the two levels.
-        cfgM.pvpBestLevel = MatchManager.pvpLevel > cfgM.pvpBestLevel? cfgM.pvpBestLevel: MatchManager.pvpLevel;
+        cfgM.playerRank = MatchManager.pvpLevel > cfgM.playerRank? cfgM.playerRank: MatchManager.pvpLevel;
     }
 
     private void cancelDown(GameObject go) {
         Exit();
-        GameFacadeManager.Instance.ChangeState(GameState.backJinji);
+        GameFacadeManager.Instance.nextPage(GameState.backJinji);
     }
     private void confirmDown(GameObject go) {
         Exit();
-        GameFacadeManager.Instance.ChangeState(GameState.backJinji);
+        GameFacadeManager.Instance.nextPage(GameState.backJinji);
     }
 }

@@ -16,7 +16,7 @@ public class RangeTriger : MonoBehaviour {
 			me = transform.root.GetComponent<AIDriver>();
 		}
 
-		if(other.transform.root.tag=="Player" && MatchControllderBase.instance!=null&&me.speed>20 &&(MatchControllderBase.instance!=null))
+		if(other.transform.root.tag=="Player" && MatchControllderBase.currentMatchController!=null&&me.currentSpeed>20 &&(MatchControllderBase.currentMatchController!=null))
 		{
 			if(MatchManager.matchType==MatchType.LAP_MATCH||MatchManager.matchType==MatchType.JINJI_MATCH)
 			me.fashenjing(other.transform.root);

@@ -32,15 +32,15 @@ public class ReadyMatchItem : MonoBehaviour
 		// previous count text.
 		if (title.StartsWith("闪电"))
 		{
-			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().daodanNum;
+			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem3;
 		}
 		else if (title.StartsWith("冲刺"))
 		{
-			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().jiasuNum;
+			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem1;
 		}
 		else if (title.StartsWith("护盾"))
 		{
-			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().wudiNum;
+			this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem2;
 		}
 		this.titlL.text = title;
 		this.contentL.text = content;
@@ -64,15 +64,15 @@ public class ReadyMatchItem : MonoBehaviour
 		{
 		// b1 and b5 are one-time buys that disable the button; b2 to b4 can be bought again.
 		case "b1":
-			if (GameFacadeManager.mod.moneyMoreOrEq(this.m, 0, 1, true))
+			if (GameFacadeManager.Instance.costGold(this.m, 0, 1, true))
 			{
 				if (!this.clickAter.activeSelf)
 				{
 					this.clickAter.SetActive(true);
 					this.clickBefore.SetActive(false);
 				}
-				GameFacadeManager.mod.speedUp = true;
-				GameFacadeManager.mod.composeText("获取速度提升");
+				GameFacadeManager.Instance.speedBuff = true;
+				GameFacadeManager.Instance.openTipTxt("获取速度提升");
 				this.btn.isEnabled = false;
 				this.btn.isEnabled = false;
 			}
@@ -85,44 +85,44 @@ public class ReadyMatchItem : MonoBehaviour
 		case "b2":
 			this.clickBefore.SetActive(true);
 			this.clickAter.SetActive(false);
-			if (GameFacadeManager.mod.moneyMoreOrEq(this.m, 0, 1, true))
+			if (GameFacadeManager.Instance.costGold(this.m, 0, 1, true))
 			{
-				// Stock is set to one, not incremented, so repeat buys keep the count at one.
-				ConfigManager.GetInstance().jiasuNum = 1;
-				GameFacadeManager.mod.composeText("获取氮气");
-				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().jiasuNum;
+				// The item setter adds the assigned value, so each buy adds one to the stock.
+				ConfigManager.GetInstance().currItem1 = 1;
+				GameFacadeManager.Instance.openTipTxt("获取氮气");
+				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem1;
 			}
 			break;
 		case "b3":
 			this.clickBefore.SetActive(true);
 			this.clickAter.SetActive(false);
-			if (GameFacadeManager.mod.moneyMoreOrEq(this.m, 0, 1, true))
+			if (GameFacadeManager.Instance.costGold(this.m, 0, 1, true))
 			{
-				ConfigManager.GetInstance().wudiNum = 1;
-				GameFacadeManager.mod.composeText("获取护盾");
-				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().wudiNum;
+				ConfigManager.GetInstance().currItem2 = 1;
+				GameFacadeManager.Instance.openTipTxt("获取护盾");
+				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem2;
 			}
 			break;
 		case "b4":
 			this.clickBefore.SetActive(true);
 			this.clickAter.SetActive(false);
-			if (GameFacadeManager.mod.moneyMoreOrEq(this.m, 0, 1, true))
+			if (GameFacadeManager.Instance.costGold(this.m, 0, 1, true))
 			{
-				ConfigManager.GetInstance().daodanNum = 1;
-				GameFacadeManager.mod.composeText("获取导弹");
-				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().daodanNum;
+				ConfigManager.GetInstance().currItem3 = 1;
+				GameFacadeManager.Instance.openTipTxt("获取导弹");
+				this.skillnumL.text = this.currentNumLable + ConfigManager.GetInstance().currItem3;
 			}
 			break;
 		case "b5":
-			if (GameFacadeManager.mod.moneyMoreOrEq(this.m, 0, 1, true))
+			if (GameFacadeManager.Instance.costGold(this.m, 0, 1, true))
 			{
 				if (!this.clickAter.activeSelf)
 				{
 					this.clickAter.SetActive(true);
 					this.clickBefore.SetActive(false);
 				}
-				GameFacadeManager.mod.bttl = true;
-				GameFacadeManager.mod.composeText("获取开场冲刺");
+				GameFacadeManager.Instance.accelerateBuff = true;
+				GameFacadeManager.Instance.openTipTxt("获取开场冲刺");
 				this.btn.isEnabled = false;
 				this.btn.isEnabled = false;
 			}

@@ -15,7 +15,7 @@ public class ReadyMatchUI : DangPage {
     protected override void Start () {
         transform.localPosition = Vector3.zero;
         UIEventListener.Get(startBtn.gameObject).onClick = startDown;
-        PageConfig pageCfg = ConfigManager.GetInstance().pageConfigs.GetCfg(PageType.readymatch.ToString());
+        PageConfig pageCfg = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.readymatch.ToString());
         string[] cgf = pageCfg.peizhi.Split(',');
         string[] cgf2 = pageCfg.dhpeizhi.Split(',');
         string[] cgf3 = pageCfg.czpeizhi.Split(',');
@@ -38,9 +38,9 @@ public class ReadyMatchUI : DangPage {
         readyItemArr[1].skillnumL.gameObject.SetActive(true);
         readyItemArr[2].skillnumL.gameObject.SetActive(true);
         readyItemArr[3].skillnumL.gameObject.SetActive(true);
-        readyItemArr[1].skillnumL.text = "当前数量" + ConfigManager.GetInstance().speedUpNum.ToString();
-        readyItemArr[2].skillnumL.text = "当前数量" + ConfigManager.GetInstance().shieldNum.ToString();
-        readyItemArr[3].skillnumL.text = "当前数量" + ConfigManager.GetInstance().thunderNum.ToString();
+        readyItemArr[1].skillnumL.text = "当前数量" + ConfigManager.GetInstance().currItem1.ToString();
+        readyItemArr[2].skillnumL.text = "当前数量" + ConfigManager.GetInstance().currItem2.ToString();
+        readyItemArr[3].skillnumL.text = "当前数量" + ConfigManager.GetInstance().currItem3.ToString();
     }
 
     public void startDown(GameObject go) {
@@ -48,12 +48,12 @@ public class ReadyMatchUI : DangPage {
         {
             ConfigManager cfgM = ConfigManager.GetInstance();
             // Outside the guide, the current level starts and stamina is set to -1.
-            GameFacadeManager.Instance.StartLevel(cfgM.curLevelId, -1);
+            GameFacadeManager.Instance.enterMatch(cfgM.currLevel, -1);
             ConfigManager.GetInstance().tili = -1;
         }
         else
         {
-            GameFacadeManager.Instance.StartGuide();
+            GameFacadeManager.Instance.enterGuide();
         }
     }
 
@@ -71,6 +71,6 @@ public class ReadyMatchUI : DangPage {
 	void Update () {
 		// The game facade's tick runs from this page's Update, so it only advances while this page
 		// is active.
-		GameFacadeManager.Instance.Tick();
+		GameFacadeManager.Instance.backEscape();
 	}
 }

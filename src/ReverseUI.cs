@@ -35,15 +35,15 @@ public class ReverseUI : PopBase
 
 	private void fuchouDown(GameObject go)
 	{
-		if (!GameFacadeManager.GetInstance().dirChange(this.price, 0, true, true))
+		if (!GameFacadeManager.Instance.costGold(this.price, 0, true, true))
 		{
-			GameFacadeManager.GetInstance().tiShi("钻石不足");
+			GameFacadeManager.Instance.openTipTxt("钻石不足");
 		}
 		else
 		{
-			GameFacadeManager.GetInstance().HandleEvent(GameState.backChuji);
+			GameFacadeManager.Instance.nextPage(GameState.backChuji);
 			Time.timeScale = 1f;
-			GameFacadeManager.GetInstance().isPvPFuChou = true;
+			GameFacadeManager.Instance.isPvPFuChou = true;
 			base.Exit();
 		}
 	}
@@ -51,7 +51,7 @@ public class ReverseUI : PopBase
 	public override void Refresh(object refreshData)
 	{
 		base.Refresh(refreshData);
-		CarConfig cfg = ConfigManager.GetInstance().chuJiconfig.GetCfg((uint)ConfigManager.GetInstance().selectItem);
+		CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)MatchManager.playerCarID);
 		if (cfg.level == "youxidating_c")
 		{
 			this.price = 3000;

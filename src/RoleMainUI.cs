@@ -61,7 +61,7 @@ public class RoleMainUI : PopBase
 
 	private void closeDown(GameObject go)
 	{
-		GameFacadeManager.GetInstance().nName = this.nL.text;
+		GameFacadeManager.Instance.username = this.nL.text;
 		MonoBehaviour.print(string.Concat("nltext     ", this.nL.text));
 		base.Exit();
 	}
@@ -74,17 +74,17 @@ public class RoleMainUI : PopBase
 	public override void Refresh(object refreshData)
 	{
 		base.Refresh(refreshData);
-		this.jinbiL.text = ConfigManager.GetInstance().jinbi.ToString();
+		this.jinbiL.text = ConfigManager.GetInstance().belongs.ToString();
 		this.diamondL.text = ConfigManager.GetInstance().diamond.ToString();
-		this.setBindex(ConfigManager.GetInstance().getData());
-		this.tiliBar.value = (float)ConfigManager.GetInstance().tiLi / 10f;
-		this.expBar.value = (float)ConfigManager.GetInstance().exp / (float)ConfigManager.MAXE;
-		this.barTiliL.text = string.Concat(ConfigManager.GetInstance().tiLi.ToString(), "/", 10.ToString());
-		this.barLevelL.text = string.Concat(ConfigManager.GetInstance().exp.ToString(), "/", ConfigManager.MAXE.ToString());
-		this.levelL.text = ConfigManager.GetInstance().level.ToString();
+		this.setBindex(ConfigManager.GetInstance().getPrefsHeadImg());
+		this.tiliBar.value = (float)ConfigManager.GetInstance().tili / 10f;
+		this.expBar.value = (float)ConfigManager.GetInstance().exp / (float)ConfigManager.EXP_LEVELUP;
+		this.barTiliL.text = string.Concat(ConfigManager.GetInstance().tili.ToString(), "/", 10.ToString());
+		this.barLevelL.text = string.Concat(ConfigManager.GetInstance().exp.ToString(), "/", ConfigManager.EXP_LEVELUP.ToString());
+		this.levelL.text = ConfigManager.GetInstance().playerLevel.ToString();
 		this.updateChengjiu();
 		this.UpdateSelectCar();
-		this.nL.text = GameFacadeManager.GetInstance().nName;
+		this.nL.text = GameFacadeManager.Instance.username;
 	}
 
 	private void Update()
@@ -99,13 +99,13 @@ public class RoleMainUI : PopBase
 	{
 		this.bindex = b;
 		this.bgImg.spriteName = string.Concat("touxiang", this.bindex);
-		ConfigManager.GetInstance().saveData(this.bindex);
+		ConfigManager.GetInstance().setPrefsHeadImg(this.bindex);
 	}
 
 	public void UpdateSelectCar()
 	{
-		ConfigManager.GetInstance().getLocalData();
-		string[] strArrs = ConfigManager.GetInstance().carStrings;
+		ConfigManager.GetInstance().getUnlockCar();
+		string[] strArrs = ConfigManager.GetInstance()._cars;
 		for (int i = 0; i < (int)this.itemArr.Length; i++)
 		{
 			this.itemArr[i].toLock();
@@ -127,7 +127,7 @@ public class RoleMainUI : PopBase
 		int num = 0;
 		int num1 = 0;
 		this.dayConfigs.Clear();
-		CjsConfig instance = ConfigManager.GetInstance().cjDayConfig;
+		CjsConfig instance = ConfigManager.GetInstance()._cjsCfgs;
 		for (num1 = 0; num1 < instance.GetCount(); num1++)
 		{
 			CjConfig item = instance.cjs[num1];

@@ -47,13 +47,13 @@ public class SaicheJyUI : PopBase
 
 	private void jixuDown(GameObject go)
 	{
-		if (GameFacadeManager.GetInstance().dirChange(this.money, 0, false, true))
+		if (GameFacadeManager.Instance.costGold(this.money, 0, false, true))
 		{
 			this.matchContinue(true);
 		}
 		else
 		{
-			base.active = false;
+			base.isOpen = false;
 			GoumaiDefUI fatherUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
 			fatherUI.setFatherUI(this);
 			fatherUI.setText(this.money, 0, null, null);
@@ -69,27 +69,27 @@ public class SaicheJyUI : PopBase
 		}
 		else
 		{
-			if (MatchControllderBase.curMatch is TimeMatchController)
+			if (MatchControllderBase.currentMatchController is TimeMatchController)
 			{
-				if (!(MatchControllderBase.curMatch is PaokuMatchManager))
+				if (!(MatchControllderBase.currentMatchController is PaokuMatchManager))
 				{
-					(MatchControllderBase.curMatch as TimeMatchController).addTIme(this.t);
+					(MatchControllderBase.currentMatchController as TimeMatchController).addTime(this.t);
 				}
 				else
 				{
 					MatchInfo.PerformSkill(SkillType.SpeedUp);
 					MatchInfo.PerformSkill(SkillType.Shield);
 					MatchInfo.PerformSkill(SkillType.Thunder);
-					(MatchControllderBase.curMatch as PaokuMatchManager).addTIme(this.t);
+					(MatchControllderBase.currentMatchController as PaokuMatchManager).addTime(this.t);
 				}
 			}
-			else if (MatchControllderBase.curMatch is KillMatchController)
+			else if (MatchControllderBase.currentMatchController is KillMatchController)
 			{
-				(MatchControllderBase.curMatch as KillMatchController).addNum(this.t);
+				(MatchControllderBase.currentMatchController as KillMatchController).addTime(this.t);
 			}
-			else if (MatchControllderBase.curMatch is AddTimeMatchController)
+			else if (MatchControllderBase.currentMatchController is AddTimeMatchController)
 			{
-				(MatchControllderBase.curMatch as AddTimeMatchController).activateAdd(this.t);
+				(MatchControllderBase.currentMatchController as AddTimeMatchController).addTime(this.t);
 			}
 			SoundController.instance.audioBgm.Play();
 			this.Exit();

@@ -34,7 +34,7 @@ public class SelectDian : MonoBehaviour
 		this.hui.color = new Color(80f / 255f, 80f / 255f, 255f / 255f);
 	}
 	/// <summary>
-	/// Tints the grey sprite when n is zero or listed in firstOpenCarIds; otherwise the colour is
+	/// Tints the grey sprite when n is zero or listed in the unlocked cars (_cars); otherwise the colour is
 	/// left as it was.
 	/// </summary>
 	public void setWrite(int n)
@@ -45,8 +45,8 @@ public class SelectDian : MonoBehaviour
 		}
 		else
 		{
-			string[] array = ConfigManager.GetInstance().firstOpenCarIds;
-			// The loop stops one short, so the last id in firstOpenCarIds is never compared;
+			string[] array = ConfigManager.GetInstance()._cars;
+			// The loop stops one short, so the last entry of _cars is never compared;
 			// int.Parse throws on a non-numeric entry.
 			for (int i = 0; i < array.Length - 1; i++)
 			{

@@ -41,7 +41,7 @@ public class SettingUI : PopBase
 			this.gameYinxiaoBool = value;
 			if (!this.gameYinxiaoBool)
 			{
-				GameFacadeManager.GetInstance().sFX = true;
+				GameFacadeManager.Instance.IsCloseYinxiao = true;
 				this.yinxiaoSp.SetActive(true);
 				GameObject gameObject = GameObject.Find("Camera");
 				if (gameObject != null)
@@ -52,7 +52,7 @@ public class SettingUI : PopBase
 			}
 			else
 			{
-				GameFacadeManager.GetInstance().sFX = false;
+				GameFacadeManager.Instance.IsCloseYinxiao = false;
 				this.yinxiaoSp.SetActive(false);
 				GameObject gameObject1 = GameObject.Find("Camera");
 				if (gameObject1 != null)
@@ -79,13 +79,13 @@ public class SettingUI : PopBase
 			this.gameAudioBool = value;
 			if (this.gameAudioBool)
 			{
-				GameFacadeManager.GetInstance().music = false;
+				GameFacadeManager.Instance.IsCloseAudio = false;
 				SoundController.instance.audioBgm.Play();
 				this.offSp.SetActive(false);
 			}
 			else
 			{
-				GameFacadeManager.GetInstance().music = true;
+				GameFacadeManager.Instance.IsCloseAudio = true;
 				this.offSp.SetActive(true);
 			}
 		}
@@ -104,14 +104,14 @@ public class SettingUI : PopBase
 			{
 				this.zhongli.SetActive(true);
 				this.touch.SetActive(false);
-				GameFacadeManager.GetInstance().isTouch = false;
+				GameFacadeManager.istouchGame = false;
 				this.aLabel.text = "重力";
 			}
 			else
 			{
 				this.zhongli.SetActive(false);
 				this.touch.SetActive(true);
-				GameFacadeManager.GetInstance().isTouch = true;
+				GameFacadeManager.istouchGame = true;
 				this.aLabel.text = "触屏";
 			}
 		}
@@ -156,8 +156,8 @@ public class SettingUI : PopBase
 	public override void Refresh(object refreshData)
 	{
 		base.Refresh(refreshData);
-		this.GameAudioBool = !GameFacadeManager.GetInstance().music;
-		this.GameYinxiaoBool = !GameFacadeManager.GetInstance().sFX;
-		this.TouchBool = GameFacadeManager.GetInstance().isTouch;
+		this.GameAudioBool = !GameFacadeManager.Instance.IsCloseAudio;
+		this.GameYinxiaoBool = !GameFacadeManager.Instance.IsCloseYinxiao;
+		this.TouchBool = GameFacadeManager.istouchGame;
 	}
 }

@@ -41,7 +41,7 @@ public class ShangchengUI : DangPage
 	private string monthJiangli()
 	{
         string empty = string.Empty;
-        empty = string.Concat(new object[] { " ", ConfigManager.GetInstance().pay });
+        empty = string.Concat(new object[] { " ", GameFacadeManager.Instance.payMonth });
         empty = string.Concat(empty, "\n");
         return empty;
 	}
@@ -64,14 +64,14 @@ public class ShangchengUI : DangPage
 			this.topUI = UIManager.GetInstance().getUI(PageType.top) as TopUI;
 		}
 		this.topUI.closePane();
-		if (GameFacadeManager.GetInstance().isShowShop)
+		if (GameFacadeManager.Instance.isShowShop)
 		{
-			GameFacadeManager.GetInstance().isShowShop = false;
+			GameFacadeManager.Instance.isShowShop = false;
 			this.topUI.shopSp.gameObject.SetActive(true);
 		}
 		if (this.p == null)
 		{
-			this.p = ConfigManager.GetInstance().pageConfig.GetCfg(PageType.shop.ToString());
+			this.p = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shop.ToString());
 			this.rarr = this.p.peizhi.Split(new char[] { ',' });
 			this.carr = this.p.czpeizhi.Split(new char[] { ',' });
 			this.marr = this.p.dhpeizhi.Split(new char[] { ',' });
@@ -108,7 +108,7 @@ public class ShangchengUI : DangPage
 
 	private void Update()
 	{
-		GameFacadeManager.GetInstance().inputCommand();
+		GameFacadeManager.Instance.backEscape();
 	}
 
 	public void btnDown(GameObject go)
@@ -148,12 +148,12 @@ public class ShangchengUI : DangPage
 	{
 		if (!str.EndsWith("1|"))
 		{
-			GameFacadeManager.GetInstance().tiShi("支付失败");
+			GameFacadeManager.Instance.openTipTxt("支付失败");
 		}
 		else
 		{
-			ConfigManager.GetInstance().jinbi = int.Parse(this.carr[this.N]);
-			GameFacadeManager.GetInstance().tiShi("购买成功");
+			ConfigManager.GetInstance().belongs = int.Parse(this.carr[this.N]);
+			GameFacadeManager.Instance.openTipTxt("购买成功");
 		}
 	}
 

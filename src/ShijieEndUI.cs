@@ -36,7 +36,7 @@ public class ShijieEndUI : PopBase
 			this.exec();
 		}
 		Jiesuan jiesuan = UIManager.GetInstance().openUI(PageType.jiesuan) as Jiesuan;
-		jiesuan.IsSuccess = MatchControllderBase.curMatch.isSuccessMatch;
+		jiesuan.IsSuccess = MatchControllderBase.currentMatchController.gameOver;
 		UIManager.GetInstance().closeUI(PageType.fail);
 		UIManager.GetInstance().closeUI(PageType.victory);
 	}

@@ -7,9 +7,9 @@ public class SkillController : MonoBehaviour
 
     void Start()
     {
-        // Needs a CarBase on the same GameObject and registers this component as its skillPre.
+        // Needs a CarBase on the same GameObject and registers this component as its skillController.
         playerMgr = GetComponent<CarBase>();
-        playerMgr.skillPre = this;
+        playerMgr.skillController = this;
     }
 
     // Update is called once per frame
@@ -25,7 +25,7 @@ public class SkillController : MonoBehaviour
             case SkillType.SpeedUp:
                 SoundController.instance.PlayEffectSound("acceleration-edit01", false, 100, false, true);
 
-                playerMgr.SpeedUp(2.5f,1.6f);
+                playerMgr.applyN2O(2.5f,1.6f);
 
                 break;
             case SkillType.Shield:
@@ -34,11 +34,11 @@ public class SkillController : MonoBehaviour
                 break;
             case SkillType.Misslile:
                 
-                List<MatchInfo> matchInfo = MatchControllderBase.inst.matchInfos;
+                List<MatchInfo> matchInfo = MatchControllderBase.currentMatchController.matchInfos;
 
-                // The missile is aimed at whatever GetTopRank returns. Unlike the other skills, it
+                // The missile is aimed at the car in first place. Unlike the other skills, it
                 // plays no sound here.
-                CarBase target = MatchControllderBase.inst.GetTopRank();
+                CarBase target = MatchControllderBase.currentMatchController.matchInfos[0].car;
 
                 SkillManager.createSkill(SkillType.Misslile, playerMgr, target);
 
@@ -46,11 +46,11 @@ public class SkillController : MonoBehaviour
             case SkillType.Thunder:
                 SoundController.instance.PlayEffectSound("thunder-edit01", false, 100, false, true);
 
-                matchInfo = MatchControllderBase.inst.matchInfos;
+                matchInfo = MatchControllderBase.currentMatchController.matchInfos;
 
                 // Shows a tip only for a Car caster in a PvpMatchControler match. close() is
                 // called straight after setting the text.
-                if (playerMgr is Car && MatchControllderBase.inst is PvpMatchControler)
+                if (playerMgr is Car && MatchControllderBase.currentMatchController is PvpMatchControler)
                 {
                     Tip1UI tip1ui = UIManager.GetInstance().openUI(PageType.tip1) as Tip1UI;
                     tip1ui.setLab("成功攻击对手！");
@@ -59,5 +59,25 @@ public class SkillController : MonoBehaviour
                 SkillManager.createSkill(SkillType.Thunder, playerMgr, null);
                 break;
         }
+    }
+
+    // A skill card picked up on the track (Item): one more of that skill in its slot of the match
+    // buttons, 1 speed-up, 2 shield, 3 thunder.
+    public void equipSkill(SkillType type)
+    {
+        switch (type)
+        {
+            case SkillType.SpeedUp:
+                ConfigManager.GetInstance().currItem1 = 1;
+                break;
+            case SkillType.Shield:
+                ConfigManager.GetInstance().currItem2 = 1;
+                break;
+            case SkillType.Thunder:
+                ConfigManager.GetInstance().currItem3 = 1;
+                break;
+        }
+        NewMatchUI ui = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
+        ui.resetItem();
     }
 }

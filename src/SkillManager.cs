@@ -62,7 +62,7 @@ public class SkillManager : MonoBehaviour
                     awayShiled = 2;
                     thunder.isForever = true;
                 }
-                info = GameFacadeManager.instance.getSkillInfo(SkillType.Shield);
+                info = GameFacadeManager.Instance.getSkillItem(SkillType.Shield);
             }
             else
             {
@@ -70,12 +70,12 @@ public class SkillManager : MonoBehaviour
                 if (ai != null)
                 {
                     string[] skillItem = null;
-                    if (ai.configInfor != null && ai.configInfor.skillLevel!=null&& ai.configInfor.skillLevel != string.Empty)
+                    if (ai.aicarConfig != null && ai.aicarConfig.skillLevel!=null&& ai.aicarConfig.skillLevel != string.Empty)
                     {
-                        skillItem = ai.configInfor.skillLevel.Split(',');
+                        skillItem = ai.aicarConfig.skillLevel.Split(',');
                         if (skillItem != null && skillItem.Length > 2)
                         {
-                            info = GameFacadeManager.instance.getSkillInfo(SkillType.Shield, int.Parse(skillItem[2]));
+                            info = GameFacadeManager.Instance.getSkillItem(SkillType.Shield, int.Parse(skillItem[2]));
                             if (info != null)
                             {
                                 thunder.OpTime = info.opTime;

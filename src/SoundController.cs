@@ -146,7 +146,7 @@ public class SoundController : MonoBehaviour
 
     public void PlayBgmSound(string soundID, bool loop = true)
     {
-        if (GameFacadeManager.instance.CloseBackMusic)
+        if (GameFacadeManager.Instance.IsCloseAudio)
         {
             return;
         }
@@ -171,7 +171,7 @@ public class SoundController : MonoBehaviour
 
     public void StopEffectSound(string soundID, bool loop = false)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
             return;
         }
@@ -186,7 +186,7 @@ public class SoundController : MonoBehaviour
     //播放音效-带声音循环---Once
     public void PlayOnceEffectSound(string soundID, bool loop = false, float vol=100f)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
 		{
 			return;
 		}
@@ -212,7 +212,7 @@ public class SoundController : MonoBehaviour
     //播放音效-带声音循环---Once
     public void PlayContinueEffectSound(string soundID, bool loop = false, float vol = 1.0f, bool isPlay = false)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
 		{
 			return;
 		}
@@ -248,7 +248,7 @@ public class SoundController : MonoBehaviour
 
     public void PlayEffectSoundStopLoop(string soundID)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
            return;
         }
@@ -274,7 +274,7 @@ public class SoundController : MonoBehaviour
     //播放音效
     public void PlayEffectSound(string soundID, bool loop = false,float vol=100f,bool isPlay = false, bool isShot = true)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
             return;
         }
@@ -301,13 +301,13 @@ public class SoundController : MonoBehaviour
         {
             return;
         }
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
             return;
         }
         AudioClip clip = null;
         clip = GetSoundClipByID(soundID);
-        GameFacadeManager.instance.isRun=false;
+        GameFacadeManager.Instance.isRun=false;
         if (audioLoopEffect.isPlaying && clip == audioLoopEffect.clip)
         {
             return;
@@ -329,7 +329,7 @@ public class SoundController : MonoBehaviour
 
     public void PlayEffectSoundSync(string soundID, bool loop = false, float vol = 0.7f, bool isPlay = false)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
             return;
         }
@@ -356,7 +356,7 @@ public class SoundController : MonoBehaviour
 
     public void StopEffectSoundSync(string soundID, bool loop = false)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect)
+        if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
             return;
         }
@@ -369,11 +369,11 @@ public class SoundController : MonoBehaviour
 
     public void PlayEffectLoopSoundStatus(uint stauts,float carSpeed = 0 ,float maxSpeed = 0)
     {
-        if (GameFacadeManager.instance.CloseSoundEffect || audioLoopEffect==null)
+        if (GameFacadeManager.Instance.IsCloseYinxiao || audioLoopEffect==null)
         {
             return;
         }
-        if (GameFacadeManager.instance.isRun  ||MatchManager.gamePause)
+        if (GameFacadeManager.Instance.isRun  ||MatchManager.gamePause)
         {
             if (audioLoopEffect.isPlaying)
             {
@@ -411,13 +411,13 @@ public class SoundController : MonoBehaviour
         Debug.LogError("notifyMusicEnable==>" + ret);
         if (ret == "0")
         {
-            GameFacadeManager.instance.CloseBackMusic = false;
-            GameFacadeManager.instance.CloseSoundEffect = false;
+            GameFacadeManager.Instance.IsCloseAudio = false;
+            GameFacadeManager.Instance.IsCloseYinxiao = false;
         }
         else
         {
-            GameFacadeManager.instance.CloseBackMusic = true;
-            GameFacadeManager.instance.CloseSoundEffect = true;
+            GameFacadeManager.Instance.IsCloseAudio = true;
+            GameFacadeManager.Instance.IsCloseYinxiao = true;
         }
     }
     public static void callAndroidMusicEnable(string className, string orderNo)
@@ -431,13 +431,13 @@ public class SoundController : MonoBehaviour
                 Debug.LogError("cocos2d==>" + ret);
                 if (ret == 0)
                 {
-                    GameFacadeManager.instance.CloseBackMusic = false;
-                    GameFacadeManager.instance.CloseSoundEffect = false;
+                    GameFacadeManager.Instance.IsCloseAudio = false;
+                    GameFacadeManager.Instance.IsCloseYinxiao = false;
                 }
                 else
                 {
-                    GameFacadeManager.instance.CloseBackMusic = true;
-                    GameFacadeManager.instance.CloseSoundEffect = true;
+                    GameFacadeManager.Instance.IsCloseAudio = true;
+                    GameFacadeManager.Instance.IsCloseYinxiao = true;
                 }
             }
         }
@@ -474,17 +474,17 @@ public class SoundController : MonoBehaviour
                 int ind = int.Parse(rs[1]);
                 if (null == carr)
                 {
-                    carr = ConfigManager.GetInstance().pageData.GetCfg(PageType.shop.ToString()).czpeizhi.Split(',');
+                    carr = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shop.ToString()).czpeizhi.Split(',');
                 }
-                ConfigManager.GetInstance().zuanshi = int.Parse(carr[ind]);
-                GameFacadeManager.instance.ShowTip("购买成功");
+                ConfigManager.GetInstance().belongs = int.Parse(carr[ind]);
+                GameFacadeManager.Instance.openTipTxt("购买成功");
             }
         }
         else
         {
-            GameFacadeManager.instance.ShowTip("支付失败");
+            GameFacadeManager.Instance.openTipTxt("支付失败");
         }
-        GameFacadeManager.instance.isWaitPayResult = false;
+        GameFacadeManager.Instance.isWaitPayResult = false;
     }
     public void receiveLibao(string ret)
     {
@@ -494,52 +494,52 @@ public class SoundController : MonoBehaviour
             if (null != rs && rs.Length > 1)
             {
                 int ind = int.Parse(rs[1]);
-                PageConfig pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.libao2.ToString());
-				if (ConfigManager.GetInstance().libaoIndex==0)
+                PageConfig pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.libao2.ToString());
+				if (ConfigManager.GetInstance().libao==0)
 				{
-					pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.libao.ToString());
+					pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.libao.ToString());
 				}
 				
                 string[] peizhi = pc.peizhi.Split(',');
-                ConfigManager.GetInstance().libaoCount++;
-				ConfigManager.GetInstance().saveIntDataByIndex(2,34,ConfigManager.GetInstance().libaoCount);
-				ConfigManager.GetInstance().libaoIndex = 1;
+                ConfigManager.GetInstance().buyTotalDiamondChengjiu++;
+				ConfigManager.GetInstance().isChengjiuConditionFinish(2,34,ConfigManager.GetInstance().buyTotalDiamondChengjiu);
+				ConfigManager.GetInstance().libao = 1;
                 int a1 = int.Parse(peizhi[1]);
                 int a2 = int.Parse(peizhi[2]);
                 int a3 = int.Parse(peizhi[3]);
-                ConfigManager.GetInstance().zuanshi = a1;
-                ConfigManager.GetInstance().vipLevel = a2;
-                ConfigManager.GetInstance().vipIndex = a2;
-                ConfigManager.GetInstance().vipLast = a2;
+                ConfigManager.GetInstance().belongs = a1;
+                ConfigManager.GetInstance().currItem1 = a2;
+                ConfigManager.GetInstance().currItem2 = a2;
+                ConfigManager.GetInstance().currItem3 = a2;
                 if (a3 > 0)
                 {
-                    ConfigManager.GetInstance().DriverIndex(a3);
+                    ConfigManager.GetInstance().setUnlockCar(a3);
                     UICarPort.Instance.updateBtn();
                 }
-                ConfigManager.GetInstance().saveFanData();
+                ConfigManager.GetInstance().save();
             }
-            GameFacadeManager.instance.ShowTip("购买成功");
+            GameFacadeManager.Instance.openTipTxt("购买成功");
         }
         else
         {
-            GameFacadeManager.instance.ShowTip("支付失败");
-            ConfigManager.GetInstance().saveFanData();
+            GameFacadeManager.Instance.openTipTxt("支付失败");
+            ConfigManager.GetInstance().save();
         }
-        GameFacadeManager.instance.isWaitPayResult = false;
+        GameFacadeManager.Instance.isWaitPayResult = false;
     }
 
     public void receiveGold(string ret)
     {
         if (ret != null && ret.StartsWith("1|"))
         {
-            ConfigManager.GetInstance().gold++;
-            GameFacadeManager.instance.ShowTip("购买成功");
+            ConfigManager.GetInstance().goldticket++;
+            GameFacadeManager.Instance.openTipTxt("购买成功");
         }
         else
         {
-            GameFacadeManager.instance.ShowTip("支付失败");
+            GameFacadeManager.Instance.openTipTxt("支付失败");
         }
-        GameFacadeManager.instance.isWaitPayResult = false;
+        GameFacadeManager.Instance.isWaitPayResult = false;
     }
 
     public void receiveShijia(string ret)
@@ -553,39 +553,39 @@ public class SoundController : MonoBehaviour
                 PageConfig pc = null;
                 if (ind == 2)
                 {
-                    pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.shijia1.ToString());
+                    pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shijia1.ToString());
                 }
                 else if (ind == 3)
                 {
-                    pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.shijia2.ToString());
+                    pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shijia2.ToString());
                 }
                 else if (ind == 4)
                 {
-                    pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.shijia3.ToString());
+                    pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shijia3.ToString());
                 }
                 else if (ind == 5)
                 {
-                    pc = ConfigManager.GetInstance().pageData.GetCfg(PageType.shijia4.ToString());
+                    pc = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.shijia4.ToString());
                 }
                 peizhiArr = pc.peizhi.Split(',');
-                ConfigManager.GetInstance().shijiaInd = ind;
-                ConfigManager.GetInstance().DriverIndex(ind);
+                ConfigManager.GetInstance().idx = ind;
+                ConfigManager.GetInstance().setUnlockCar(ind);
                 if (ind == 4)
                 {
-                    ConfigManager.GetInstance().libaoIndex = 1;
+                    ConfigManager.GetInstance().libao = 1;
                 }
-                ConfigManager.GetInstance().zuanshi = int.Parse(peizhiArr[0]);
-                ConfigManager.GetInstance().vipLevel = int.Parse(peizhiArr[1]);
-                ConfigManager.GetInstance().vipIndex = int.Parse(peizhiArr[2]);
-                ConfigManager.GetInstance().vipLast = int.Parse(peizhiArr[3]);
-                GameFacadeManager.instance.ShowTip("购买成功");
+                ConfigManager.GetInstance().belongs = int.Parse(peizhiArr[0]);
+                ConfigManager.GetInstance().currItem1 = int.Parse(peizhiArr[1]);
+                ConfigManager.GetInstance().currItem2 = int.Parse(peizhiArr[2]);
+                ConfigManager.GetInstance().currItem3 = int.Parse(peizhiArr[3]);
+                GameFacadeManager.Instance.openTipTxt("购买成功");
             }
         }
         else
         {
-            GameFacadeManager.instance.ShowTip("支付失败");
+            GameFacadeManager.Instance.openTipTxt("支付失败");
         }
-        GameFacadeManager.instance.isWaitPayResult = false;
+        GameFacadeManager.Instance.isWaitPayResult = false;
     }
     //退出
     public void recvAndroidFun(string op)

@@ -21,23 +21,23 @@ public class SpeedBoard : MonoBehaviour
 		if (type == 1) {
 			if (other.transform.root.tag == "Player" || other.transform.root.tag == "AI") {
 				ai = other.transform.root.GetComponent<CarBase> ();
-				ai.addSpeed (1.5f, 1.6f);
+				ai.applyN2O (1.5f, 1.6f);
 				if (other.transform.root.tag == "Player") {
 					// The sound and the counters apply to the player only; AI cars get the boost
 					// silently.
 					SoundController.instance.PlayEffectSound ("acceleration-edit01", false, 100f, false, true);
-					ConfigManager.Instance.curItemSpeed++;
-					ConfigManager.Instance.curDrivetime++;
+					ConfigManager.GetInstance().finishSpeedBoardDayNum++;
+					ConfigManager.GetInstance().finishSpeedBoardHistoryNum++;
 				}
 			}
 		} else if (type == 2) {
 			if (other.transform.root.tag == "Player" || other.transform.root.tag == "AI") {
 				CarBase ai = other.transform.root.GetComponent<CarBase> ();
-                // These are set before JumpAction so the jump uses this pad's values.
-                ai.jumpSpeed = jumpSpeed;
-                ai.gravityJump = gravityJump;
-                ai.JumpAction();   
-				ai.addSpeed (1.5f, 1.6f);
+                // These are set before startJump so the jump uses this pad's values.
+                ai.recovryFlyTime = jumpSpeed;
+                ai.fallForce = gravityJump;
+                ai.startJump();   
+				ai.applyN2O (1.5f, 1.6f);
 			}
 		}
     }

@@ -27,8 +27,8 @@ public class StartUI : MonoBehaviour
 			this.count--;
 			yield return new WaitForSeconds(1f);
 		}
-		MatchManager.Instance.current.isStart = true;
-		MatchManager.Instance.current.startTime = Time.time;
+		MatchManager.Instance.current.isRacing = true;
+		MatchManager.Instance.current.matchStartTime = Time.time;
 		this.scoreLab.gameObject.SetActive(false);
 	}
 

@@ -46,14 +46,14 @@ public class TaskManager : MonoBehaviour {
 	    // Both delegates start as idle so Update can call them before any task exists.
 	    taskExec = new TaskMethod(idle);
         cjExec = new TaskMethod(idle);
-        GameFacadeManager.one.switchState(GameState.Login);
+        GameFacadeManager.Instance.nextPage(GameState.Login);
     }
     public void newGuide()
     {
         // Only index 0 starts the tutorial, and it begins at the skill 3 step.
-        if (ConfigManager.Instance.newHandTaskIndex == 0)
+        if (ConfigManager.GetInstance().newHandTaskIndex == 0)
         {
-            GameFacadeManager.one.switchStateWithType(1,-1);
+            GameFacadeManager.Instance.enterMatch(1,-1);
             taskExec = new TaskMethod(skill3Guide);
         }
     }
@@ -62,7 +62,7 @@ public class TaskManager : MonoBehaviour {
     {
         // Time counts only after the match controller is initialised. The match page must also
         // exist before matchUI is read.
-        if(MatchControllderBase.inst!=null&&MatchControllderBase.inst.isInited)
+        if(MatchControllderBase.currentMatchController!=null&&MatchControllderBase.currentMatchController.isInited)
         {
             stepTime += Time.deltaTime;
         }
@@ -86,7 +86,7 @@ public class TaskManager : MonoBehaviour {
     {
         stepTime = 0;
         matchUI.y1.SetActive(false);
-        GameFacadeManager.one.PopUpDisplay("操作成功!");
+        GameFacadeManager.Instance.openTipTxt("操作成功!");
         taskExec = new TaskMethod(finishCaozuoGuide);
         Time.timeScale = 1;
         isStop = false;
@@ -116,7 +116,7 @@ public class TaskManager : MonoBehaviour {
             CarCamera.Instance.isController = false;
             Time.timeScale = 0;
             isStop = true;
-            GameFacadeManager.one.IsLock = true;
+            GameFacadeManager.Instance.TouchLock = true;
         }
     }
 
@@ -130,7 +130,7 @@ public class TaskManager : MonoBehaviour {
         taskExec = new TaskMethod(finishSKill1Guide);
         Time.timeScale = 1;
         isStop = false;
-        GameFacadeManager.one.IsLock = false;
+        GameFacadeManager.Instance.TouchLock = false;
     }
 
     private void finishSKill1Guide()
@@ -138,7 +138,7 @@ public class TaskManager : MonoBehaviour {
         stepTime += Time.deltaTime;
         if (stepTime > 1f)
         {
-            GameFacadeManager.one.PopUpDisplay("操作成功");
+            GameFacadeManager.Instance.openTipTxt("操作成功");
             stepTime = 0;
             taskExec = new TaskMethod(endGuide);
         }
@@ -154,7 +154,7 @@ public class TaskManager : MonoBehaviour {
             matchUI.y3.SetActive(true);
             UIEventListener.Get(matchUI.skill2Btn.gameObject).onClick = skill2GuideDown;
             CarCamera.Instance.isController = false;
-            GameFacadeManager.one.IsLock = true;
+            GameFacadeManager.Instance.TouchLock = true;
             Time.timeScale = 0;
             isStop = true;
         }
@@ -167,7 +167,7 @@ public class TaskManager : MonoBehaviour {
         UIEventListener.Get(matchUI.skill2Btn.gameObject).onClick = matchUI.OnClickSkill02Btn;
         matchUI.y3.SetActive(false);
         taskExec = new TaskMethod(attackPlayer);
-        GameFacadeManager.one.IsLock = false;
+        GameFacadeManager.Instance.TouchLock = false;
         Time.timeScale = 1;
         isStop = false;
     }
@@ -179,7 +179,7 @@ public class TaskManager : MonoBehaviour {
         {
             // Every AI car launches a missile with no target. tipDefense then reports success 2 s
             // later whatever the outcome.
-            List<CarBase> carbases = MatchControllderBase.inst.playerCars;
+            List<CarBase> carbases = MatchControllderBase.currentMatchController.carBases;
             for (int i = 0; i < carbases.Count;i++ )
             {
                 if(carbases[i] is AIDriver)
@@ -197,7 +197,7 @@ public class TaskManager : MonoBehaviour {
         stepTime += Time.deltaTime;
         if (stepTime > 2f)
         {
-            GameFacadeManager.one.PopUpDisplay("防御成功");
+            GameFacadeManager.Instance.openTipTxt("防御成功");
             stepTime = 0;
             taskExec = new TaskMethod(finishSKill2Guide);
         }
@@ -227,7 +227,7 @@ public class TaskManager : MonoBehaviour {
             matchUI.yindaoL.gameObject.SetActive(true);
         }
         // Counts 5 s from match initialisation, not from when the page opens.
-        if (MatchControllderBase.inst != null && MatchControllderBase.inst.isInited)
+        if (MatchControllderBase.currentMatchController != null && MatchControllderBase.currentMatchController.isInited)
         {
             stepTime += Time.deltaTime;
 
@@ -239,7 +239,7 @@ public class TaskManager : MonoBehaviour {
                 Time.timeScale = 0;
                 isStop = true;
                 taskExec = new TaskMethod(idle);
-                GameFacadeManager.one.IsLock = true;
+                GameFacadeManager.Instance.TouchLock = true;
             }
         }
     }
@@ -250,11 +250,11 @@ public class TaskManager : MonoBehaviour {
         matchUI.OnClickSkill03Btn(null);
         matchUI.y2.SetActive(false);
         UIEventListener.Get(matchUI.skill3Btn.gameObject).onClick = matchUI.OnClickSkill03Btn;
-        GameFacadeManager.one.PopUpDisplay("操作成功!");
+        GameFacadeManager.Instance.openTipTxt("操作成功!");
         taskExec = new TaskMethod(finishSKill3Guide);
         Time.timeScale = 1;
         isStop = false;
-        GameFacadeManager.one.IsLock = false;
+        GameFacadeManager.Instance.TouchLock = false;
 
     }
 
@@ -262,7 +262,7 @@ public class TaskManager : MonoBehaviour {
     {
         // Restarts from skill 3 only while the tutorial is unfinished, meaning the index is below
         // 2.
-        if (ConfigManager.Instance.newHandTaskIndex < 2)
+        if (ConfigManager.GetInstance().newHandTaskIndex < 2)
         {
             stepTime = 0;
             isStop = false;
@@ -273,7 +273,7 @@ public class TaskManager : MonoBehaviour {
     public void reset2()
     {
         // Index 2 marks the tutorial done, so Update stops calling taskExec.
-        ConfigManager.Instance.newHandTaskIndex = 2;
+        ConfigManager.GetInstance().newHandTaskIndex = 2;
         stepTime = 0;
         isStop = false;
         taskExec = new TaskMethod(idle);
@@ -306,9 +306,9 @@ public class TaskManager : MonoBehaviour {
         if (stepTime > 2f)
         {
             // Input is locked before switching to the car port state.
-            GameFacadeManager.one.IsLock = true;
-            GameFacadeManager.one.GotoState(GameState.CarPort);
-            ConfigManager.Instance.newHandTaskIndex = 2;
+            GameFacadeManager.Instance.TouchLock = true;
+            GameFacadeManager.Instance.nextPage(GameState.CarPort);
+            ConfigManager.GetInstance().newHandTaskIndex = 2;
             taskExec = new TaskMethod(idle);
         }
     }
@@ -342,7 +342,7 @@ public class TaskManager : MonoBehaviour {
     {
         // Pops only in the car port, so queued pages wait outside it. Because this is a stack, the
         // last page pushed opens first.
-        if (tmpCjTask.Count>0&&GameFacadeManager.one.CurState == GameState.CarPort)
+        if (tmpCjTask.Count>0&&GameFacadeManager.Instance.nowState == GameState.CarPort)
         {
             popcj = tmpCjTask.Pop();
             PageType ty = (PageType)(int)Enum.Parse(typeof(PageType), popcj.pagetype);
@@ -383,7 +383,7 @@ public class TaskManager : MonoBehaviour {
     private void UpdateTili()
     {
         // Nothing drains at 0, so notili opens only on the drop that reaches 0.
-        if (ConfigManager.Instance.tili == 0)
+        if (ConfigManager.GetInstance().tili == 0)
         {
             return;
         }
@@ -392,10 +392,10 @@ public class TaskManager : MonoBehaviour {
         if (Time.time - tiliT > 6f)
         {
             tiliT = Time.time;
-            ConfigManager.Instance.tili = ConfigManager.Instance.tili - 100;
-            if (ConfigManager.Instance.tili <= 0)
+            ConfigManager.GetInstance().tili = -100;
+            if (ConfigManager.GetInstance().tili <= 0)
             {
-                ConfigManager.Instance.tili = 0;
+                ConfigManager.GetInstance().tili = 0;
                 UIManager.GetInstance().openUI(PageType.notili);
             }
         }
@@ -405,7 +405,7 @@ public class TaskManager : MonoBehaviour {
     {
         // The tutorial runs only while newHandTaskIndex is below 2. Time pages and achievement
         // pop-ups run every frame regardless.
-        if (taskExec != null && ConfigManager.Instance.newHandTaskIndex < 2)
+        if (taskExec != null && ConfigManager.GetInstance().newHandTaskIndex < 2)
         {
             this.taskExec();
         }

@@ -32,7 +32,7 @@ public class Thunder : SKillControllerBase
             }
             else
             {
-                target.reduceSpeed(subspeed, stopTime);
+                target.subCarSpeed(subspeed, stopTime);
             }
         }
     }

@@ -57,32 +57,32 @@ public class Tip2UI : UIBase
 				{
 					this.nameL.text = "金币";
 					this.sp.spriteName = "jinbi";
-					// The config count is set to the shown reward value, not increased by it.
-					ConfigManager.GetInstance().jinbiNum = tip.value;
+					// The shown reward value is added to the config count.
+					ConfigManager.GetInstance().belongs = tip.value;
 				}
 				else if (tip.type == 2)
 				{
 					this.nameL.text = "钻石";
 					this.sp.spriteName = "zuanshi";
-					ConfigManager.GetInstance().zuanshiNum = tip.value;
+					ConfigManager.GetInstance().diamond = tip.value;
 				}
 				else if (tip.type == 3)
 				{
 					this.nameL.text = "冲刺";
 					this.sp.spriteName = "jiasu";
-					ConfigManager.GetInstance().jiasuNum = tip.value;
+					ConfigManager.GetInstance().currItem1 = tip.value;
 				}
 				else if (tip.type == 4)
 				{
 					this.nameL.text = "护盾";
 					this.sp.spriteName = "wudi";
-					ConfigManager.GetInstance().wudiNum = tip.value;
+					ConfigManager.GetInstance().currItem2 = tip.value;
 				}
 				else if (tip.type == 5)
 				{
 					this.nameL.text = "闪电";
 					this.sp.spriteName = "daodan";
-					ConfigManager.GetInstance().daodanNum = tip.value;
+					ConfigManager.GetInstance().currItem3 = tip.value;
 				}
 			}
 			// Both tweens restart for every entry so each reward animates in afresh.

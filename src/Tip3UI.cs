@@ -11,7 +11,7 @@ public class Tip3UI : UIBase
 	public UILabel nameL;
 	private void Start()
 	{
-		LevelConfig cfg = ConfigManager.GetInstance().protolControler.GetCfg(ConfigManager.GetInstance().curOpenLevelId);
+		LevelConfig cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 		this.lab.text = "成就条件:" + cfg.introduce;
 		// Match type 2 shows fixed places; types 1, 3 and 5 show star thresholds with units; any
 		// other type leaves the labels unchanged.

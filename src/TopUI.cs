@@ -57,7 +57,7 @@ public class TopUI : UIBase
 
 	public void backDown(GameObject go)
 	{
-		GameFacadeManager.GetInstance().goToBeforeUI();
+		GameFacadeManager.Instance.lastPage();
 	}
 
 	private void chanceSp(UISprite s)
@@ -74,15 +74,15 @@ public class TopUI : UIBase
 	public void choujiangDown(GameObject go)
 	{
 		this.chanceSp(this.choujiangSp);
-		GameFacadeManager.GetInstance().HandleEvent(GameState.treasureUI);
-		GameFacadeManager.GetInstance().btnNow = this.choujiangBtn;
+		GameFacadeManager.Instance.nextPage(GameState.treasureUI);
+		GameFacadeManager.Instance.daojuBtn = this.choujiangBtn;
 	}
 
 	public void chengjiuDown(GameObject go)
 	{
 		this.chanceSp(this.chengjiuSP);
-		GameFacadeManager.GetInstance().HandleEvent(GameState.chengjiu);
-		GameFacadeManager.GetInstance().btnNow = this.chengjiuBtn;
+		GameFacadeManager.Instance.nextPage(GameState.chengjiu);
+		GameFacadeManager.Instance.daojuBtn = this.chengjiuBtn;
 	}
 
 	public void closeInMatch()
@@ -143,8 +143,8 @@ public class TopUI : UIBase
 	public override void Refresh(object refreshData)
 	{
 		base.Refresh(refreshData);
-		this.starL.text = ConfigManager.GetInstance().startNum.ToString();
-		this.jinbiL.text = ConfigManager.GetInstance().jinbi.ToString();
+		this.starL.text = ConfigManager.GetInstance().starCount.ToString();
+		this.jinbiL.text = ConfigManager.GetInstance().belongs.ToString();
 		this.closeeAllObj();
 	}
 
@@ -159,7 +159,7 @@ public class TopUI : UIBase
 	public void shangchengDown(GameObject go)
 	{
 		this.chanceSp(this.shopSp);
-		GameFacadeManager.GetInstance().HandleEvent(GameState.scUI);
-		GameFacadeManager.GetInstance().btnNow = this.shangchengBtn;
+		GameFacadeManager.Instance.nextPage(GameState.scUI);
+		GameFacadeManager.Instance.daojuBtn = this.shangchengBtn;
 	}
 }

@@ -76,7 +76,7 @@ public class TreasureItem : MonoBehaviour
 			}
 			case 4:
 			{
-				CarsConfig carsConfig = ConfigManager.GetInstance().chuJiconfig;
+				CarsConfig carsConfig = ConfigManager.GetInstance()._carsCfgs;
 				CarConfig cfg = carsConfig.GetCfg((uint)num);
 				string str8 = cfg.carlogo;
 				this.sp.spriteName = str8;

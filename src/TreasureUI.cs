@@ -47,7 +47,7 @@ public class TreasureUI : UIBase
         public void scDown(GameObject go)
         {
                 Exit();
-                GameFacadeManager.GetInstance().ChangeStage(GameState.scUI);
+                GameFacadeManager.Instance.nextPage(GameState.scUI);
         }
         public void backDown(GameObject go)
         {
@@ -88,16 +88,16 @@ public class TreasureUI : UIBase
         {
                 // The coins are taken before the draw starts. When the balance is short, nothing
                 // is charged and no draw begins.
-                if (!GameFacadeManager.GetInstance().decreaseMoney(oneMoney, 0, false, true))
+                if (!GameFacadeManager.Instance.costGold(oneMoney, 0, false, true))
                 {
-                        GameFacadeManager.GetInstance().PopText("金币不足");
+                        GameFacadeManager.Instance.openTipTxt("金币不足");
                         return;
                 }
                 startOneDuobao();
         }
         public void muitiDown(GameObject go)
         {
-                if (!GameFacadeManager.GetInstance().decreaseMoney(mutiMoney, 0, false, true))
+                if (!GameFacadeManager.Instance.costGold(mutiMoney, 0, false, true))
                 {
                         GoumaiDefUI def = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
                         def.setText(mutiMoney, 0, null, null);
@@ -112,7 +112,7 @@ public class TreasureUI : UIBase
         public void duihuanDown(GameObject go)
         {
                 Exit();
-                GameFacadeManager.GetInstance().ChangeStage(GameState.scUI);
+                GameFacadeManager.Instance.nextPage(GameState.scUI);
         }
 
         private void jumpDown(GameObject go)
@@ -187,30 +187,30 @@ public class TreasureUI : UIBase
                 TreasureItem item = treasureArr[n];
                 if (item.itemType == 0)
                 {
-                        ConfigManager.GetInstance().currency = item.Num;
-                        GameFacadeManager.GetInstance().PopText("金币 +" + item.Num);
+                        ConfigManager.GetInstance().belongs = item.Num;
+                        GameFacadeManager.Instance.openTipTxt("金币 +" + item.Num);
                 }
                 else if (item.itemType == 1)
                 {
-                        ConfigManager.GetInstance().nitrogenNum = item.Num;
-                        GameFacadeManager.GetInstance().PopText("氮气 +" + item.Num);
+                        ConfigManager.GetInstance().currItem1 = item.Num;
+                        GameFacadeManager.Instance.openTipTxt("氮气 +" + item.Num);
                 }
                 else if (item.itemType == 2)
                 {
-                        ConfigManager.GetInstance().shieldCnt = item.Num;
-                        GameFacadeManager.GetInstance().PopText("护盾 +" + item.Num);
+                        ConfigManager.GetInstance().currItem2 = item.Num;
+                        GameFacadeManager.Instance.openTipTxt("护盾 +" + item.Num);
                 }
                 else if (item.itemType == 3)
                 {
-                        ConfigManager.GetInstance().missileNum = item.Num;
-                        GameFacadeManager.GetInstance().PopText("导弹 +" + item.Num);
+                        ConfigManager.GetInstance().currItem3 = item.Num;
+                        GameFacadeManager.Instance.openTipTxt("导弹 +" + item.Num);
                 }
 
 
                 else if (item.itemType == 4)
                 {
-                        ConfigManager.GetInstance().setAddCarID(item.Num);
-                        GameFacadeManager.GetInstance().PopText("恭喜抽中" + item.carname);
+                        ConfigManager.GetInstance().setUnlockCar(item.Num);
+                        GameFacadeManager.Instance.openTipTxt("恭喜抽中" + item.carname);
                 }
                 IsForbidden = true;
                 exec = idle;
@@ -442,72 +442,72 @@ public class TreasureUI : UIBase
                 switch (N)
                 {
                         case 0:
-                                ConfigManager.GetInstance().currency = 5000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +5000");
+                                ConfigManager.GetInstance().belongs = 5000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +5000");
 
                                 break;
                         case 1:
-                                ConfigManager.GetInstance().setAddCarID(5);
-                                GameFacadeManager.GetInstance().PopText("恭喜抽中法拉利");
+                                ConfigManager.GetInstance().setUnlockCar(5);
+                                GameFacadeManager.Instance.openTipTxt("恭喜抽中法拉利");
                                 break;
                         case 2:
-                                ConfigManager.GetInstance().currency = 3000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +3000");
+                                ConfigManager.GetInstance().belongs = 3000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +3000");
 
                                 break;
                         case 3:
-                                ConfigManager.GetInstance().setAddCarID(9);
-                                GameFacadeManager.GetInstance().PopText("恭喜抽中布拉迪");
+                                ConfigManager.GetInstance().setUnlockCar(9);
+                                GameFacadeManager.Instance.openTipTxt("恭喜抽中布拉迪");
                                 break;
                         case 4:
-                                ConfigManager.GetInstance().nitrogenNum = 3;
-                                GameFacadeManager.GetInstance().PopText("冲刺+3");
+                                ConfigManager.GetInstance().currItem1 = 3;
+                                GameFacadeManager.Instance.openTipTxt("冲刺+3");
 
                                 break;
                         case 5:
-                                ConfigManager.GetInstance().currency = 20000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +20000");
+                                ConfigManager.GetInstance().belongs = 20000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +20000");
                                 break;
                         case 6:
-                                ConfigManager.GetInstance().shieldCnt = 3;
-                                GameFacadeManager.GetInstance().PopText("防御+3");
+                                ConfigManager.GetInstance().currItem2 = 3;
+                                GameFacadeManager.Instance.openTipTxt("防御+3");
 
                                 break;
                         case 7:
-                                ConfigManager.GetInstance().currency = 5000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +5000");
+                                ConfigManager.GetInstance().belongs = 5000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +5000");
                                 break;
                         case 8:
-                                ConfigManager.GetInstance().setAddCarID(6);
-                                GameFacadeManager.GetInstance().PopText("恭喜抽中兰博基尼");
+                                ConfigManager.GetInstance().setUnlockCar(6);
+                                GameFacadeManager.Instance.openTipTxt("恭喜抽中兰博基尼");
                                 break;
                         case 9:
-                                ConfigManager.GetInstance().missileNum = 3;
-                                GameFacadeManager.GetInstance().PopText("闪电+3");
+                                ConfigManager.GetInstance().currItem3 = 3;
+                                GameFacadeManager.Instance.openTipTxt("闪电+3");
                                 break;
                         case 10:
-                                ConfigManager.GetInstance().currency = 10000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +10000");
+                                ConfigManager.GetInstance().belongs = 10000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +10000");
                                 break;
                         case 11:
-                                ConfigManager.GetInstance().nitrogenNum = 3;
-                                GameFacadeManager.GetInstance().PopText("冲刺+3");
+                                ConfigManager.GetInstance().currItem1 = 3;
+                                GameFacadeManager.Instance.openTipTxt("冲刺+3");
                                 break;
                         case 12:
-                                ConfigManager.GetInstance().currency = 3000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +3000");
+                                ConfigManager.GetInstance().belongs = 3000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +3000");
                                 break;
                         case 13:
-                                ConfigManager.GetInstance().setAddCarID(4);
-                                GameFacadeManager.GetInstance().PopText("恭喜抽中大黄蜂");
+                                ConfigManager.GetInstance().setUnlockCar(4);
+                                GameFacadeManager.Instance.openTipTxt("恭喜抽中大黄蜂");
                                 break;
                         case 14:
-                                ConfigManager.GetInstance().currency = 9000;
-                                GameFacadeManager.GetInstance().PopText("获取金币 +9000");
+                                ConfigManager.GetInstance().belongs = 9000;
+                                GameFacadeManager.Instance.openTipTxt("获取金币 +9000");
                                 break;
                         case 15:
-                                ConfigManager.GetInstance().missileNum = 3;
-                                GameFacadeManager.GetInstance().PopText("闪电+3");
+                                ConfigManager.GetInstance().currItem3 = 3;
+                                GameFacadeManager.Instance.openTipTxt("闪电+3");
                                 break;
                 }
                 mutiIndex++;
@@ -547,10 +547,10 @@ public class TreasureUI : UIBase
                 // exec is the current draw phase. It is first set in Start, and Update calls it
                 // every frame.
                 exec();
-                // Player position updates are held back while a draw is animating.
+                // The back key is only handled while no draw is animating.
                 if (isForbidden)
                 {
-                        GameFacadeManager.GetInstance().updatePlayerPos();
+                        GameFacadeManager.Instance.backEscape();
                 }
         }
         int currPane;
@@ -564,7 +564,7 @@ public class TreasureUI : UIBase
                 // The three comma lists are matched by position: type, amount and rank for each
                 // slot. numArr needs at least as many entries as typeArr, and treasureArr needs a
                 // slot for each.
-                PageConfig cfg = ConfigManager.GetInstance().xmlMorer.GetCfg(PageType.treasure.ToString());
+                PageConfig cfg = ConfigManager.GetInstance()._pagesCfgs.GetCfg(PageType.treasure.ToString());
                 typeArr = cfg.peizhi.Split(',');
                 numArr = cfg.dhpeizhi.Split(',');
                 rankArr = cfg.czpeizhi.Split(',');

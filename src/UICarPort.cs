@@ -1,5 +1,4 @@
 using UnityEngine;
-using kk;
 
 /// <summary>
 /// Garage page: shows one car at a time by idx, its stats and the buy/upgrade button, and offers
@@ -91,7 +90,7 @@ public class UICarPort : UIBase
 
 	public void choujiangDown(GameObject go)
 	{
-		GameFacadeManager.Instance.changeState(GameState.treasureUI);
+		GameFacadeManager.Instance.nextPage(GameState.treasureUI);
 	}
 
 	public void meiritehuiDown(GameObject go)
@@ -100,12 +99,12 @@ public class UICarPort : UIBase
 
 	public void scDown(GameObject go)
 	{
-		GameFacadeManager.Instance.changeState(GameState.scUI);
+		GameFacadeManager.Instance.nextPage(GameState.scUI);
 	}
 
 	public void addDown(GameObject go)
 	{
-		GameFacadeManager.Instance.changeState(GameState.scUI);
+		GameFacadeManager.Instance.nextPage(GameState.scUI);
 	}
 
 	private void Start()
@@ -119,14 +118,14 @@ public class UICarPort : UIBase
 		UIEventListener.Get(this.libaoBtn.gameObject).onClick = libaoDown;
 
 		// idx must be set before clearCarport, because that spawns the model for the current idx.
-		this.idx = ConfigManager.GetInstance().curCarIdx;
+		ConfigManager.GetInstance().getPrefsCartype();
 		this.clearCarport();
 
 		this.barExec = idle;
 
 		// Car 0 is always owned, so a new save has at least one car to race with.
-		if (!ConfigManager.GetInstance().hasCar(0))
-			ConfigManager.GetInstance().addCar(0);
+		if (!ConfigManager.GetInstance().isExistUnLockCar(0))
+			ConfigManager.GetInstance().setUnlockCar(0);
 
 		this.setCarSpeed();
 		this.updateBtn();
@@ -135,12 +134,12 @@ public class UICarPort : UIBase
 
 	private void Update()
 	{
-		Debug.Log("libao--- " + ConfigManager.GetInstance().libaoType);
+		Debug.Log("libao--- " + ConfigManager.GetInstance().libao);
 		if (barExec != null)
 		{
 			barExec();
 		}
-		GameFacadeManager.Instance.onUpdate();
+		GameFacadeManager.Instance.backEscape();
 	}
 
 	/// <summary>
@@ -245,7 +244,7 @@ public class UICarPort : UIBase
 	/// </summary>
 	public void pveDown(GameObject go)
 	{
-		if (!ConfigManager.GetInstance().hasCar(idx))
+		if (!ConfigManager.GetInstance().isExistUnLockCar(idx))
 		{
 			if (rmbSp.gameObject.activeSelf)
 			{
@@ -256,7 +255,7 @@ public class UICarPort : UIBase
 			else
 			{
 				int sum = int.Parse(qianghuaBtnL.text);
-				int temp = ConfigManager.GetInstance().gold - sum;
+				int temp = ConfigManager.GetInstance().belongs - sum;
 				if (temp < 0)
 				{
 					GoumaiDefUI ui = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
@@ -273,9 +272,9 @@ public class UICarPort : UIBase
 		}
 
 		GameFacadeManager.isPvp = false;
-		ConfigManager.GetInstance().selectCar(idx);
-		ConfigManager.GetInstance().curCarIdx = idx;
-		GameFacadeManager.Instance.changeState(GameState.LevelUI);
+		ConfigManager.GetInstance().chanceCartype(idx);
+		ConfigManager.GetInstance().chanceCartype(idx);
+		GameFacadeManager.Instance.nextPage(GameState.LevelUI);
 	}
 
 	/// <summary>
@@ -287,20 +286,20 @@ public class UICarPort : UIBase
 		{
 			int sum = int.Parse(qianghuaBtnL.text);
 			if (!rmbSp.gameObject.activeSelf)
-				ConfigManager.GetInstance().gold = -sum;
+				ConfigManager.GetInstance().belongs = -sum;
 
-			if (!ConfigManager.GetInstance().hasCar(idx))
+			if (!ConfigManager.GetInstance().isExistUnLockCar(idx))
 			{
-				ConfigManager.GetInstance().addCar(idx);
-				GameFacadeManager.Instance.showTip("购买成功");
+				ConfigManager.GetInstance().setUnlockCar(idx);
+				GameFacadeManager.Instance.openTipTxt("购买成功");
 				ConfigManager.GetInstance().setCarLevel(idx, 0);
-				ConfigManager.GetInstance().curCarIdx = idx;
+				ConfigManager.GetInstance().chanceCartype(idx);
 
                 // Buying car 6 switches the gift button to the second pack type, the same way
                 // Refresh and libaoDown do when car 6 is owned.
                 if (idx == 6)
                 {
-                    ConfigManager.GetInstance().libaoType = 1;
+                    ConfigManager.GetInstance().libao = 1;
                 }
 
 				this.updateBtn();
@@ -311,13 +310,13 @@ public class UICarPort : UIBase
 
 	public void pvpDown(GameObject go)
 	{
-		if (!GameFacadeManager.Instance.isLogin)
+		if (!GameFacadeManager.Instance.linkOther)
 		{
-			GameFacadeManager.Instance.login();
+			GameFacadeManager.Instance.connetPlayer();
 			return;
 		}
 
-		if (GameFacadeManager.Instance.headIcon == string.Empty)
+		if (GameFacadeManager.Instance.username == string.Empty)
 		{
 			UIManager.GetInstance().openUI(PageType.touxiang);
 			return;
@@ -373,9 +372,9 @@ public class UICarPort : UIBase
 	/// </summary>
 	public void updateBtn()
 	{
-		QianghuaConfig cc = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, ConfigManager.GetInstance().getCarLevel(this.idx));
-		QianghuaConfig nc = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, ConfigManager.GetInstance().getCarLevel(this.idx) + 1);
-		QianghuaConfig mc = ConfigManager.GetInstance().qianghuaConfigs.GetMaxLevel(this.idx);
+		QianghuaConfig cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, ConfigManager.GetInstance().getCarLevel(this.idx));
+		QianghuaConfig nc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, ConfigManager.GetInstance().getCarLevel(this.idx) + 1);
+		QianghuaConfig mc = ConfigManager.GetInstance()._qianghuaCfgs.GetMaxLevel(this.idx);
 		if ((cc == null) || (cc.level == mc.level))
 		{
 			this.qhSp.gameObject.SetActive(false);
@@ -395,7 +394,7 @@ public class UICarPort : UIBase
 		this.manjiSp.gameObject.SetActive(false);
 		this.qianghuaBtnL.gameObject.SetActive(true);
 		this.qianghuaBtn.enabled = this.qianghuaBtn.isEnabled = true;
-		if (!ConfigManager.GetInstance().hasCar(this.idx))
+		if (!ConfigManager.GetInstance().isExistUnLockCar(this.idx))
 		{
 			if (cc.rmb == 0)
 			{
@@ -441,16 +440,16 @@ public class UICarPort : UIBase
 	/// </summary>
 	public void qianghuaDown(GameObject go)
 	{
-		int gold = ConfigManager.GetInstance().gold;
+		int gold = ConfigManager.GetInstance().belongs;
 		int il_level = ConfigManager.GetInstance().getCarLevel(this.idx);
 		QianghuaConfig cc = null;
-		if (!ConfigManager.GetInstance().hasCar(this.idx))
+		if (!ConfigManager.GetInstance().isExistUnLockCar(this.idx))
 		{
-			cc = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, il_level);
+			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level);
 		}
 		else
 		{
-			cc = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, il_level + 1);
+			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level + 1);
 		}
 
 		// Paid-purchase cars are handed to the purchase dialog here, before the coin check.
@@ -473,13 +472,13 @@ public class UICarPort : UIBase
 			}
 			return;
 		}
-		ConfigManager.GetInstance().gold -= cc.money;
-		if (!ConfigManager.GetInstance().hasCar(this.idx))
+		ConfigManager.GetInstance().belongs = -cc.money;
+		if (!ConfigManager.GetInstance().isExistUnLockCar(this.idx))
 		{
-			ConfigManager.GetInstance().addCar(this.idx);
-			GameFacadeManager.Instance.showTip("购买成功");
+			ConfigManager.GetInstance().setUnlockCar(this.idx);
+			GameFacadeManager.Instance.openTipTxt("购买成功");
 			ConfigManager.GetInstance().setCarLevel(this.idx, il_level);
-			ConfigManager.GetInstance().curCarIdx = this.idx;
+			ConfigManager.GetInstance().chanceCartype(this.idx);
 			this.updateBtn();
 			return;
 		}
@@ -487,17 +486,17 @@ public class UICarPort : UIBase
 		// Upgrade counters feed both a task and an achievement with the same id, 16.
 		il_level++;
 
-		ConfigManager.GetInstance().qianghuaTaskCount++;
-		ConfigManager.GetInstance().updateTask((byte)2, 16, ConfigManager.GetInstance().qianghuaTaskCount);
-		ConfigManager.GetInstance().qianghuaAchieveCount++;
-		ConfigManager.GetInstance().updateTask((byte)1, 16, ConfigManager.GetInstance().qianghuaAchieveCount);
+		ConfigManager.GetInstance().historystrongCarChengjiu++;
+		ConfigManager.GetInstance().isChengjiuConditionFinish((byte)2, 16, ConfigManager.GetInstance().historystrongCarChengjiu);
+		ConfigManager.GetInstance().daystrongCarChengjiu++;
+		ConfigManager.GetInstance().isChengjiuConditionFinish((byte)1, 16, ConfigManager.GetInstance().daystrongCarChengjiu);
 
 		this.qianghuaBtnL.text = cc.money.ToString();
 
 		ConfigManager.GetInstance().setCarLevel(this.idx, il_level);
 
 		qianghuaEffect();
-		GameFacadeManager.Instance.showTip("强化" + il_level + "次");
+		GameFacadeManager.Instance.openTipTxt("强化" + il_level + "次");
 		ConfigManager.GetInstance().save();
 		this.setCarSpeed();
 		this.updateBtn();
@@ -506,10 +505,10 @@ public class UICarPort : UIBase
 	public void buycar()
 	{
 		int level = ConfigManager.GetInstance().getCarLevel(this.idx);
-		ConfigManager.GetInstance().addCar(this.idx);
-		GameFacadeManager.Instance.showTip("购买成功");
+		ConfigManager.GetInstance().setUnlockCar(this.idx);
+		GameFacadeManager.Instance.openTipTxt("购买成功");
 		ConfigManager.GetInstance().setCarLevel(this.idx, level);
-		ConfigManager.GetInstance().curCarIdx = this.idx;
+		ConfigManager.GetInstance().chanceCartype(this.idx);
 		this.updateBtn();
 	}
 
@@ -531,10 +530,10 @@ public class UICarPort : UIBase
 	/// </summary>
 	public void setCarSpeed()
 	{
-		CarConfig cc = ConfigManager.GetInstance().carConfigs.GetCfg((uint)this.idx);
+		CarConfig cc = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)this.idx);
 		int il_level = ConfigManager.GetInstance().getCarLevel(this.idx);
-		QianghuaConfig qc = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, il_level);
-		QianghuaConfig qc2 = ConfigManager.GetInstance().qianghuaConfigs.GetCfg(this.idx, il_level + 1);
+		QianghuaConfig qc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level);
+		QianghuaConfig qc2 = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level + 1);
 		if (qc == null)
 		{
 			return;
@@ -587,7 +586,7 @@ public class UICarPort : UIBase
 		this.idx--;
 		if (this.idx < 0)
 		{
-			this.idx = ConfigManager.GetInstance().carConfigs.GetCount() - 1;
+			this.idx = ConfigManager.GetInstance()._carsCfgs.GetCount() - 1;
 		}
 		UpdateCarInfo();
 		updateBtn();
@@ -596,7 +595,7 @@ public class UICarPort : UIBase
 	public void rightArrowDown(GameObject go)
 	{
 		this.idx++;
-		if (this.idx >= ConfigManager.GetInstance().carConfigs.GetCount())
+		if (this.idx >= ConfigManager.GetInstance()._carsCfgs.GetCount())
 		{
 			this.idx = 0;
 		}
@@ -610,7 +609,7 @@ public class UICarPort : UIBase
 	/// </summary>
 	private void UpdateCarInfo()
 	{
-		CarConfig cc2 = ConfigManager.GetInstance().carConfigs.GetCfg((uint)this.idx);
+		CarConfig cc2 = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)this.idx);
 		if (cc2 != null)
 		{
 			if (CarPort.childCount > 0)
@@ -641,19 +640,19 @@ public class UICarPort : UIBase
 	public override void Refresh(object refreshData)
 	{
 		base.Refresh(refreshData);
-        if (ConfigManager.GetInstance().libaoType == 1)
+        if (ConfigManager.GetInstance().libao == 1)
         {
             fuckL.text = "金币大礼包";
         }
 
-		if (!ConfigManager.GetInstance().isQiandaoToday())
+		if (!ConfigManager.GetInstance().isSignin())
 		{
 			this.isQiandao = true;
-			GameFacadeManager.Instance.showQiandao();
+			GameFacadeManager.Instance.connectQiandao();
 		}
 
 		GameFacadeManager.Instance.inCarPort = true;
-		if (GameFacadeManager.Instance.isMusicOff)
+		if (GameFacadeManager.Instance.IsCloseAudio)
 		{
 			GameObject cameraGO = GameObject.Find("Camera");
 			if (cameraGO != null)
@@ -671,16 +670,16 @@ public class UICarPort : UIBase
 		// 1-in-4 odds, because Random.Range excludes 5.
 		if (!this.isQiandao && GameFacadeManager.Instance.canShowLibao && ConfigManager.GetInstance().enterCount > 1)
 		{
-			bool isGiftCar = ConfigManager.GetInstance().hasCar(6);
+			bool isGiftCar = ConfigManager.GetInstance().isExistUnLockCar(6);
 			if (isGiftCar)
 			{
-				ConfigManager.GetInstance().libaoType = 1;
+				ConfigManager.GetInstance().libao = 1;
 				fuckL.text = "金币大礼包";
 			}
 			if (GameFacadeManager.Instance.libaoShowCount == 0)
 			{
 				GameFacadeManager.Instance.libaoShowCount++;
-                if (ConfigManager.GetInstance().libaoType == 0)
+                if (ConfigManager.GetInstance().libao == 0)
                 {
                     UIManager.GetInstance().openUI(PageType.libao);
                 }
@@ -693,7 +692,7 @@ public class UICarPort : UIBase
 			int sj = UnityEngine.Random.Range(1, 5);
 			if (sj == 1)
 			{
-                if (ConfigManager.GetInstance().libaoType == 0)
+                if (ConfigManager.GetInstance().libao == 0)
                 {
                     UIManager.GetInstance().openUI(PageType.libao);
                 }
@@ -709,18 +708,18 @@ public class UICarPort : UIBase
 
     public void libaoDown(GameObject go)
     {
-        bool isGiftCar = ConfigManager.GetInstance().hasCar(6);
+        bool isGiftCar = ConfigManager.GetInstance().isExistUnLockCar(6);
         if (isGiftCar)
         {
-            ConfigManager.GetInstance().libaoType = 1;
+            ConfigManager.GetInstance().libao = 1;
             fuckL.text = "金币大礼包";
         }
 
-        if (ConfigManager.GetInstance().libaoType == 0)
+        if (ConfigManager.GetInstance().libao == 0)
         {
             UIManager.GetInstance().openUI(PageType.libao);
         }
-        else if(ConfigManager.GetInstance().libaoType == 1)
+        else if(ConfigManager.GetInstance().libao == 1)
         {
             UIManager.GetInstance().openUI(PageType.libao2);
         }

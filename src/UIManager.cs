@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using kk;
 
 public class UIManager : MonoBehaviour
 {
@@ -57,7 +56,7 @@ public class UIManager : MonoBehaviour
 
 		if (!pageDict.ContainsKey(pagetype))
 		{
-			PagesConfig page_cfg = ConfigManager.GetInstance().pagesConfig;
+			PagesConfig page_cfg = ConfigManager.GetInstance()._pagesCfgs;
 			PageConfig item = page_cfg.GetCfg(pagetype.ToString());
 
 			go = newUIPrefab(item.res);
@@ -77,7 +76,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public UIBase openUI(PageType pagetype)
 	{
-		PagesConfig page_cfg = ConfigManager.GetInstance().pagesConfig;
+		PagesConfig page_cfg = ConfigManager.GetInstance()._pagesCfgs;
 		PageConfig item = page_cfg.GetCfg(pagetype.ToString());
 
 		GameObject go = null;

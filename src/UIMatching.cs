@@ -59,8 +59,8 @@ public class UIMatching : UIBase {
     {
         this.killcarL.gameObject.SetActive(true);
         this.selectCoinL.gameObject.SetActive(true);
-        this.killcarL.text = "摧毁赛车 " + MatchManager.Instance.current.killcars + "辆!";
-        this.selectCoinL.text = "收集金币 " + MatchManager.Instance.current.selectcoins;
+        this.killcarL.text = "摧毁赛车 " + MatchManager.Instance.current.finishedBox + "辆!";
+        this.selectCoinL.text = "收集金币 " + MatchManager.Instance.current.recoinNum;
         // CancelInvoke in closeL stops any other Invoke pending on this component too.
         Invoke("closeL", 3);
     }
@@ -98,9 +98,9 @@ public class UIMatching : UIBase {
 
     void OnClickAutoBtn(GameObject go)
     {
-        MatchManager.Instance.current.isAuto = !MatchManager.Instance.current.isAuto;
+        MatchManager.isAuto = !MatchManager.isAuto;
         if (autoL == null) autoL = autoBtn.GetComponentInChildren<UILabel>();
-        if (MatchManager.Instance.current.isAuto)
+        if (MatchManager.isAuto)
         {
             autoL.text = "手动驾驶";
         }
@@ -139,20 +139,20 @@ public class UIMatching : UIBase {
     {
         if (myCar == null)
         {
-            myCar = MatchManager.Instance.current.rider.GetComponent<Car>();
+            myCar = MatchManager.Instance.current.myCar.GetComponent<Car>();
         }
         string str = "重力";
-        if(myCar.mm == InputType.Touch)
+        if(myCar.curInputType == InputType.Touch)
         {
             str = "触摸";
         }
-        if(myCar.mm == InputType.NGUI)
+        if(myCar.curInputType == InputType.NGUI)
         {
-            myCar.mm = InputType.Touch;
+            myCar.curInputType = InputType.Touch;
         }
-        else if(myCar.mm == InputType.Touch)
+        else if(myCar.curInputType == InputType.Touch)
         {
-            myCar.mm = InputType.Acceleration;
+            myCar.curInputType = InputType.Acceleration;
         }
         if (czLab == null) czLab = czBtn.GetComponentInChildren<UILabel>();
         czLab.text = str;

@@ -25,7 +25,7 @@ public class WangzhesqUI : PopBase
 		// Exit runs before the match flag is set, so the pop-up closes even if camera lookup below
 		// throws.
 		this.Exit();
-		MatchControllderBase.ins.isNoStart = true;
+		MatchControllderBase.currentMatchController.isNoStart = true;
 		Time.timeScale = 1f;
 		Time.timeScale = 1f;
 		// Camera target is fetched once and cached; a second start press skips getTarget.
@@ -39,22 +39,22 @@ public class WangzhesqUI : PopBase
 	{
 		// Purchase only applies when the money check passes; on failure the button stays visible
 		// and nothing is set.
-		bool flag = GameFacadeManager.mod.moneyMoreOrEq(PageType.readymatch, true);
+		bool flag = GameFacadeManager.Instance.costPage(PageType.readymatch, true);
 		if (flag)
 		{
 			this.tobuylab("开场自动加速生效");
 			this.skill1Btn.gameObject.SetActive(false);
-			GameFacadeManager.mod.bttl = true;
+			GameFacadeManager.Instance.accelerateBuff = true;
 		}
 	}
 	public void skill2Down(GameObject go)
 	{
-		bool flag = GameFacadeManager.mod.moneyMoreOrEq(PageType.readymatch, true);
+		bool flag = GameFacadeManager.Instance.costPage(PageType.readymatch, true);
 		if (flag)
 		{
 			this.tobuylab("闪电自动释放生效");
 			this.skill2btn.gameObject.SetActive(false);
-			GameFacadeManager.mod.bttl2 = true;
+			GameFacadeManager.Instance.bttl2 = true;
 		}
 	}
 	private void tobuylab(string t)
@@ -74,12 +74,12 @@ public class WangzhesqUI : PopBase
 	}
 	public void skill3Down(GameObject go)
 	{
-		bool flag = GameFacadeManager.mod.moneyMoreOrEq(PageType.readymatch, true);
+		bool flag = GameFacadeManager.Instance.costPage(PageType.readymatch, true);
 		if (flag)
 		{
 			this.tobuylab("全程护盾生效");
 			this.skill3Btn.gameObject.SetActive(false);
-			GameFacadeManager.mod.bttl3 = true;
+			GameFacadeManager.Instance.bttl3 = true;
 		}
 	}
 	private void Update()

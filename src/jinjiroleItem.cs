@@ -21,12 +21,12 @@ public class jinjiroleItem : MonoBehaviour
 	}
 	public void chanceL(int aiId, int carId, string username, int rank)
 	{
-		AicarConfig cfg = ConfigManager.GetInstance().protoAicarController.GetCfg(aiId);
+		AicarConfig cfg = ConfigManager.GetInstance()._aicarsCfgs.GetCfg(aiId);
 		// Integer division runs before the cast, so an accspeed of 57 shows as 5.
 		this.accL.text = ((float)(cfg.accspeed / 10)).ToString();
 		this.speedL.text = cfg.maxspeed.ToString();
 		this.usernameL.text = username;
-		CarConfig cfg2 = ConfigManager.GetInstance().protlCarController.GetCfg(carId);
+		CarConfig cfg2 = ConfigManager.GetInstance()._carsCfgs.GetCfg(carId);
 		this.chepai.spriteName = cfg2.carlogo;
 		this.carnameL.text = cfg2.name;
 		this.rankL.text = rank.ToString();
@@ -34,7 +34,7 @@ public class jinjiroleItem : MonoBehaviour
 	private void tiaozhanDown(GameObject go)
 	{
 		// With no stamina left the no-stamina page opens and the challenge is not started.
-		if (ConfigManager.GetInstance().expTili == 0)
+		if (ConfigManager.GetInstance().tili == 0)
 		{
 			UIManager.GetInstance().openUI(PageType.notili);
 			return;
@@ -42,12 +42,12 @@ public class jinjiroleItem : MonoBehaviour
 		MatchManager.pvpCarID = this.carId;
 		// The player's car is the one selected in the car port, stored both in config and in
 		// MatchManager.
-		ConfigManager.GetInstance().curSelectCarType = (MatchManager.playerCarID = UICarPort.Instance.idx);
+		ConfigManager.GetInstance().chanceCartype(MatchManager.playerCarID = UICarPort.Instance.idx);
 		MatchManager.playerLevel = this.playerRank;
 		MatchManager.pvpLevel = this.pvpRank;
 		GameFacadeManager.worldEnter = true;
 		// The ranked page closes before the state change into race preparation.
 		UIManager.GetInstance().closeUI(PageType.pvp);
-		GameFacadeManager.mod.enterState(GameState.readyMatch);
+		GameFacadeManager.Instance.nextPage(GameState.readyMatch);
 	}
 }

@@ -24,15 +24,15 @@ public class loginUI : UIBase
 		this.Refresh(null);
 		GameFacadeManager.fromBack = false;
 		// Money is added only when this is not the first play.
-		if (!GameFacadeManager.mod.isFirstPlay)
+		if (!GameFacadeManager.Instance.isFirstPlay)
 		{
-			GameFacadeManager.mod.moneyAdd();
+			GameFacadeManager.Instance.moneyAdd();
 		}
-		GameFacadeManager.mod.setCurRank();
+		GameFacadeManager.Instance.setCurRank();
 		// An empty rank string triggers first registration.
-		if (GameFacadeManager.mod.ranK == string.Empty)
+		if (GameFacadeManager.Instance.ranK == string.Empty)
 		{
-			GameFacadeManager.mod.firstReg();
+			GameFacadeManager.Instance.firstReg();
 		}
 	}
 	/// <summary>
@@ -50,7 +50,7 @@ public class loginUI : UIBase
 	private void Update()
 	{
 		// The camera is searched by name until found, then reused; its audio is muted once
-		// closeCameraSound is set.
+		// IsCloseAudio is set.
 		if (this.gg == null)
 		{
 			this.gg = GameObject.Find("Camera");
@@ -61,7 +61,7 @@ public class loginUI : UIBase
 			{
 				this.audio = this.gg.GetComponent<AudioSource>();
 			}
-			if (this.audio != null && this.audio.enabled && GameFacadeManager.mod.closeCameraSound)
+			if (this.audio != null && this.audio.enabled && GameFacadeManager.Instance.IsCloseAudio)
 			{
 				this.audio.enabled = false;
 			}
@@ -76,14 +76,10 @@ public class loginUI : UIBase
 		// is open, it calls the native exit.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (GameFacadeManager.mod.uiCarMail != null)
+			if (GameFacadeManager.Instance.popbase != null && GameFacadeManager.Instance.popbase.isOpen)
 			{
-				GameFacadeManager.mod.uiCarMail.resetColor();
-			}
-			if (GameFacadeManager.mod.carDescUI != null && GameFacadeManager.mod.carDescUI.isOpen)
-			{
-				GameFacadeManager.mod.carDescUI.Exit();
-				GameFacadeManager.mod.carDescUI = null;
+				GameFacadeManager.Instance.popbase.Exit();
+				GameFacadeManager.Instance.popbase = null;
 				if (Time.timeScale == 0f)
 				{
 					Time.timeScale = 1f;
@@ -97,7 +93,7 @@ public class loginUI : UIBase
 	}
 	private void resetDown(GameObject go)
 	{
-		ConfigManager.GetInstance().ResetAll();
+		ConfigManager.GetInstance().resetAll();
 	}
 	private void guanyuDown(GameObject go)
 	{
@@ -121,15 +117,15 @@ public class loginUI : UIBase
 		// port.
 		if (ConfigManager.GetInstance().firstEnterGame == 0)
 		{
-			ConfigManager.GetInstance().jiasuNum = 5;
-			ConfigManager.GetInstance().wudiNum = 5;
-			ConfigManager.GetInstance().daodanNum = 5;
-			GameFacadeManager.mod.firstEnterGame();
+			ConfigManager.GetInstance().currItem1 = 5;
+			ConfigManager.GetInstance().currItem2 = 5;
+			ConfigManager.GetInstance().currItem3 = 5;
+			GameFacadeManager.Instance.firstEnterGame();
 		}
 		else
 		{
 			GameFacadeManager.fromBack = true;
-			GameFacadeManager.mod.enterState(GameState.CarPort);
+			GameFacadeManager.Instance.nextPage(GameState.CarPort);
 		}
 	}
 }

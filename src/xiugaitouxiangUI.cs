@@ -49,7 +49,7 @@ public class xiugaitouxiangUI : PopBase{
 		}
 		else
 		{
-			GameFacadeManager.GetInstance().ChangeIcon(nameL.text);
+			GameFacadeManager.Instance.savePvpPlayer(nameL.text);
 			
 		}
 	   

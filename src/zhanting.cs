@@ -17,26 +17,26 @@ public class zhanting : PopBase
 	}
 	public void qdDown(GameObject go)
 	{
-		GameFacadeManager.mod.canWatch = true;
+		GameFacadeManager.Instance.canWatch = true;
 		// Time scale is restored before leaving so the next scene does not start frozen.
 		Time.timeScale = 1f;
 		// Ranked matches go back to the ranked screen; others re-enter the current level.
 		if (MatchManager.matchType == MatchType.JINJI_MATCH)
 		{
-			GameFacadeManager.mod.backJ();
+			GameFacadeManager.Instance.nextPage(GameState.backJinji);
 		}
 		else
 		{
-			GameFacadeManager.mod.reEnter(ConfigManager.GetInstance().curOpenLevelId, -1);
+			GameFacadeManager.Instance.enterMatch(ConfigManager.GetInstance().currLevel, -1);
 		}
 	}
 	public void qxDown(GameObject go)
 	{
 		this.Exit();
-		GameFacadeManager.mod.canWatch = false;
-		MatchControllderBase.ins.isWatch = false;
+		GameFacadeManager.Instance.canWatch = false;
+		MatchControllderBase.currentMatchController.isWatch = false;
 		// Cancel returns the match to the pre-match state with watch mode off.
-		MatchControllderBase.ins.enterState(MatchState.MATCH_STATE_PREMATCH);
+		MatchControllderBase.currentMatchController.ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 	public override void Refresh(object refreshData)
 	{

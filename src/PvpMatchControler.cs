@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// The ladder race (竞技赛): the player against one driver, set by GernerateCar, over one lap (the
+/// race HUD shows the lap count 1). Whoever completes the lap first wins.
+/// </summary>
+public class PvpMatchControler : MatchControllderBase
+{
+    const int LAPS = 1;
+
+    // The opponent's car.
+    public AIDriver driver;
+
+    protected override bool isWin()
+    {
+        if (myCar.curLap >= LAPS)
+        {
+            _rankIndex = 3;
+            gameOver = true;
+            return true;
+        }
+        return false;
+    }
+
+    protected override bool isFailue()
+    {
+        if (driver.curLap >= LAPS)
+        {
+            _rankIndex = 0;
+            gameOver = false;
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Counts one won ladder race in the day and history counters, condition 20.
+    /// </summary>
+    protected override void matchChengjiu()
+    {
+        cm.finishJinjiDayNum++;
+        cm.finishJinjiHistoryNum++;
+        cm.isChengjiuConditionFinish(2, 20, cm.finishJinjiHistoryNum);
+        cm.isChengjiuConditionFinish(1, 20, cm.finishJinjiDayNum);
+    }
+}

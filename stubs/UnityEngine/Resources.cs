@@ -1,0 +1,202 @@
+// Stands in for Unity's engine: UnityEngine.Resources, loading from World.ResourcesPath: X.json/X.txt give a
+// TextAsset, X.prefab a view (DESIGN.md "Views") built into a prefab kept outside the scene; no file gives null.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		public static Object Load(string path)
+		{
+			Object asset;
+			if (loaded.TryGetValue(path, out asset))
+				return asset;
+			string file = Path.Combine(World.ResourcesPath, path);
+			if (File.Exists(file + ".prefab"))
+				asset = LoadView(file + ".prefab");
+			else if (File.Exists(file + ".json") || File.Exists(file + ".txt"))
+			{
+				TextAsset text = new TextAsset();
+				text.name = Path.GetFileName(path);
+				text.content = File.ReadAllText(File.Exists(file + ".json") ? file + ".json" : file + ".txt");
+				asset = text;
+			}
+			if (asset != null)
+				loaded[path] = asset;
+			return asset;
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return Load(path) as T;
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.done = true;
+			return op;
+		}
+
+		public static void UnloadAsset(Object assetToUnload)
+		{
+		}
+
+		internal static void Clear()
+		{
+			loaded.Clear();
+		}
+
+		// Views: {"name", "tag", "layer", "components": [type names], "arrays": {field: n}, "children": [...]}.
+		static GameObject LoadView(string file)
+		{
+			Dictionary<GameObject, Dictionary<string, int>> arrays = new Dictionary<GameObject, Dictionary<string, int>>();
+			GameObject root;
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				root = Build(doc.RootElement, null, Path.GetFileNameWithoutExtension(file), arrays);
+			List<Component> pending = new List<Component>();
+			Gather(root, pending);
+			for (int i = 0; i < pending.Count; i++)
+				Bind(pending[i], arrays, pending);
+			return root;
+		}
+
+		static GameObject Build(JsonElement node, Transform parent, string defaultName, Dictionary<GameObject, Dictionary<string, int>> arrays)
+		{
+			JsonElement v;
+			GameObject go = new GameObject(node.TryGetProperty("name", out v) ? v.GetString() : defaultName, true, parent);
+			if (node.TryGetProperty("tag", out v))
+				go.tag = v.GetString();
+			if (node.TryGetProperty("layer", out v))
+				go.layer = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : LayerMask.NameToLayer(v.GetString());
+			if (node.TryGetProperty("components", out v))
+				foreach (JsonElement c in v.EnumerateArray())
+					go.AddComponent(FindType(c.GetString()));
+			if (node.TryGetProperty("arrays", out v))
+			{
+				arrays[go] = new Dictionary<string, int>();
+				foreach (JsonProperty p in v.EnumerateObject())
+					arrays[go][p.Name] = p.Value.GetInt32();
+			}
+			if (node.TryGetProperty("children", out v))
+				foreach (JsonElement c in v.EnumerateArray())
+					Build(c, go.transform, "GameObject", arrays);
+			return go;
+		}
+
+		// A component type by name in any loaded assembly (the game's scripts, or the stand-ins).
+		static Type FindType(string name)
+		{
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
+				if (t != null && typeof(Component).IsAssignableFrom(t))
+					return t;
+			}
+			throw new InvalidOperationException("View names an unknown component type: " + name);
+		}
+
+		static void Gather(GameObject go, List<Component> list)
+		{
+			list.AddRange(go.comps);
+			foreach (Transform child in go.transform.children)
+				Gather(child.gameObject, list);
+		}
+
+		// Inspector fields (public, of the game's scripts) that refer to a GameObject, Transform or Component and are
+		// still null: bound to the descendant of the field's name, created as a child if absent and given the
+		// component; an array gets "arrays" children <field>0..N-1. A type already on this object or an ancestor
+		// binds that one.
+		static void Bind(Component c, Dictionary<GameObject, Dictionary<string, int>> arrays, List<Component> pending)
+		{
+			if (!(c is MonoBehaviour))
+				return;
+			GameObject go = c.gameObject;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				if (t.Assembly == typeof(Object).Assembly)
+					continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
+				{
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) != null)
+						continue;
+					if (IsReference(f.FieldType))
+					{
+						Component carrier = Carrier(go, f.Name, f.FieldType);
+						f.SetValue(c, carrier != null ? (object)carrier : Target(go, f.Name, f.FieldType, pending));
+					}
+					else if (f.FieldType.IsArray && IsReference(f.FieldType.GetElementType()))
+					{
+						Dictionary<string, int> counts;
+						int n = arrays.TryGetValue(go, out counts) && counts.ContainsKey(f.Name) ? counts[f.Name] : 0;
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
+						for (int i = 0; i < n; i++)
+							a.SetValue(Target(go, f.Name + i, f.FieldType.GetElementType(), pending), i);
+						f.SetValue(c, a);
+					}
+				}
+			}
+		}
+
+		static bool IsReference(Type type)
+		{
+			return type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+		}
+
+		static Component Carrier(GameObject go, string name, Type type)
+		{
+			if (type == typeof(GameObject) || type == typeof(Transform))
+				return null;
+			if (FindChild(go, name) != null)
+				return null;
+			for (Transform t = go.transform; t != null; t = t.parentT)
+			{
+				Component c = t.gameObject.GetComponent(type);
+				if (c != null)
+					return c;
+			}
+			return null;
+		}
+
+		static object Target(GameObject go, string name, Type type, List<Component> pending)
+		{
+			GameObject child = FindChild(go, name);
+			if (child == null)
+				child = new GameObject(name, true, go.transform);
+			if (type == typeof(GameObject))
+				return child;
+			if (type == typeof(Transform))
+				return child.transform;
+			Component c = child.GetComponent(type);
+			if (c == null && !type.IsAbstract)
+			{
+				int before = child.comps.Count;
+				c = child.AddComponent(type);
+				for (int i = before; i < child.comps.Count; i++)
+					pending.Add(child.comps[i]);
+			}
+			return c;
+		}
+
+		// The first descendant of that name, breadth first.
+		static GameObject FindChild(GameObject go, string name)
+		{
+			Queue<Transform> queue = new Queue<Transform>(go.transform.children);
+			while (queue.Count > 0)
+			{
+				Transform t = queue.Dequeue();
+				if (t.name == name)
+					return t.gameObject;
+				foreach (Transform child in t.children)
+					queue.Enqueue(child);
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stands in for UnityEngine.Space: the coordinate space of Transform.Translate/Rotate.
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World,
+		Self
+	}
+}
