@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -50,9 +49,8 @@ public static class Boot
 	public static GameObject UIRoot { get; private set; }
 	/// <summary>UIManager's headPanel: every page is put under it.</summary>
 	public static GameObject HeadPanel { get; private set; }
-	public static Assembly GameAssembly { get; private set; }
 
-	/// <summary>Boots the game and steps one frame so Start runs. Returns what it did (server address, types skipped).</summary>
+	/// <summary>Boots the game and steps one frame so Start runs. Returns the server address.</summary>
 	public static string Start(BootOptions options)
 	{
 		StringBuilder report = new StringBuilder();
@@ -65,31 +63,25 @@ public static class Boot
 		WWW.HostMap[ServerHost] = Server.Address;
 		report.AppendLine("server " + ServerHost + " -> " + Server.Address);
 
-		GameAssembly = Assembly.Load("Game");
-
 		GameController = new GameObject("GameController");
-		foreach (string name in new string[] { "GameFacadeManager", "ConfigManager", "TaskManager", "SoundController" })
-			AddGameComponent(GameController, name, report);
+		GameController.AddComponent<GameFacadeManager>();
+		GameController.AddComponent<ConfigManager>();
+		GameController.AddComponent<TaskManager>();
+		GameController.AddComponent<SoundController>();
 
 		UIRoot = new GameObject("UI Root");
-		Component uiManager = AddGameComponent(UIRoot, "UIManager", report);
+		UIManager uiManager = UIRoot.AddComponent<UIManager>();
 		// The mask: one object whose UIPanel is UIManager.maskPanel and whose UISprite is maskUI (pages reach the
 		// panel both ways: maskPanel.depth and maskUI.GetComponent<UIPanel>()); 23 is the depth pages restore.
 		GameObject mask = new GameObject("mask");
 		mask.transform.parent = UIRoot.transform;
-		UIPanel panel = mask.AddComponent<UIPanel>();
-		panel.depth = 23;
-		UISprite sprite = mask.AddComponent<UISprite>();
+		uiManager.maskPanel = mask.AddComponent<UIPanel>();
+		uiManager.maskPanel.depth = 23;
+		uiManager.maskUI = mask.AddComponent<UISprite>();
 		mask.SetActive(false);
 		HeadPanel = new GameObject("headPanel");
 		HeadPanel.transform.parent = UIRoot.transform;
-		if (uiManager != null)
-		{
-			Type t = uiManager.GetType();
-			t.GetField("maskPanel").SetValue(uiManager, panel);
-			t.GetField("maskUI").SetValue(uiManager, sprite);
-			t.GetField("headPanel").SetValue(uiManager, HeadPanel);
-		}
+		uiManager.headPanel = HeadPanel;
 
 		UnityEngine.Object.DontDestroyOnLoad(GameController);
 		UnityEngine.Object.DontDestroyOnLoad(UIRoot);
@@ -97,18 +89,6 @@ public static class Boot
 		Commands.Reset();
 		report.AppendLine(Commands.Step(1));
 		return report.ToString().Trim();
-	}
-
-	/// <summary>Adds the game's component by type name; a type not compiled into Game.dll yet is skipped with a message.</summary>
-	static Component AddGameComponent(GameObject go, string typeName, StringBuilder report)
-	{
-		Type t = GameAssembly.GetType(typeName);
-		if (t == null)
-		{
-			report.AppendLine("skipped " + typeName + " on " + go.name + ": not compiled into Game.dll");
-			return null;
-		}
-		return go.AddComponent(t);
 	}
 
 	/// <summary>Writes PlayerPrefs to its file (as Unity does on quit) and stops the server.</summary>

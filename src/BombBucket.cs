@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Obstacle that hits the player once and then destroys itself; type 0 stops the car, type 1 calls
-/// BeatTheCar.
+/// startZhuang (a crash).
 /// </summary>
 public class BombBucket : MonoBehaviour {
 
@@ -42,7 +42,7 @@ public class BombBucket : MonoBehaviour {
 			else if(type==1)
 			{
 				  Car car = other.transform.root.GetComponent<Car>();
-				  car.BeatTheCar();
+				  car.startZhuang();
 				
 				 	Camera.main.gameObject.SendMessage("StartShakeByHit",1.0f);
 					SoundController.instance.PlayEffectSound("crash-edit01",false,100);

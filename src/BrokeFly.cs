@@ -57,27 +57,27 @@ public class BrokeFly : MonoBehaviour
                 {
                     // Only acts once per car: an already broken car gets no second delay or
                     // explosion.
-                    if (!otherCar.A_HasBroken)
+                    if (!otherCar.isInJump)
                     {
-                        otherCar.X_DelayBand(0.8f);
+                        otherCar.startZhuang(0.8f);
                         otherCar.A_ExplosionSelf = true;
                         car.X_CarSoundToChangeGear();
                     }
                 }
                 else if (dirToTarget > 0.0f)
                 {
-                    if (!car.A_HasBroken)
+                    if (!car.isInJump)
                     {
                         // Player ahead: this AI car is delayed instead, with a shorter delay than
                         // the player gets.
-                        car.X_DelayBand(0.2f);
+                        car.startZhuang(0.2f);
                     }
                     CarCamera.Instance.StartShakeByHit(0.5f);
                 }
             }
             else if (MatchManager.matchType == MatchType.KILL_MATCH)
             {//角逐是自己碰到对手，炸了自己
-                car.X_WipeOut();
+                car.setFly();
                 matchUI = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
                 matchUI.openKillLab("摧毁车数:", (MatchManager.Instance.current.finishedBox).ToString());
                 Camera.main.gameObject.SendMessage("StartShakeByHit", UnityEngine.Random.Range(0.6f, 1f));
@@ -87,9 +87,9 @@ public class BrokeFly : MonoBehaviour
                 Car player = MatchControllderBase.currentMatchController.myCar;
                 // An eliminated or broken player still destroys the AI, but returns early so the
                 // crash sound plays only once.
-                if (player.A_IsEliminated || player.A_HasBroken)
+                if (player.A_IsEliminated || player.isInJump)
                 {
-                    car.X_WipeOut();
+                    car.setFly();
                     SoundController.instance.PlayEffectSound("c13-wall", false, 30.0f, false, true);
                     return;
                 }

@@ -89,7 +89,7 @@ public class DualMissileCrtl : SKillControllerBase
                 // unless it is already hurt.
                 if (MatchControllderBase.currentMatchController as KillMatchController != null)
                 {
-                    c.die();
+                    c.setFly();
                     NewMatchUI mUI = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
                     if (mUI != null)
                     {
@@ -99,7 +99,7 @@ public class DualMissileCrtl : SKillControllerBase
                 else
                 {
                     if (!c.isBeHitBySpeed)
-                        c.subCarSpeed(c.carhp - 5f, 2f);
+                        c.subCarSpeed(c.currentSpeed - 5f, 2f);
                 }
                 break;
             }

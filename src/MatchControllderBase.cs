@@ -303,7 +303,7 @@ public class MatchControllderBase : MonoBehaviour
             // This is the offset from the car's current checkpoint to its AI point. It is added
             // again at the new checkpoint so the car keeps its side of the road.
             move = getDoor(aid.matchInfo.index).position - currentMatchController.aiPointList[i].position;
-			if(aid.isRush) aid.RushEnd();
+			if(aid.isUsingN2O) aid.RushEnd();
 
 			// Each AI car is placed 5 checkpoints ahead of the player plus 2 more per list
 			// position, so cars do not stack. If that passes the last door, it restarts from 5 +

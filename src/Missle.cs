@@ -23,8 +23,8 @@ public class Missle : SKillControllerBase
         transform.localRotation = Quaternion.identity;
 
         transform.parent = null;
-        // The starting speed equals the source's current hp.
-        speed = sourceCar.carhp;
+        // The starting speed equals the source's current speed.
+        speed = sourceCar.currentSpeed;
         execFunc = idle;
 	}
     /// <summary>
@@ -112,7 +112,7 @@ public class Missle : SKillControllerBase
             SKillControllerBase sc = effectobj.AddComponent<SKillControllerBase>();
             sc.setSource(this.targetCar, null, this.targetCar.transform.position, false, 2f, false);
 
-            targetCar.die();
+            targetCar.setFly();
             Destroy(this.gameObject);
         }
     }

@@ -28,7 +28,7 @@ public class Thunder : SKillControllerBase
         {
             if (MatchManager.matchType == MatchType.KILL_MATCH || MatchManager.matchType == MatchType.PAOKU_MATCH)
             {
-                target.oneDeath();
+                target.setFly();
             }
             else
             {

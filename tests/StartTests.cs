@@ -1,0 +1,21 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void AllEightTablesLoadThroughConfigManager()
+	{
+		Play.Boot();
+		ConfigManager c = ConfigManager.GetInstance();
+		Assert.Equal(10, c._carsCfgs.GetCount());
+		Assert.True(c._levelsCfgs.GetCount() > 0);
+		Assert.NotEmpty(c._cjsCfgs.cjs);
+		Assert.NotNull(c._pagesCfgs.GetCfg(PageType.carport.ToString()));
+		Assert.True(c._aicarsCfgs.GetCount() > 0);
+		Assert.NotNull(c._itemCfgs.getItems(1, 1));
+		Assert.NotNull(c._qianghuaCfgs.GetCfg(0, 0));
+		Assert.True(c._pvpsCfgs.GetCount() > 0);
+		Assert.Empty(World.Errors);
+	}
+}
