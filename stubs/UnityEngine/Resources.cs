@@ -53,7 +53,8 @@ namespace UnityEngine
 			loaded.Clear();
 		}
 
-		// Views: {"name", "tag", "layer", "components": [type names], "arrays": {field: n}, "children": [...]}.
+		// Views: {"name", "tag", "layer", "components": [type names], "arrays": {field: n}, "values": {field: value},
+		// "children": [...]}. "values" holds inspector values (numbers, strings, bools, enum names) of the components' fields.
 		static GameObject LoadView(string file)
 		{
 			Dictionary<GameObject, Dictionary<string, int>> arrays = new Dictionary<GameObject, Dictionary<string, int>>();
@@ -78,6 +79,9 @@ namespace UnityEngine
 			if (node.TryGetProperty("components", out v))
 				foreach (JsonElement c in v.EnumerateArray())
 					go.AddComponent(FindType(c.GetString()));
+			if (node.TryGetProperty("values", out v))
+				foreach (JsonProperty p in v.EnumerateObject())
+					SetValue(go, p.Name, p.Value);
 			if (node.TryGetProperty("arrays", out v))
 			{
 				arrays[go] = new Dictionary<string, int>();
@@ -88,6 +92,23 @@ namespace UnityEngine
 				foreach (JsonElement c in v.EnumerateArray())
 					Build(c, go.transform, "GameObject", arrays);
 			return go;
+		}
+
+		static void SetValue(GameObject go, string field, JsonElement value)
+		{
+			foreach (Component c in go.comps)
+			{
+				FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f == null)
+					continue;
+				object v = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value.GetString())
+					: value.ValueKind == JsonValueKind.String ? value.GetString()
+					: value.ValueKind == JsonValueKind.Number ? Convert.ChangeType(value.GetDouble(), f.FieldType)
+					: (object)value.GetBoolean();
+				f.SetValue(c, v);
+				return;
+			}
+			throw new InvalidOperationException("View sets an unknown field: " + go.name + "." + field);
 		}
 
 		// A component type by name in any loaded assembly (the game's scripts, or the stand-ins).
