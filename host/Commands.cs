@@ -55,6 +55,9 @@ public static class Commands
 				case "trigger":
 					output = TriggerCmd(words);
 					break;
+				case "type":
+					output = Type(words);
+					break;
 				case "show":
 					output = Show();
 					break;
@@ -128,7 +131,8 @@ public static class Commands
 		return string.Empty;
 	}
 
-	/// <summary>axis Horizontal|Vertical|... VALUE sets an input axis; axis tilt VALUE tilts the device sideways (accelerometer x).</summary>
+	/// <summary>axis Horizontal|Vertical|... VALUE sets an input axis; axis tilt VALUE tilts the device sideways
+	/// (accelerometer x); axis touch VALUE holds a finger on the left (VALUE &lt; 0) or right (&gt; 0) half of the screen, 0 lifts it.</summary>
 	static string Axis(List<string> words)
 	{
 		if (words.Count < 3)
@@ -136,8 +140,20 @@ public static class Commands
 		float value = float.Parse(words[2], CultureInfo.InvariantCulture);
 		if (words[1] == "tilt")
 			Input.SetAcceleration(new Vector3(value, 0f, 0f));
+		else if (words[1] == "touch")
+			Input.SetTouches(value == 0f ? new Touch[0] : new Touch[] { new Touch { position = new Vector2(value < 0f ? Screen.width / 4f : Screen.width * 3 / 4f, Screen.height / 2f), phase = TouchPhase.Stationary } });
 		else
 			Input.SetAxis(words[1], value);
+		return string.Empty;
+	}
+
+	/// <summary>type NAME TEXT: the player types TEXT into the input whose label is the active object NAME (NGUI's UIInput sets that label).</summary>
+	static string Type(List<string> words)
+	{
+		GameObject go = words.Count < 2 ? null : World.Find(words[1]);
+		if (go == null || go.GetComponent<UILabel>() == null)
+			return "no label: " + (words.Count < 2 ? "" : words[1]);
+		go.GetComponent<UILabel>().text = string.Join(" ", words.Skip(2));
 		return string.Empty;
 	}
 

@@ -32,6 +32,10 @@ public class TopInfo : MonoBehaviour
 
 	public void setInfo(int jinbi, int diamond, int tili)
 	{
+		this.jinbiL.text = jinbi.ToString();
+		this.diamondL.text = diamond.ToString();
+		this.tiliL.text = tili + "/" + 10;
+		this.tilibar.value = tili / 10f;
 	}
 
 	private void youhuiDown(GameObject go)
@@ -41,5 +45,7 @@ public class TopInfo : MonoBehaviour
 
 	private void Update()
 	{
+		ConfigManager config = ConfigManager.GetInstance();
+		this.setInfo(config.belongs, config.diamond, config.tili);
 	}
 }

@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,6 +14,29 @@ static class Play
 	public static string Boot()
 	{
 		global::Boot.Start(new BootOptions());
+		return Do("wait 1");
+	}
+
+	/// <summary>Quits and starts the game again on the saved values (PlayerPrefs go through a file, as on a device).</summary>
+	public static string Restart()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "play-" + Environment.ProcessId + ".prefs");
+		if (PlayerPrefs.FilePath != file)
+		{
+			List<KeyValuePair<string, object>> kept = PlayerPrefs.All.ToList();
+			File.Delete(file);
+			PlayerPrefs.FilePath = file;
+			foreach (KeyValuePair<string, object> kv in kept)
+			{
+				if (kv.Value is int)
+					PlayerPrefs.SetInt(kv.Key, (int)kv.Value);
+				else if (kv.Value is float)
+					PlayerPrefs.SetFloat(kv.Key, (float)kv.Value);
+				else
+					PlayerPrefs.SetString(kv.Key, (string)kv.Value);
+			}
+		}
+		global::Boot.Start(new BootOptions { PrefsFile = file });
 		return Do("wait 1");
 	}
 

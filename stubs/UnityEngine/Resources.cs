@@ -11,6 +11,10 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		// Reference fields a view sets to null ("values": {"field": null}, Unity's None): binding leaves them.
+		static readonly HashSet<KeyValuePair<Component, string>> none = new HashSet<KeyValuePair<Component, string>>();
+		// Reference fields a view points at another object of the view by path, set once the whole view is built.
+		static readonly List<KeyValuePair<KeyValuePair<Component, FieldInfo>, string>> refs = new List<KeyValuePair<KeyValuePair<Component, FieldInfo>, string>>();
 
 		public static Object Load(string path)
 		{
@@ -54,21 +58,30 @@ namespace UnityEngine
 		}
 
 		// Views: {"name", "tag", "layer", "components": [type names], "arrays": {field: n}, "values": {field: value},
-		// "children": [...]}. "values" holds inspector values (numbers, strings, bools, enum names) of the components' fields.
+		// "children": [...]}. "values" holds inspector values (numbers, strings, bools, enum names) of the components' fields;
+		// for a reference field, a string is the path of the object it refers to inside the view ("" = the view's root).
 		static GameObject LoadView(string file)
 		{
-			Dictionary<GameObject, Dictionary<string, int>> arrays = new Dictionary<GameObject, Dictionary<string, int>>();
+			Dictionary<GameObject, Dictionary<string, string[]>> arrays = new Dictionary<GameObject, Dictionary<string, string[]>>();
 			GameObject root;
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
 				root = Build(doc.RootElement, null, Path.GetFileNameWithoutExtension(file), arrays);
+			foreach (KeyValuePair<KeyValuePair<Component, FieldInfo>, string> r in refs)
+			{
+				Transform t = r.Value == "" ? root.transform : root.transform.Find(r.Value);
+				Type type = r.Key.Value.FieldType;
+				r.Key.Value.SetValue(r.Key.Key, type == typeof(GameObject) ? t.gameObject : type == typeof(Transform) ? (object)t : t.gameObject.GetComponent(type));
+			}
+			refs.Clear();
 			List<Component> pending = new List<Component>();
 			Gather(root, pending);
 			for (int i = 0; i < pending.Count; i++)
 				Bind(pending[i], arrays, pending);
+			none.Clear();
 			return root;
 		}
 
-		static GameObject Build(JsonElement node, Transform parent, string defaultName, Dictionary<GameObject, Dictionary<string, int>> arrays)
+		static GameObject Build(JsonElement node, Transform parent, string defaultName, Dictionary<GameObject, Dictionary<string, string[]>> arrays)
 		{
 			JsonElement v;
 			GameObject go = new GameObject(node.TryGetProperty("name", out v) ? v.GetString() : defaultName, true, parent);
@@ -84,9 +97,9 @@ namespace UnityEngine
 					SetValue(go, p.Name, p.Value);
 			if (node.TryGetProperty("arrays", out v))
 			{
-				arrays[go] = new Dictionary<string, int>();
+				arrays[go] = new Dictionary<string, string[]>();
 				foreach (JsonProperty p in v.EnumerateObject())
-					arrays[go][p.Name] = p.Value.GetInt32();
+					arrays[go][p.Name] = ElementNames(p.Name, p.Value);
 			}
 			if (node.TryGetProperty("children", out v))
 				foreach (JsonElement c in v.EnumerateArray())
@@ -101,6 +114,17 @@ namespace UnityEngine
 				FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f == null)
 					continue;
+				if (value.ValueKind == JsonValueKind.Null)
+				{
+					f.SetValue(c, null);
+					none.Add(new KeyValuePair<Component, string>(c, field));
+					return;
+				}
+				if (IsReference(f.FieldType))
+				{
+					refs.Add(new KeyValuePair<KeyValuePair<Component, FieldInfo>, string>(new KeyValuePair<Component, FieldInfo>(c, f), value.GetString()));
+					return;
+				}
 				object v = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value.GetString())
 					: value.ValueKind == JsonValueKind.String ? value.GetString()
 					: value.ValueKind == JsonValueKind.Number ? Convert.ChangeType(value.GetDouble(), f.FieldType)
@@ -134,7 +158,7 @@ namespace UnityEngine
 		// still null: bound to the descendant of the field's name, created as a child if absent and given the
 		// component; an array gets "arrays" children <field>0..N-1. A type already on this object or an ancestor
 		// binds that one.
-		static void Bind(Component c, Dictionary<GameObject, Dictionary<string, int>> arrays, List<Component> pending)
+		static void Bind(Component c, Dictionary<GameObject, Dictionary<string, string[]>> arrays, List<Component> pending)
 		{
 			if (!(c is MonoBehaviour))
 				return;
@@ -145,7 +169,16 @@ namespace UnityEngine
 					continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
 				{
-					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) != null)
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || none.Contains(new KeyValuePair<Component, string>(c, f.Name)))
+						continue;
+					System.Collections.IList list = f.GetValue(c) as System.Collections.IList;
+					if (list != null && list.Count == 0 && f.FieldType.IsGenericType && IsReference(f.FieldType.GetGenericArguments()[0]))
+					{
+						foreach (string name in ElementNames(arrays, go, f.Name))
+							list.Add(Target(go, name, f.FieldType.GetGenericArguments()[0], pending));
+						continue;
+					}
+					if (f.GetValue(c) != null)
 						continue;
 					if (IsReference(f.FieldType))
 					{
@@ -154,15 +187,36 @@ namespace UnityEngine
 					}
 					else if (f.FieldType.IsArray && IsReference(f.FieldType.GetElementType()))
 					{
-						Dictionary<string, int> counts;
-						int n = arrays.TryGetValue(go, out counts) && counts.ContainsKey(f.Name) ? counts[f.Name] : 0;
-						Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
-						for (int i = 0; i < n; i++)
-							a.SetValue(Target(go, f.Name + i, f.FieldType.GetElementType(), pending), i);
+						string[] names = ElementNames(arrays, go, f.Name);
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), names.Length);
+						for (int i = 0; i < names.Length; i++)
+							a.SetValue(Target(go, names[i], f.FieldType.GetElementType(), pending), i);
 						f.SetValue(c, a);
 					}
 				}
 			}
+		}
+
+		// An "arrays" entry: a count n (elements are the children <field>0..n-1) or the list of the elements' child names.
+		static string[] ElementNames(string field, JsonElement value)
+		{
+			if (value.ValueKind == JsonValueKind.Array)
+			{
+				List<string> names = new List<string>();
+				foreach (JsonElement e in value.EnumerateArray())
+					names.Add(e.GetString());
+				return names.ToArray();
+			}
+			string[] numbered = new string[value.GetInt32()];
+			for (int i = 0; i < numbered.Length; i++)
+				numbered[i] = field + i;
+			return numbered;
+		}
+
+		static string[] ElementNames(Dictionary<GameObject, Dictionary<string, string[]>> arrays, GameObject go, string field)
+		{
+			Dictionary<string, string[]> names;
+			return arrays.TryGetValue(go, out names) && names.ContainsKey(field) ? names[field] : new string[0];
 		}
 
 		static bool IsReference(Type type)
