@@ -515,13 +515,13 @@ public class AIDriver : CarBase {
                 GameFacadeManager.Instance.setCarColor(carObj, pvpConfig.color);
                 // addRankSpeed is in tenths with a floor of 1, so 25 gives 2.5 and anything under
                 // 10 gives 1.
-                curSpeed = (aicarConfig.addRankSpeed / 10f < 1) ? 1 : aicarConfig.addRankSpeed / 10f;
-                hero = aicarConfig.hero;
-                playerAddspeedTime = aicarConfig.daodangailv;
-                addSpeedtime = aicarConfig.chongcigailv;
+                curSpeed = (pvpConfig.addRankSpeed / 10f < 1) ? 1 : pvpConfig.addRankSpeed / 10f;
+                hero = pvpConfig.hero;
+                playerAddspeedTime = pvpConfig.daodangailv;
+                addSpeedtime = pvpConfig.chongcigailv;
                 // falltime is in tenths of a second, so 30 means 3 seconds behind before catching
                 // up.
-                rankspeedT1 = aicarConfig.falltime / 10f;
+                rankspeedT1 = pvpConfig.falltime / 10f;
                 string[] skilllv = null;
                 if (pvpConfig.skillLevel != null && pvpConfig.skillLevel != string.Empty)
                 {
@@ -841,7 +841,7 @@ public class AIDriver : CarBase {
 
                         if (rand888 == 1)
                         {
-                            SkillManager.createSkill(SkillType.SpeedUp, this, null);
+                            applyN2O(playerAddSpeedTime, playerAddSpeed);
                         }
                     }
                 }

@@ -572,6 +572,10 @@ public partial class Car : CarBase
 		// Both delegates are invoked. sbrift stays driftIdle, and driftType switches between
 		// startDrift and stopDrift.
 		sbrift();
+		// A drift (autoDrift) lasts DRIFT_TIME seconds; closing it unwinds the body and pays the boost.
+		if (m_Drift && Time.time - m_driftFlagTime > DRIFT_TIME) {
+			closeDrift();
+		}
 		driftType();
 		protectForPassWall();
 		ApplySteer();

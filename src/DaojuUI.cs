@@ -32,7 +32,7 @@ public class DaojuUI : PopBase {
 			}
 			int pz = int.Parse( peizhiArr[ bindex ]);
 
-			countL.text = ( skillArr[ bindex ] * pz ).ToString();
+			countL.text = ( skillArr[ 0 ] * int.Parse( peizhiArr[ 0 ] ) + skillArr[ 1 ] * int.Parse( peizhiArr[ 1 ] ) + skillArr[ 2 ] * int.Parse( peizhiArr[ 2 ] ) ).ToString();
 			numL.text = num.ToString();
 		}
 	}

@@ -1265,6 +1265,7 @@ public class GameFacadeManager : MonoBehaviour
 		
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
+		UIManager.GetInstance().destroyUI();
 		SoundController.instance.PlayBgmSound("zhujiemian", true);
 		isLoading = false;
 		while (listGameState[listGameState.Count - 1] != GameState.Login)
@@ -1296,8 +1297,10 @@ public class GameFacadeManager : MonoBehaviour
 		
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
+		UIManager.GetInstance().destroyUI();
 		SoundController.instance.PlayBgmSound("zhujiemian", true);
 		isLoading = false; 
+		UIManager.GetInstance().closeUI(PageType.load);
 		while (listGameState[listGameState.Count - 1] != GameState.Login)
 		{
 			listGameState.Remove(listGameState[listGameState.Count - 1]);
@@ -1328,6 +1331,7 @@ public class GameFacadeManager : MonoBehaviour
 		
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
+		UIManager.GetInstance().destroyUI();
 		SoundController.instance.PlayBgmSound("zhujiemian", true);
 		isLoading = false;
 		
@@ -1369,10 +1373,11 @@ public class GameFacadeManager : MonoBehaviour
 		
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
+		UIManager.GetInstance().destroyUI();
 		SoundController.instance.PlayBgmSound("zhujiemian", true);
 		isLoading = false;
+		UIManager.GetInstance().closeUI(PageType.load);
 		UIManager.GetInstance().getUI(PageType.carport);
-
 
 		if (UIManager.GetInstance().isExistPage(PageType.top) == false)
 		{
@@ -1395,7 +1400,7 @@ public class GameFacadeManager : MonoBehaviour
 			yield return 0;
 		}
 		isLoading = false;
-		
+		UIManager.GetInstance().destroyUI();
 		
 		StopCoroutine("login");
 	}
@@ -1639,6 +1644,7 @@ public class GameFacadeManager : MonoBehaviour
 		}
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
+		UIManager.GetInstance().destroyUI();
         GameObject map = null;
 		if (MatchManager.matchType == MatchType.KILL_MATCH)
 		{

@@ -117,8 +117,7 @@ public class Item : MonoBehaviour {
 
     void randomSKill()
     {
-        // Range(1, 4) returns 1 to 3, so a roll of 1 keeps the previous skill and the SpeedUp
-        // branch is never taken.
+        // Range(1, 4) returns 1 to 3: one of the three skill cards.
         int rnd = UnityEngine.Random.Range(1, 4);
         if (rnd == 2)
         {
@@ -128,7 +127,7 @@ public class Item : MonoBehaviour {
         {
             t = SkillType.Shield;
         }
-        else if (rnd == 4)
+        else if (rnd == 1)
         {
             t = SkillType.SpeedUp;
         }

@@ -693,10 +693,10 @@ public class MatchControllderBase : MonoBehaviour
 
             if (Player.GetInstance().UserMod.equipParts.testCarID != -1)
             {
-                // The trial car is cleared first so the offer shows once. idx 1 to 4
-                // picks the page, and any other value opens none.
+                // The trial car is cleared first so the offer shows once. The test drive count
+                // 1 to 4 picks the page, and any other value opens none.
                 Player.GetInstance().UserMod.equipParts.testCarID = -1;
-                if (ConfigManager.GetInstance().idx == 1)
+                if (ConfigManager.GetInstance().shijiaNum == 1)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia1))
                     {
@@ -704,7 +704,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().idx == 2)
+                else if (ConfigManager.GetInstance().shijiaNum == 2)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia2))
                     {
@@ -712,7 +712,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().idx == 3)
+                else if (ConfigManager.GetInstance().shijiaNum == 3)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia3))
                     {
@@ -720,7 +720,7 @@ public class MatchControllderBase : MonoBehaviour
                         isTryCarOpen = true;
                     }
                 }
-                else if (ConfigManager.GetInstance().idx == 4)
+                else if (ConfigManager.GetInstance().shijiaNum == 4)
                 {
                     if (!UIManager.GetInstance().isExistPage(PageType.shijia4))
                     {

@@ -10,7 +10,7 @@ public class MeiritehuiUI : PopBase
     public UILabel skill4L;
     public UILabel coinL;
     string[] arr;
-    void Start()
+    void Awake()
     {
         UIEventListener.Get(closeBtn.gameObject).onClick = closeDown;
         UIEventListener.Get(fucouBtn.gameObject).onClick = fuchouDown;

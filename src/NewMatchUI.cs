@@ -388,9 +388,8 @@ public class NewMatchUI : UIBase {
         killPos.ResetToBeginning();
         killScale.enabled = true;
         killScale.ResetToBeginning();
-        // Hides the panel after 1 s through closeKillLab, which must exist under that name for
-        // Invoke to find it.
-        Invoke("closeKillLab", 1.0f);
+        // Hides the panel after 1 s, as openTipLab does.
+        Invoke("closeTipLab", 1.0f);
     }
 
     public void openTipLab(string U, string l) {

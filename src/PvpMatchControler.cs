@@ -34,6 +34,17 @@ public class PvpMatchControler : MatchControllderBase
     }
 
     /// <summary>
+    /// A lost ladder race offers the revenge rematch (ReverseUI), whose close leads to the loss page.
+    /// </summary>
+    protected override void gotoFailPage()
+    {
+        if (!UIManager.GetInstance().isExistPage(PageType.fuchou))
+        {
+            UIManager.GetInstance().openUI(PageType.fuchou);
+        }
+    }
+
+    /// <summary>
     /// Counts one won ladder race in the day and history counters, condition 20.
     /// </summary>
     protected override void matchChengjiu()

@@ -47,7 +47,14 @@ public class ReadyMatchUI : DangPage {
         if (!GameFacadeManager.isGuide)
         {
             ConfigManager cfgM = ConfigManager.GetInstance();
-            // Outside the guide, the current level starts and stamina is set to -1.
+            // Outside the guide, the current level starts (the ladder race after a challenge or a
+            // revenge) and stamina is set to -1.
+            if (GameFacadeManager.worldEnter || GameFacadeManager.Instance.isPvPFuChou)
+            {
+                GameFacadeManager.worldEnter = GameFacadeManager.Instance.isPvPFuChou = false;
+                GameFacadeManager.Instance.loadPVPLevel();
+            }
+            else
             GameFacadeManager.Instance.enterMatch(cfgM.currLevel, -1);
             ConfigManager.GetInstance().tili = -1;
         }

@@ -327,7 +327,7 @@ public class UICarPort : UIBase
 
 	public void enterPVP()
 	{
-
+		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
 	}
 
 	private void qianghuaEffect()

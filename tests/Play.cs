@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,7 @@ static class Play
 {
 	public static string Boot()
 	{
+		ResetStatics();
 		global::Boot.Start(new BootOptions());
 		return Do("wait 1");
 	}
@@ -36,8 +38,31 @@ static class Play
 					PlayerPrefs.SetString(kv.Key, (string)kv.Value);
 			}
 		}
+		ResetStatics();
 		global::Boot.Start(new BootOptions { PrefsFile = file });
 		return Do("wait 1");
+	}
+
+	static Dictionary<FieldInfo, object> statics;
+
+	/// <summary>The game's static fields as a new process has them: every test, like every start of the program, begins afresh.</summary>
+	static void ResetStatics()
+	{
+		if (statics == null)
+			statics = typeof(ConfigManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => Fresh(f.GetValue(null)));
+		foreach (KeyValuePair<FieldInfo, object> kv in statics)
+			kv.Key.SetValue(null, Fresh(kv.Value));
+	}
+
+	static object Fresh(object value)
+	{
+		if (value is Array)
+			return ((Array)value).Clone();
+		if (value is System.Collections.ICollection && ((System.Collections.ICollection)value).Count == 0)
+			return Activator.CreateInstance(value.GetType());
+		return value;
 	}
 
 	public static string Do(params string[] lines)

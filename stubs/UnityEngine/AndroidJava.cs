@@ -6,6 +6,7 @@
 //   (unpaid) or "1|" (paid). The order "fun_exit" is the device's exit instead: the program ends (Application.Quit).
 // - musicEnable: 0 (music is on). Any other call does nothing.
 // BillingPaid (stand-in only; false unless a test sets it) switches billing to the paid answer.
+// LastOrder (stand-in only) is the order number of the last billing call, as the payment screen would show it.
 using System;
 
 namespace UnityEngine
@@ -13,6 +14,7 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public static bool BillingPaid;
+		public static string LastOrder;
 
 		const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
 
@@ -43,10 +45,12 @@ namespace UnityEngine
 				return;
 			if (methodName == "StartActivity1")
 			{
+				LastOrder = (string)args[2];
 				Answer((string)args[0], (string)args[1], (BillingPaid ? "1|" : "0|") + args[3]);
 			}
 			else if (methodName == "StartActivity0")
 			{
+				LastOrder = (string)args[1];
 				if ((string)args[1] == "fun_exit")
 					Application.Quit();
 				else

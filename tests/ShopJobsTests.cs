@@ -1,0 +1,286 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopJobsTests
+{
+	static ConfigManager Config
+	{
+		get { return ConfigManager.GetInstance(); }
+	}
+
+	// A returning player in the car port (today's sign-in claimed), given extra coins through the game's own setter.
+	static UICarPort EnterCarPort(int coins)
+	{
+		Play.Boot();
+		PlayerPrefs.SetInt("firstEnterGame", 1);
+		Play.Restart();
+		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
+		Config.belongs = coins;
+		return UICarPort.Instance;
+	}
+
+	// Clicks and returns the order number billing was called with.
+	static string Pay(string button)
+	{
+		AndroidJavaObject.LastOrder = null;
+		Play.Do("click " + button);
+		return AndroidJavaObject.LastOrder;
+	}
+
+	static string Tip()
+	{
+		return Play.Show("label nameL:");
+	}
+
+	// Steps frames until the server's answer has been acted on (the tip of a refusal shows for a second only).
+	static void Until(System.Func<bool> done)
+	{
+		for (int i = 0; i < 100 && !done(); i++)
+			Play.Do("wait 0.1");
+	}
+
+	static int Stars(UICarPort port)
+	{
+		return port.starArr.Count(s => s.activeSelf);
+	}
+
+	[Fact]
+	public void CarPortBrowseBuyForCoinsUpgradeAndSelect()
+	{
+		UICarPort port = EnterCarPort(20000);
+		int coins = Config.belongs;
+		Play.Do("click rightArrowBtn", "click rightArrowBtn");
+		Assert.Equal("label carname: Car2", Play.Show("label carname:"));
+		Assert.Equal("label speedL: " + Config._qianghuaCfgs.GetCfg(2, 0).speed * 8 + " KMH", Play.Show("label speedL:"));
+		int price = Config._qianghuaCfgs.GetCfg(2, 0).money;
+		Assert.Equal("label qianghuaBtnL: " + price, Play.Show("label qianghuaBtnL:"));
+		Assert.True(port.lockSp.activeSelf && port.coinSp.activeSelf && !port.rmbSp.activeSelf);
+
+		Play.Do("click pveBtn");
+		Assert.Contains("goumaitip(Clone)", Play.Show("pages:"));
+		Assert.Equal(coins, Config.belongs);
+		Play.Do("click goumaitip(Clone)/confirmBtn", "wait 1");
+		Assert.Equal(coins - price, Config.belongs);
+		Assert.True(Config.isExistUnLockCar(2));
+		Assert.Equal(0, Stars(port));
+
+		for (int level = 1; level <= 3; level++)
+		{
+			coins = Config.belongs;
+			Play.Do("click qianghuaBtn");
+			Assert.Equal(coins - Config._qianghuaCfgs.GetCfg(2, level).money, Config.belongs);
+			Assert.Equal(level, Config.getCarLevel(2));
+			Assert.Equal(level, Stars(port));
+			Assert.Equal(level, Config.historystrongCarChengjiu);
+			Assert.Equal(level, Config.daystrongCarChengjiu);
+		}
+		coins = Config.belongs;
+		Assert.Equal("disabled: qianghuaBtn", Play.Do("click qianghuaBtn").Trim());
+		Assert.Equal(coins, Config.belongs);
+
+		Play.Do("click pveBtn", "wait 1");
+		Assert.Equal(coins, Config.belongs);
+		Assert.Equal(GameState.LevelUI, GameFacadeManager.Instance.nowState);
+		Assert.Contains("level(Clone)", Play.Show("pages:"));
+		Assert.Equal(2, PlayerPrefs.GetInt("cartype"));
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void CarPortTopUpAndMoneyCarGoToBillingAndGrantOnlyWhenPaid()
+	{
+		UICarPort port = EnterCarPort(0);
+		int coins = Config.belongs;
+		Play.Do("click rightArrowBtn", "click pveBtn");
+		int shortfall = Config._qianghuaCfgs.GetCfg(1, 0).money - coins;
+		Assert.Equal("label jinbibzL: " + shortfall, Play.Show("label jinbibzL:"));
+		Assert.Equal("10001", Pay("goumaidef(Clone)/confirmBtn")); // the 2-yuan pack covers the shortfall
+		Assert.Contains("支付失败", Tip());
+		Assert.Equal(coins, Config.belongs);
+		Assert.False(Config.isExistUnLockCar(1));
+
+		Play.Do("click leftArrowBtn", "click leftArrowBtn");
+		Assert.Equal(9, port.idx);
+		Assert.True(port.rmbSp.activeSelf);
+		Play.Do("click pveBtn");
+		Assert.Equal("10008", Pay("goumaiRMBcar(Clone)/confirmBtn"));
+		Assert.Contains("支付失败", Tip());
+		Assert.False(Config.isExistUnLockCar(9));
+		Assert.Equal(coins, Config.belongs);
+		try
+		{
+			AndroidJavaObject.BillingPaid = true;
+			Play.Do("click pveBtn");
+			Assert.Equal("10008", Pay("goumaiRMBcar(Clone)/confirmBtn"));
+			Assert.True(Config.isExistUnLockCar(9));
+			Assert.Equal(coins, Config.belongs); // paid with money, no coins taken
+			Assert.False(port.rmbSp.activeSelf);
+
+			Play.Do("click rightArrowBtn", "click rightArrowBtn", "click pveBtn");
+			Assert.Equal("10001", Pay("goumaidef(Clone)/confirmBtn"));
+			Assert.Equal(coins + 2000, Config.belongs); // the top-up buys coins, not the car
+			Assert.False(Config.isExistUnLockCar(1));
+		}
+		finally
+		{
+			AndroidJavaObject.BillingPaid = false;
+		}
+		Assert.Empty(World.Errors);
+	}
+
+	// Makes every draw land on one slot (weights are out of 100), before the treasure page reads them.
+	static void RigTreasure(int slot)
+	{
+		Config._pagesCfgs.GetCfg("treasure").czpeizhi = string.Join(",", Enumerable.Range(0, 16).Select(i => i == slot ? "100" : "0"));
+	}
+
+	[Fact]
+	public void TreasureOneDrawPaysTheSlotAndTooFewCoinsDrawNothing()
+	{
+		EnterCarPort(0);
+		RigTreasure(12); // coins 800 by the slot's config
+		int coins = Config.belongs;
+		Play.Do("click choujiangBtn", "wait 1", "click oneBtn");
+		Assert.Contains("金币不足", Tip());
+		Play.Do("wait 15");
+		Assert.Equal(coins, Config.belongs);
+		Play.Do("click mutibtn");
+		Assert.Contains("goumaidef(Clone)", Play.Show("pages:"));
+		Assert.Equal("label jinbibzL: " + (9000 - coins), Play.Show("label jinbibzL:"));
+		Assert.Equal("10004", Pay("goumaidef(Clone)/confirmBtn")); // 10 yuan, 10000 coins
+		Assert.Contains("支付失败", Tip());
+		Assert.Equal(coins, Config.belongs);
+
+		Config.belongs = 1000 - coins;
+		Play.Do("click oneBtn", "wait 15");
+		Assert.Equal(800, Config.belongs);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void TreasureTenDrawsPayFixedPrizesAndSkipPaysTheRestByConfig()
+	{
+		EnterCarPort(20000);
+		RigTreasure(13); // ten draws pay this slot as car 4; its config (and so the skip) says 3 nitro
+		int coins = Config.belongs;
+		int nitro = Config.currItem1;
+		Play.Do("click choujiangBtn", "wait 1", "click mutibtn", "wait 120");
+		Assert.Equal(coins - 9000, Config.belongs);
+		Assert.True(Config.isExistUnLockCar(4));
+		Assert.Equal(nitro, Config.currItem1);
+
+		Play.Do("click mutibtn", "wait 20", "click jumpBtn", "wait 1");
+		Assert.Contains("jump(Clone)", Play.Show("pages:"));
+		int done = (UIManager.GetInstance().getUI(PageType.jump) as LianxuChoujiang).startIndex;
+		Assert.InRange(done, 1, 9);
+		Play.Do("click jump(Clone)/confirmBtn", "wait 20");
+		Assert.Equal(coins - 18000, Config.belongs);
+		Assert.Equal(nitro + 3 * (10 - done), Config.currItem1);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void ShopAndGiftPacksGoToBillingAndCreditOnlyWhenPaid()
+	{
+		EnterCarPort(0);
+		int coins = Config.belongs;
+		Play.Do("click libaoBtn");
+		Assert.Equal("10009", Pay("libao(Clone)/confirmBtn"));
+		Assert.Contains("支付失败", Tip());
+		Assert.Equal(coins, Config.belongs);
+		Assert.False(Config.isExistUnLockCar(6));
+
+		Play.Do("click shangchengBtn", "wait 1");
+		for (int n = 1; n <= 6; n++)
+		{
+			Assert.Equal("1000" + n, Pay(n.ToString()));
+			Assert.Contains("支付失败", Tip());
+		}
+		Assert.Equal(coins, Config.belongs);
+
+		int nitro = Config.currItem1;
+		try
+		{
+			AndroidJavaObject.BillingPaid = true;
+			Assert.Equal("10003", Pay("3"));
+			Assert.Equal(coins + 8000, Config.belongs);
+			Play.Do("click backBtn", "wait 1");
+			Assert.Equal("10009", Pay("libao(Clone)/confirmBtn"));
+			Assert.Equal(coins + 8000 + 10000, Config.belongs);
+			Assert.Equal(nitro + 5, Config.currItem1);
+			Assert.True(Config.isExistUnLockCar(6));
+			Assert.Equal(1, Config.libao);
+			Play.Do("click libaoBtn");
+			Assert.Equal("10010", Pay("libao2(Clone)/confirmBtn"));
+			Assert.Equal(coins + 8000 + 10000 + 30000, Config.belongs);
+			Assert.Equal(nitro + 10, Config.currItem1);
+		}
+		finally
+		{
+			AndroidJavaObject.BillingPaid = false;
+		}
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void GoldTicketIsBoughtThroughBillingAndSpentOnTheGoldLevel()
+	{
+		EnterCarPort(0);
+		Config.finishlevel = 5;
+		Play.Do("click pveBtn", "wait 1", "click l4/btn", "click startBtn", "wait 1");
+		Assert.Contains("gold(Clone)", Play.Show("pages:"));
+		Assert.Equal("10015", Pay("gold(Clone)/confirmBtn"));
+		Assert.Contains("支付失败", Tip());
+		Assert.Equal(0, Config.goldticket);
+		try
+		{
+			AndroidJavaObject.BillingPaid = true;
+			Pay("gold(Clone)/confirmBtn");
+		}
+		finally
+		{
+			AndroidJavaObject.BillingPaid = false;
+		}
+		Assert.Equal(1, Config.goldticket);
+		Play.Do("click gold(Clone)/closeBtn", "click startBtn", "wait 1");
+		Assert.Equal(0, Config.goldticket);
+		Assert.Equal(GameState.readyMatch, GameFacadeManager.Instance.nowState);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void DailySpecialAndMonthCardFollowTheServer()
+	{
+		UICarPort port = EnterCarPort(0);
+		GameFacadeManager game = GameFacadeManager.Instance;
+		int coins = Config.belongs;
+		int nitro = Config.currItem1;
+		game.cnfirmLinqu();
+		Until(() => game.payDuihuan == 0);
+		Assert.Equal(coins + 500, Config.belongs);
+		Assert.Equal(nitro + 1, Config.currItem1);
+		Assert.False(port.meiritehuiBtn.gameObject.activeSelf);
+		Play.Do("wait 2");
+		game.cnfirmLinqu();
+		Until(() => game.payDuihuan == 1);
+		Assert.Contains("领取失败", Tip());
+		Assert.Equal(coins + 500, Config.belongs);
+		game.connectTehui();
+		Until(() => game.payLimit);
+		Assert.True(game.payLimit);
+
+		coins = Config.belongs;
+		game.connectMonth();
+		Until(() => game.payMonth != -1);
+		Assert.Equal(1, game.payMonth);
+		game.confirmMonthCard();
+		Until(() => game.payMonth == 2);
+		Assert.Equal(2, game.payMonth);
+		Assert.Equal(coins, Config.belongs);
+		Play.Do("click youhuiBtn", "click youhui(Clone)/confirmBtn");
+		Assert.Equal(coins + 1000, Config.belongs);
+		Assert.Equal(10, Config.diamond);
+		Assert.Empty(World.Errors);
+	}
+}
