@@ -624,11 +624,6 @@ public class ConfigManager : MonoBehaviour {
     public int daibiMatchId;
     public int daibiMatchCurNum;
 
-    //保存
-    public void save() {
-        PlayerPrefs.Save();
-    }
-
     //关卡对应的车ID 0没有
     public int GetLevelCarId(int levelId) {
         LevelConfig cfg = _levelsCfgs.GetCfg(levelId);

@@ -12,11 +12,11 @@ public class FailUI : MonoBehaviour {
 
 	public void backBtnDown( GameObject go )
 	{
-		StateManager.GetInstance().GotoState( StateManager.StateValue.CarPort, null );		
+		GameFacadeManager.Instance.nextPage( GameState.CarPort );		
 	}
 
 	public void nextBtnDown( GameObject go )
 	{
-		StateManager.GetInstance().GotoState( StateManager.StateValue.Matching, null );
+		GameFacadeManager.Instance.nextPage( GameState.Matching );
 	}
 }

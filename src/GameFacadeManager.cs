@@ -1379,6 +1379,7 @@ public class GameFacadeManager : MonoBehaviour
 		UIManager.GetInstance().closeUI(PageType.load);
 		UIManager.GetInstance().getUI(PageType.carport);
 
+
 		if (UIManager.GetInstance().isExistPage(PageType.top) == false)
 		{
 			UIManager.GetInstance().openUI(PageType.top);
@@ -1400,6 +1401,7 @@ public class GameFacadeManager : MonoBehaviour
 			yield return 0;
 		}
 		isLoading = false;
+		
 		UIManager.GetInstance().destroyUI();
 		
 		StopCoroutine("login");

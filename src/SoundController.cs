@@ -516,14 +516,14 @@ public class SoundController : MonoBehaviour
                     ConfigManager.GetInstance().setUnlockCar(a3);
                     UICarPort.Instance.updateBtn();
                 }
-                ConfigManager.GetInstance().save();
+                PlayerPrefs.Save();
             }
             GameFacadeManager.Instance.openTipTxt("购买成功");
         }
         else
         {
             GameFacadeManager.Instance.openTipTxt("支付失败");
-            ConfigManager.GetInstance().save();
+            PlayerPrefs.Save();
         }
         GameFacadeManager.Instance.isWaitPayResult = false;
     }

@@ -273,7 +273,6 @@ public class UICarPort : UIBase
 
 		GameFacadeManager.isPvp = false;
 		ConfigManager.GetInstance().chanceCartype(idx);
-		ConfigManager.GetInstance().chanceCartype(idx);
 		GameFacadeManager.Instance.nextPage(GameState.LevelUI);
 	}
 
@@ -497,7 +496,7 @@ public class UICarPort : UIBase
 
 		qianghuaEffect();
 		GameFacadeManager.Instance.openTipTxt("强化" + il_level + "次");
-		ConfigManager.GetInstance().save();
+		PlayerPrefs.Save();
 		this.setCarSpeed();
 		this.updateBtn();
 	}
@@ -663,7 +662,7 @@ public class UICarPort : UIBase
 			}
 		}
 
-		ConfigManager.GetInstance().save();
+		PlayerPrefs.Save();
 
 		// The gift pack offer is skipped on the visit that shows the daily sign-in, and appears
 		// only after more than one entry. It always opens on the first eligible visit, then with

@@ -54,6 +54,7 @@ static class Play
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => Fresh(f.GetValue(null)));
 		foreach (KeyValuePair<FieldInfo, object> kv in statics)
 			kv.Key.SetValue(null, Fresh(kv.Value));
+		AndroidJavaObject.BillingPaid = false;
 	}
 
 	static object Fresh(object value)

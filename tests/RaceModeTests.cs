@@ -1,271 +1,432 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class RaceModeTests
 {
-	static string State()
+	static ConfigManager Config
 	{
-		MatchControllderBase m = MatchControllderBase.currentMatchController;
-		return "state=" + m.currentState + " over=" + m.gameOver + " rank=" + m._rankIndex + " racing=" + m.isRacing + " lap=" + (m.myCar != null ? m.myCar.curLap : -9)
-			+ " boxes=" + m.finishedBox + " ais=" + m.matchInfos.Count + " place=" + m.getCurrentIndex() + " type=" + m.GetType().Name + " pages=" + Play.Show("pages:");
+		get { return ConfigManager.GetInstance(); }
 	}
 
-	static GameObject PlayerCar { get { return GameObject.Find("Player(Clone)"); } }
-	static GameObject[] AIs { get { return GameObject.FindGameObjectsWithTag("AI").Where(a => a.transform.parent == null).ToArray(); } }
+	static MatchControllderBase Match
+	{
+		get { return MatchControllderBase.currentMatchController; }
+	}
 
-	static string Race(int level)
+	static GameObject Player
+	{
+		get { return GameObject.Find("Player(Clone)"); }
+	}
+
+	static Car MyCar
+	{
+		get { return Player.GetComponent<Car>(); }
+	}
+
+	// The race's AI cars in spawn order (the ones still in the race).
+	static GameObject[] AIs
+	{
+		get { return GameObject.FindGameObjectsWithTag("AI").Where(a => a.transform.parent == null).ToArray(); }
+	}
+
+	// A race entered as the race preparation page does, the intro skipped by a tap, the 3-2-1 over.
+	static void Race(int level, int seed = 1)
 	{
 		Play.Boot();
+		Random.seed = seed;
 		GameFacadeManager.Instance.enterMatch(level, 0);
-		return Play.Do("wait 2", "key Mouse0", "wait 4");
-	}
-	static void Lap(GameObject car) { World.Trigger(GameObject.Find("Lap"), car); }
-	static void Gate(int i, GameObject car) { World.Trigger(GameObject.Find("track_trigger_" + i), car); }
-
-	static void Dump(string name, string o)
-	{
-		File.WriteAllText("/tmp/j8b/" + name + ".txt", string.Join("\n", World.Errors.Select(e => e.Length > 2500 ? e.Substring(0, 2500) : e)) + "\n" + o);
+		Play.Do("wait 2", "key Mouse0", "wait 4");
 	}
 
-	[Fact]
-	public void ScratchKill()
+	// What a physics engine would report: the car's collider entered the trigger.
+	static void Touch(string trigger, GameObject car)
 	{
-		string o = Race(2);
-		Lap(PlayerCar);
-		o += State() + "\n";
-		foreach (GameObject ai in AIs.Take(4)) { World.Trigger(ai, PlayerCar); o += Play.Do("wait 2"); }
-		o += State() + "\n";
-		o += Play.Do("wait 95") + State() + "\n" + Play.Do("show") + "\nprefs\n" + Play.Do("prefs");
-		Dump("kill", o);
+		World.Trigger(World.Find(trigger), car);
 	}
 
-	[Fact]
-	public void ScratchLap()
+	// A car passes the lap gate (the first pass is the start line), then optionally checkpoints.
+	static void Pass(GameObject car, params int[] checkpoints)
 	{
-		string o = Race(1);
-		Lap(PlayerCar);
-		o += State() + "\n";
-		for (int lap = 0; lap < 2; lap++) { for (int i = 0; i < 10; i++) { Gate(i, PlayerCar); Play.Do("wait 0.5"); } Lap(PlayerCar); o += State() + "\n"; }
-		o += Play.Do("wait 5") + State() + "\n" + Play.Do("show") + "\nprefs\n" + Play.Do("prefs");
-		Dump("lap", o);
+		Touch("Lap", car);
+		foreach (int i in checkpoints)
+			Touch("track_trigger_" + i, car);
+	}
+
+	// A returning player in the car port with the given saved values.
+	static void EnterCarPort(params string[] saved)
+	{
+		Play.Boot();
+		PlayerPrefs.SetInt("firstEnterGame", 1);
+		PlayerPrefs.SetInt("newHandTaskIndex", 2);
+		foreach (string kv in saved)
+			PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
+		Play.Restart();
+		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
 	}
 
 	[Fact]
-	public void ScratchTime()
+	public void KillRaceGivesStarsByKillsWhenTheClockRunsOut()
 	{
-		string o = Race(3);
-		Lap(PlayerCar);
-		o += State() + "\n";
-		World.Trigger(GameObject.Find("time1"), PlayerCar);
-		o += Play.Do("wait 3") + State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n";
-		for (int lap = 0; lap < 2; lap++) { for (int i = 0; i < 10; i++) { Gate(i, PlayerCar); Play.Do("wait 3"); } Lap(PlayerCar); o += State() + "\n"; }
-		o += Play.Do("wait 3") + State() + "\n" + Play.Do("show") + "\nprefs\n" + Play.Do("prefs");
-		Dump("time", o);
+		Race(2);
+		Assert.IsType<KillMatchController>(Match);
+		Pass(Player);
+		foreach (GameObject ai in AIs.Take(4))
+		{
+			World.Trigger(ai, Player); // rammed: wiped out in a kill race
+			Play.Do("wait 1.5");
+		}
+		Assert.Equal(4, Match.finishedBox);
+		Assert.Equal("label quanNum2L: 4", Play.Show("label quanNum2L"));
+		Assert.Equal("label quanNum1L: 6", Play.Show("label quanNum1L")); // next target: 2 stars at 6
+		Play.Do("wait 60");
+		Assert.Equal(MatchState.MATCH_STATE_MATCH, Match.currentState);
+		Play.Do("wait 30");
+		Assert.True(Match.gameOver);
+		Assert.Equal(1, Match._rankIndex);
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Assert.Equal(4, PlayerPrefs.GetInt("finishBrokecarHistoryNum"));
+		Assert.Equal(1, PlayerPrefs.GetInt("finishKillHistoryNum"));
+		Assert.Empty(World.Errors);
+
+		Race(2);
+		Pass(Player);
+		Play.Do("wait 92");
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
-	public void ScratchPaoku()
+	public void LapRaceCountsLapsAtTheGateAndGivesStarsByPlace()
 	{
-		string o = Race(4);
-		Lap(PlayerCar);
-		o += State() + "\n";
+		Race(1);
+		Assert.IsType<LapMatchController>(Match);
+		Pass(Player, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+		Assert.Equal(0, MyCar.curLap);
+		Pass(Player, 0, 1, 2, 3);
+		Play.Do("wait 0.5");
+		Assert.Equal("label quanNum1L: 2", Play.Show("label quanNum1L"));
+		Pass(Player);
+		Play.Do("wait 4"); // the result a second after the finish, then a 2 s camera hold
+		Assert.Equal(3, Match._rankIndex);
+		Assert.Equal(3, Config.getPrefsLevelStar(1));
+		Assert.Equal("label slL: 第一名", Play.Show("label slL"));
+		Assert.Equal(1, PlayerPrefs.GetInt("finishLapHistoryNum"));
+
+		Race(1);
+		Pass(Player, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+		foreach (GameObject ai in AIs.Take(4))
+		{
+			Pass(ai, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+			Pass(ai, 0, 1, 2, 3, 4, 5);
+		}
+		Pass(Player, 0, 1, 2);
+		Play.Do("wait 0.5");
+		Assert.Equal("label rankNumL: 5/6", Play.Show("label rankNumL"));
+		Pass(Player);
+		Play.Do("wait 4");
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void TimeRaceBeatsTheClockWithATimePickupAndAPaokuCrashFails()
+	{
+		Race(3);
+		Assert.IsType<TimeMatchController>(Match);
+		Pass(Player);
+		Touch("time1", Player);
+		Assert.Equal(130f, Match.ModelTimer); // 120 + 10
+		Play.Do("wait 70");
+		Pass(Player, 0, 5, 9);
+		Pass(Player);
+		Play.Do("wait 1");
+		Assert.True(Match.gameOver);
+		Assert.Equal(3, Match._rankIndex); // within star3num 80 s
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Assert.Equal(1, PlayerPrefs.GetInt("finishTimeHistoryNum"));
+
+		Race(4);
+		Assert.IsType<PaokuMatchManager>(Match);
+		Assert.True(AIs[0].transform.forward.z < 0); // nixing: the traffic comes the other way
+		Pass(Player);
 		Play.Do("wait 2");
-		World.Trigger(AIs[0], PlayerCar);
-		o += Play.Do("wait 3") + State() + "\n" + Play.Do("show");
-		Dump("paoku", o);
+		World.Trigger(AIs[0], Player);
+		Play.Do("wait 1");
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
-	public void ScratchGold()
+	public void GoldRaceNeedsATicketAndEndsAsAWinWithTheCoinsCollected()
 	{
-		string o = Race(5);
-		Lap(PlayerCar);
-		o += State() + "\n";
-		World.Trigger(GameObject.Find("coin1"), PlayerCar);
-		Play.Do("wait 3");
-		World.Trigger(GameObject.Find("coin1"), PlayerCar);
-		o += Play.Do("wait 3") + State() + " coins=" + MatchControllderBase.currentMatchController.recoinNum + "\n" + Play.Show("label coinNumL");
-		o += Play.Do("wait 60") + State() + "\n" + Play.Do("show") + "\nprefs\n" + Play.Do("prefs");
-		Dump("gold", o);
-	}
-
-	[Fact]
-	public void ScratchTaotai()
-	{
-		string o = Race(6);
-		Lap(PlayerCar);
-		o += State() + "\n";
-		for (int k = 0; k < 6; k++) { Gate(k, PlayerCar); o += Play.Do("wait 10") + State() + "\n" + Play.Show("label quan") + "\n"; }
-		o += Play.Do("wait 30") + State() + "\n" + Play.Do("show");
-		Dump("taotai", o);
-	}
-
-	[Fact]
-	public void ScratchAddTime()
-	{
-		string o = Race(7);
-		o += State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n";
-		Lap(PlayerCar);
-		o += Play.Do("wait 1") + State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n" + Play.Show("label") + "\n";
-		o += Play.Do("wait 20");
-		Lap(PlayerCar);
-		o += Play.Do("wait 1") + State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n" + Play.Show("label") + "\n";
-		o += Play.Do("wait 100") + State() + "\n" + Play.Do("show");
-		Dump("addtime", o);
-	}
-
-	[Fact]
-	public void ScratchLadder()
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		PlayerPrefs.SetInt("newHandTaskIndex", 2);
-		PlayerPrefs.SetInt("money", 5000);
-		Play.Restart();
-		string o = Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1", "click pvpBtn", "wait 1", "type nameL Kart_7", "click confirmBtn", "wait 1", "click pvpBtn", "wait 1");
-		o += Play.Do("show") + "\n";
-		o += Play.Do("click huanyipiBtn", "wait 1", "show") + "\nmoney=" + ConfigManager.GetInstance().belongs + "\n";
-		o += Play.Do("click jinjiroles1/tiaozhanBtn", "wait 1", "show") + "\n";
-		o += Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4") + State() + "\n";
-		GameObject ai = AIs[0];
-		Lap(PlayerCar);
-		Lap(ai);
-		Gate(3, PlayerCar);
-		o += Play.Do("wait 1") + State() + "\n";
-		Lap(PlayerCar);
-		o += Play.Do("wait 3") + State() + "\n" + Play.Do("show") + "\nmoney=" + ConfigManager.GetInstance().belongs + " rank=" + ConfigManager.GetInstance().playerRank + " pvpLevel=" + MatchManager.pvpLevel;
-		o += Play.Do("click confirmBtn", "wait 3", "show");
-		Dump("ladder", o);
-	}
-
-	[Fact]
-	public void ScratchLadderLost()
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		PlayerPrefs.SetInt("newHandTaskIndex", 2);
-		PlayerPrefs.SetInt("money", 5000);
-		Play.Restart();
-		GameFacadeManager.Instance.username = "Kart_7";
-		string o = Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1", "click pvpBtn", "wait 1");
-		o += Play.Show("pages:") + "\n";
-		o += Play.Do("click jinjiroles2/tiaozhanBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4") + State() + "\n";
-		GameObject ai = AIs[0];
-		Lap(PlayerCar);
-		Lap(ai);
-		Lap(ai);
-		o += Play.Do("wait 2") + State() + "\n" + Play.Do("show") + "\n";
-		o += Play.Do("click fucouBtn", "wait 3", "show") + "\nmoney=" + ConfigManager.GetInstance().belongs + "\n";
-		o += Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4") + State() + " scene=" + Application.loadedLevelName + "\n";
-		Lap(AIs[0]); Lap(AIs[0]);
-		o += Play.Do("wait 2", "click closeBtn", "wait 1", "show");
-		Dump("ladderlost", o);
-	}
-
-	static string CarState(Car c) { return "pos=" + c.transform.position + " yaw=" + c.transform.eulerAngles.y + " speed=" + c.currentSpeed + " drift=" + c.m_Drift + " steer=" + c.InputSteer + " n2o=" + c.isUsingN2O; }
-
-	[Fact]
-	public void ScratchDrive()
-	{
-		string o = Race(1);
-		Car c = PlayerCar.GetComponent<Car>();
-		Lap(PlayerCar);
-		o += CarState(c) + "\n";
-		o += Play.Do("wait 2") + CarState(c) + "\n";
-		o += Play.Do("axis tilt -0.5", "wait 1") + CarState(c) + "\n";
-		o += Play.Do("axis tilt 0", "wait 1") + CarState(c) + "\n";
-		World.Trigger(GameObject.Find("piaoyi1"), PlayerCar);
-		for (int k = 0; k < 8; k++) o += Play.Do("wait 1") + CarState(c) + "\n";
-		foreach (GameObject ai in AIs) o += "AI " + ai.transform.position + " yaw=" + ai.transform.eulerAngles.y + " speed=" + ai.GetComponent<AIDriver>().currentSpeed + " max=" + ai.GetComponent<AIDriver>().maxSpeed + "\n";
-		Dump("drive", o);
-	}
-
-	[Fact]
-	public void ScratchItems()
-	{
-		Play.Boot();
-		ConfigManager.GetInstance().currItem1 = 2; ConfigManager.GetInstance().currItem2 = 1; ConfigManager.GetInstance().currItem3 = 1;
-		GameFacadeManager.Instance.enterMatch(1, 0);
-		string o = Play.Do("wait 2", "key Mouse0", "wait 4");
-		Car c = PlayerCar.GetComponent<Car>();
-		Lap(PlayerCar);
-		o += Play.Show("label item") + "\n";
-		o += Play.Do("click skill1Btn") + CarState(c) + " items=" + ConfigManager.GetInstance().currItem1 + "\n" + Play.Show("label item1") + "\n";
-		o += Play.Do("click skill1Btn") + " items=" + ConfigManager.GetInstance().currItem1 + "\n";
-		o += Play.Do("wait 4", "click skill1Btn") + " items=" + ConfigManager.GetInstance().currItem1 + CarState(c) + "\n" + Play.Show("label item1") + "\n";
-		o += Play.Do("click skill2Btn") + " shield=" + c.isShield + " items2=" + ConfigManager.GetInstance().currItem2 + " sk=" + (GameObject.Find("SK_Shield(Clone)") != null) + "\n";
-		GameObject ai = AIs[0];
-		World.Trigger(GameObject.Find("SK_Shield(Clone)"), ai);
-		o += "ai speed=" + ai.GetComponent<AIDriver>().currentSpeed + " state=" + ai.GetComponent<AIDriver>().aiState + "\n";
-		o += Play.Do("wait 6") + " shield=" + c.isShield + "\n";
-		o += Play.Do("click skill3Btn", "wait 0.2") + " items3=" + ConfigManager.GetInstance().currItem3 + " thunder=" + (GameObject.Find("SK_DualMissile_BufEff(Clone)") != null) + "\n" + Play.Show("label item3") + "\n";
-		o += Play.Do("click skill3Btn", "wait 1", "show") + "\n";
-		Dump("items", o);
-	}
-
-	[Fact]
-	public void ScratchPickups()
-	{
-		string o = Race(1);
-		Car c = PlayerCar.GetComponent<Car>();
-		Lap(PlayerCar);
-		UnityEngine.Random.seed = 3;
-		World.Trigger(GameObject.Find("card1"), PlayerCar);
-		o += Play.Do("wait 0.2") + Play.Show("label item") + " card=" + World.Find("card1/f_dj01") + "\n";
-		o += Play.Do("wait 2.5") + " card=" + World.Find("card1/f_dj01") + "\n";
-		World.Trigger(GameObject.Find("speedboard1"), PlayerCar);
-		o += Play.Do("wait 0.5") + CarState(c) + " boards=" + ConfigManager.GetInstance().finishSpeedBoardHistoryNum + "\n";
-		o += Play.Do("wait 3") + CarState(c) + "\n";
-		World.Trigger(GameObject.Find("bomb1"), PlayerCar);
-		o += CarState(c) + Play.Do("wait 0.5") + " bomb1=" + World.Find("bomb1") + "\n";
-		o += Play.Do("wait 2") + CarState(c) + "\n";
-		World.Trigger(GameObject.Find("bomb2"), PlayerCar);
-		o += CarState(c) + Play.Do("wait 0.5") + " bomb2=" + World.Find("bomb2") + "\n";
-		o += "baowu=" + World.Find("item_map1_1_1") + "\n";
-		World.Trigger(GameObject.Find("time1"), PlayerCar);
-		o += Play.Do("wait 0.2") + " MT=" + MatchControllderBase.currentMatchController.ModelTimer;
-		Dump("pickups", o);
-	}
-
-	[Fact]
-	public void ScratchGoldEntry()
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		PlayerPrefs.SetInt("newHandTaskIndex", 2);
-		PlayerPrefs.SetInt("finishlevel", 5);
-		Play.Restart();
-		string o = Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1", "click pveBtn", "wait 1", "click l4/btn", "click startBtn", "wait 1");
-		o += Play.Show("pages:") + " ticket=" + ConfigManager.GetInstance().goldticket + "\n";
-		o += Play.Do("click confirmBtn", "wait 1") + Play.Show("pages:") + " ticket=" + ConfigManager.GetInstance().goldticket + "\n" + Play.Show("label") + "\n";
+		EnterCarPort("finishlevel=5");
+		Play.Do("click pveBtn", "wait 1", "click l4/btn", "click startBtn", "wait 1");
+		Assert.Contains("gold(Clone)", Play.Show("pages:")); // level played before and no ticket
+		Play.Do("click gold(Clone)/confirmBtn", "wait 1");
+		Assert.Equal(0, Config.goldticket); // payment failed
 		AndroidJavaObject.BillingPaid = true;
-		o += Play.Do("click gold(Clone)/confirmBtn", "wait 1") + Play.Show("pages:") + " ticket=" + ConfigManager.GetInstance().goldticket + "\n";
-		o += Play.Do("click gold(Clone)/closeBtn", "wait 1", "click level(Clone)/startBtn", "wait 1") + Play.Show("pages:") + " ticket=" + ConfigManager.GetInstance().goldticket + "\n";
-		o += Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4") + State() + "\n";
-		Dump("goldentry", o);
+		try
+		{
+			Play.Do("click gold(Clone)/confirmBtn", "wait 1");
+		}
+		finally
+		{
+			AndroidJavaObject.BillingPaid = false;
+		}
+		Assert.Equal(1, Config.goldticket);
+		Play.Do("click gold(Clone)/closeBtn", "click level(Clone)/startBtn", "wait 1");
+		Assert.Equal(0, Config.goldticket);
+		Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Assert.IsType<GoldController>(Match);
+		Assert.Empty(AIs);
+		Pass(Player);
+		Touch("coin1", Player);
+		Play.Do("wait 2.5");
+		Touch("coin1", Player); // back after 2 s
+		Assert.Equal(2, Match.recoinNum);
+		Assert.Equal("label coinNumL: 2", Play.Show("label coinNumL"));
+		Play.Do("wait 60");
+		Assert.True(Match.gameOver);
+		Assert.Equal(3, Match._rankIndex);
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
-	public void ScratchTaotaiLost()
+	public void EliminationKnocksOutTheLastCarEachRoundAndLosesWhenThePlayerIsLast()
 	{
-		string o = Race(6);
-		Lap(PlayerCar);
-		foreach (GameObject ai in AIs) { Lap(ai); Gate(2, ai); }
-		o += State() + "\n";
-		o += Play.Do("wait 21") + State() + "\n" + Play.Show("pages:");
-		Dump("taotailost", o);
+		Race(6);
+		Assert.IsType<TaotaiController>(Match);
+		Pass(Player, 0, 1);
+		GameObject last = AIs.Last();
+		Play.Do("wait 21");
+		Assert.Equal(5, Match.getPlayerCount());
+		Assert.Equal(MatchState.MATCH_STATE_MATCH, Match.currentState);
+		Assert.False(Match.matchInfos.Exists(m => m.gameObject == last) || AIs.Contains(last));
+		Assert.Equal("label quanNum1L: 5", Play.Show("label quanNum1L"));
+		Play.Do("wait 80"); // four more rounds: the player is the last car left
+		Assert.True(Match.gameOver);
+		Assert.Equal(3, Match._rankIndex);
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Assert.Equal(1, PlayerPrefs.GetInt("finishTaotaiHistoryNum"));
+
+		Race(6);
+		Pass(Player, 0);
+		foreach (GameObject ai in AIs)
+			Pass(ai, 0, 1);
+		Play.Do("wait 21");
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
-	public void ScratchAddTime3()
+	public void AddTimeStagesAddTheirSecondsAndTheThirdStageWins()
 	{
-		string o = Race(7);
-		Lap(PlayerCar); Play.Do("wait 5"); Lap(PlayerCar); Play.Do("wait 5"); Lap(PlayerCar);
-		o += Play.Do("wait 1") + State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n";
-		Lap(PlayerCar);
-		o += Play.Do("wait 1") + State() + " MT=" + MatchControllderBase.currentMatchController.ModelTimer + "\n";
-		Dump("addtime3", o);
+		Race(7);
+		Assert.IsType<AddTimeMatchController>(Match);
+		Assert.Equal(60f, Match.ModelTimer);
+		Pass(Player);
+		Play.Do("wait 1");
+		Assert.Equal(90f, Match.ModelTimer); // + star1num 30
+		Pass(Player);
+		Play.Do("wait 1");
+		Assert.Equal(110f, Match.ModelTimer); // + star2num 20
+		Assert.Equal("label ccarL: 2星目标 ", Play.Show("label ccarL"));
+		Pass(Player);
+		Play.Do("wait 1");
+		Assert.Equal(120f, Match.ModelTimer);
+		Pass(Player);
+		Play.Do("wait 1");
+		Assert.True(Match.gameOver);
+		Assert.Equal(3, Match._rankIndex);
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+
+		Race(7);
+		Pass(Player);
+		Play.Do("wait 91"); // the first stage not passed in 60 + 30 s
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void LadderChallengeIsRacedOnMap6AndAWinPaysAndKeepsTheBestRank()
+	{
+		EnterCarPort("money=5000");
+		GameFacadeManager.Instance.username = "Kart_7";
+		Play.Do("click pvpBtn", "wait 1");
+		Assert.Contains("pvp(Clone)", Play.Show("pages:"));
+		JinjibisaiUI ladder = (JinjibisaiUI)UIManager.GetInstance().getUI(PageType.pvp);
+		Assert.Equal("Car0", ladder.jinjiroles[1].carnameL.text); // grade c car: the pvp page's C list, pvp 1
+		Play.Do("click huanyipiBtn", "wait 1");
+		Assert.Equal(4200, Config.belongs); // 5200 with the login bonus, refresh 1000
+		Assert.Equal("label jinbihuanL: 1100", Play.Show("label jinbihuanL"));
+		int opponentRank = ladder.jinjiroles[1].pvpRank;
+
+		Play.Do("click jinjiroles1/tiaozhanBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Assert.Equal("scene: map6", Play.Show("scene:"));
+		Assert.IsType<PvpMatchControler>(Match);
+		Assert.Single(AIs);
+		Assert.Equal(9, Config.tili);
+		Pass(Player, 0, 1, 2);
+		Pass(AIs[0]);
+		Pass(Player);
+		Play.Do("wait 2");
+		Assert.Contains("pvpvictory(Clone)", Play.Show("pages:"));
+		Assert.Equal("label coinL: +1500(0%)", Play.Show("label coinL"));
+		Assert.Equal(5700, Config.belongs);
+		Assert.Equal(opponentRank, Config.playerRank);
+		Play.Do("click confirmBtn", "wait 3");
+		Assert.Equal("pages: top(Clone), pvp(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void LostLadderRaceOffersARevengeRematchForCoins()
+	{
+		EnterCarPort("money=4000");
+		GameFacadeManager.Instance.username = "Kart_7";
+		Play.Do("click pvpBtn", "wait 1", "click jinjiroles2/tiaozhanBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Pass(Player);
+		Pass(AIs[0]);
+		Pass(AIs[0]);
+		Play.Do("wait 1");
+		Assert.Equal("pages: fuchou(Clone)", Play.Show("pages:"));
+		Assert.Equal("label priceL: 3000", Play.Show("label priceL"));
+		Play.Do("click fucouBtn", "wait 3");
+		Assert.Equal(1200, Config.belongs);
+		Assert.Contains("readymatch(Clone)", Play.Show("pages:"));
+		Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Assert.Equal("scene: map6", Play.Show("scene:"));
+		Assert.IsType<PvpMatchControler>(Match);
+		Pass(AIs[0]);
+		Pass(AIs[0]);
+		Play.Do("wait 1", "click fucouBtn", "wait 1");
+		Assert.StartsWith("pages: fuchou(Clone), tip2", Play.Show("pages:")); // too few coins
+		Play.Do("click closeBtn", "wait 1");
+		Assert.Contains("pvpfail(Clone)", Play.Show("pages:"));
+		Assert.Equal(8, Config.tili);
+	}
+
+	[Fact]
+	public void TiltAndTouchSteerTheCarADriftEndsInABoostAndAIsDriveAndUseSkills()
+	{
+		Race(1, 5);
+		Car car = MyCar;
+		Assert.Equal(InputType.Acceleration, car.curInputType); // steering by tilt unless set to touch
+		Pass(Player);
+		Play.Do("wait 4");
+		Assert.Equal(40f, car.currentSpeed); // the upgrade's top speed
+		Vector3 start = car.transform.position;
+		Play.Do("axis tilt -0.5", "wait 1", "axis tilt 0");
+		Assert.InRange(car.transform.eulerAngles.y, 270f, 330f); // turned left
+		Assert.True(car.transform.position.x < start.x);
+		car.curInputType = InputType.Touch;
+		Input.SetTouches(new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * 0.75f, 10), phase = TouchPhase.Began } });
+		float yaw = car.transform.eulerAngles.y;
+		Play.Do("wait 0.5");
+		Input.SetTouches(null);
+		Assert.True(car.transform.eulerAngles.y > yaw + 10f); // right half of the screen: right
+
+		Touch("piaoyi1", Player);
+		Play.Do("wait 1");
+		Assert.True(car.m_Drift);
+		Play.Do("wait 2.5");
+		Assert.False(car.m_Drift);
+		Assert.True(car.isUsingN2O);
+		Assert.True(car.currentSpeed > car.maxSpeed);
+
+		AIDriver[] drivers = AIs.Select(a => a.GetComponent<AIDriver>()).ToArray();
+		Assert.Equal(new[] { 40f, 43f, 46f }, drivers.Take(3).Select(d => d.currentSpeed)); // aicars 1-3 top speeds
+		Pass(Player, 0, 1, 2);
+		Play.Do("wait 6");
+		Assert.True(drivers[4].maxSpeed > 62f); // aicars 5 catches up: 52 x 1.2 when behind
+		bool boosted = false, thunder = false;
+		for (int i = 0; i < 20 && !(boosted && thunder); i++)
+		{
+			Play.Do("wait 0.5");
+			boosted |= drivers[3].isUsingN2O || drivers[4].isUsingN2O;
+			thunder |= Object.FindObjectsOfType(typeof(DualMissileCrtl)).Length > 0;
+		}
+		Assert.True(boosted);
+		Assert.True(thunder);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void HudItemsUseTheirStocksWithCooldownsAndTheShieldBouncesAnAICar()
+	{
+		Play.Boot();
+		Config.currItem1 = 2;
+		Config.currItem2 = 1;
+		Config.currItem3 = 1;
+		GameFacadeManager.Instance.enterMatch(1, 0);
+		Play.Do("wait 2", "key Mouse0", "wait 4");
+		Pass(Player);
+		Car car = MyCar;
+		Play.Do("click skill1Btn");
+		Assert.True(car.isUsingN2O);
+		Assert.Equal(1, Config.currItem1);
+		Assert.Equal("label item1L: 1", Play.Show("label item1L"));
+		Assert.Equal("disabled: skill1Btn", Play.Do("click skill1Btn").Trim()); // cooling down
+		Play.Do("wait 4", "click skill1Btn");
+		Assert.Equal(0, Config.currItem1);
+		Assert.Equal("label item1L: +", Play.Show("label item1L"));
+
+		Play.Do("click skill2Btn");
+		Assert.True(car.isShield);
+		AIDriver ai = AIs[0].GetComponent<AIDriver>();
+		Touch("SK_Shield(Clone)", ai.gameObject);
+		Assert.Equal(0f, ai.currentSpeed);
+		Assert.Equal(AIState.avoidPlayer, ai.aiState);
+		Play.Do("wait 5.5");
+		Assert.False(car.isShield);
+
+		Play.Do("click skill3Btn", "wait 0.2");
+		Assert.Equal(0, Config.currItem3);
+		Assert.NotEmpty(Object.FindObjectsOfType(typeof(DualMissileCrtl)));
+		Play.Do("click skill3Btn", "wait 0.5");
+		Assert.Contains("daoju(Clone)", Play.Show("pages:")); // none left: the shop
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void TrackPickupsPadsBucketsAndTheLevelsTreasure()
+	{
+		Race(1);
+		Pass(Player);
+		Car car = MyCar;
+		Assert.NotNull(World.Find("baowu/item_map1_1_1")); // this level's treasure (itemId 1); another one goes
+		Assert.Null(World.Find("baowu/item_map1_1_2"));
+
+		Random.seed = 1; // the card's roll: 1, the speed-up
+		Touch("card1", Player);
+		Assert.Equal(1, Config.currItem1);
+		Assert.Equal("label item1L: 1", Play.Show("label item1L"));
+		Assert.Null(World.Find("card1/f_dj01"));
+		Play.Do("wait 2.5");
+		Assert.NotNull(World.Find("card1/f_dj01"));
+
+		Touch("speedboard1", Player);
+		Play.Do("wait 0.5");
+		Assert.True(car.isUsingN2O);
+		Assert.Equal(1, Config.finishSpeedBoardHistoryNum);
+		Play.Do("wait 3");
+
+		Touch("bomb1", Player);
+		Assert.Equal(0f, car.currentSpeed);
+		Play.Do("wait 2");
+		float speed = car.currentSpeed;
+		Touch("bomb2", Player);
+		Assert.Equal(speed * 0.8f, car.currentSpeed, 3);
+		Play.Do("wait 0.1");
+		Assert.Null(World.Find("bomb1"));
+		Assert.Null(World.Find("bomb2"));
+		Assert.Empty(World.Errors);
 	}
 }

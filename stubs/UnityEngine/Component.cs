@@ -1,5 +1,5 @@
 // Stands in for Unity's engine: UnityEngine.Component, a part attached to a GameObject (lookups forward to it,
-// plus the legacy shortcuts audio/camera/renderer/collider that Unity 4 scripts use).
+// plus the legacy shortcuts audio/camera/renderer that Unity 4 scripts use).
 namespace UnityEngine
 {
 	public class Component : Object
@@ -47,7 +47,5 @@ namespace UnityEngine
 		public Camera camera { get { return owner.GetComponent<Camera>(); } }
 
 		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
-
-		public Collider collider { get { return owner.GetComponent<Collider>(); } }
 	}
 }

@@ -151,12 +151,18 @@ namespace UnityEngine
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
+		// Columns: where this transform maps its x, y and z axes and its origin in world space.
 		public Matrix4x4 localToWorldMatrix
 		{
 			get
 			{
-				Matrix4x4 m = Matrix4x4.TRS(lpos, lrot, lscale);
-				return parentT == null ? m : parentT.localToWorldMatrix * m;
+				Vector3 o = ToWorld(Vector3.zero), x = ToWorld(Vector3.right) - o, y = ToWorld(Vector3.up) - o, z = ToWorld(Vector3.forward) - o;
+				Matrix4x4 m = new Matrix4x4();
+				m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
+				m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
+				m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
+				m.m33 = 1f;
+				return m;
 			}
 		}
 

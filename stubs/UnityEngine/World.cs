@@ -39,13 +39,6 @@ namespace UnityEngine
 
 		public static GameObject[] Roots { get { return roots.ToArray(); } }
 
-		public static void Run(float seconds)
-		{
-			int frames = (int)Math.Round(seconds * 30f);
-			for (int i = 0; i < frames; i++)
-				Step(1f / 30f);
-		}
-
 		public static void Step(float dt)
 		{
 			frame++;
