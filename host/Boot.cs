@@ -3,9 +3,7 @@
 // holds (GameController with the managers, the UI root with UIManager and its mask and head panel), keeps them
 // with DontDestroyOnLoad and steps the first frame. Program and the tests both boot through here.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using UnityEngine;
 
 public class BootOptions
@@ -44,61 +42,55 @@ public static class Boot
 	/// <summary>The host name the game's URLs use (GameFacadeManager: http://racecar.example/api.php).</summary>
 	public const string ServerHost = "racecar.example";
 
-	public static GameServer Server { get; private set; }
-	public static GameObject GameController { get; private set; }
-	public static GameObject UIRoot { get; private set; }
+	static GameServer server;
 	/// <summary>UIManager's headPanel: every page is put under it.</summary>
 	public static GameObject HeadPanel { get; private set; }
 
 	/// <summary>Boots the game and steps one frame so Start runs. Returns the server address.</summary>
 	public static string Start(BootOptions options)
 	{
-		StringBuilder report = new StringBuilder();
 		Stop();
 		World.Reset();
 		World.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		PlayerPrefs.FilePath = options.PrefsFile;
 
-		Server = new GameServer(options.Port);
-		WWW.HostMap[ServerHost] = Server.Address;
-		report.AppendLine("server " + ServerHost + " -> " + Server.Address);
+		server = new GameServer(options.Port);
+		WWW.HostMap[ServerHost] = server.Address;
 
-		GameController = new GameObject("GameController");
-		GameController.AddComponent<GameFacadeManager>();
-		GameController.AddComponent<ConfigManager>();
-		GameController.AddComponent<TaskManager>();
-		GameController.AddComponent<SoundController>();
+		GameObject gameController = new GameObject("GameController");
+		gameController.AddComponent<GameFacadeManager>();
+		gameController.AddComponent<ConfigManager>();
+		gameController.AddComponent<TaskManager>();
+		gameController.AddComponent<SoundController>();
 
-		UIRoot = new GameObject("UI Root");
-		UIManager uiManager = UIRoot.AddComponent<UIManager>();
+		GameObject uiRoot = new GameObject("UI Root");
+		UIManager uiManager = uiRoot.AddComponent<UIManager>();
 		// The mask: one object whose UIPanel is UIManager.maskPanel and whose UISprite is maskUI (pages reach the
 		// panel both ways: maskPanel.depth and maskUI.GetComponent<UIPanel>()); 23 is the depth pages restore.
 		GameObject mask = new GameObject("mask");
-		mask.transform.parent = UIRoot.transform;
+		mask.transform.parent = uiRoot.transform;
 		uiManager.maskPanel = mask.AddComponent<UIPanel>();
 		uiManager.maskPanel.depth = 23;
 		uiManager.maskUI = mask.AddComponent<UISprite>();
 		mask.SetActive(false);
 		HeadPanel = new GameObject("headPanel");
-		HeadPanel.transform.parent = UIRoot.transform;
+		HeadPanel.transform.parent = uiRoot.transform;
 		uiManager.headPanel = HeadPanel;
 
-		UnityEngine.Object.DontDestroyOnLoad(GameController);
-		UnityEngine.Object.DontDestroyOnLoad(UIRoot);
+		UnityEngine.Object.DontDestroyOnLoad(gameController);
+		UnityEngine.Object.DontDestroyOnLoad(uiRoot);
 
 		Commands.Reset();
-		report.AppendLine(Commands.Step(1));
-		return report.ToString().Trim();
+		return ("server " + ServerHost + " -> " + server.Address + "\n" + Commands.Step(1)).Trim();
 	}
 
 	/// <summary>Writes PlayerPrefs to its file (as Unity does on quit) and stops the server.</summary>
 	public static void Stop()
 	{
-		if (Server == null)
+		if (server == null)
 			return;
-		if (PlayerPrefs.FilePath != null)
-			PlayerPrefs.Save();
-		Server.Dispose();
-		Server = null;
+		PlayerPrefs.Save();
+		server.Dispose();
+		server = null;
 	}
 }

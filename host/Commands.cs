@@ -28,7 +28,7 @@ public static class Commands
 	/// <summary>Runs one command line and returns its output ("" when it has none).</summary>
 	public static string Run(string line)
 	{
-		List<string> words = Split(line);
+		List<string> words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).ToList();
 		if (words.Count == 0)
 			return string.Empty;
 		string cmd = words[0];
@@ -177,13 +177,10 @@ public static class Commands
 		StringBuilder sb = new StringBuilder();
 		sb.AppendLine("scene: " + Application.loadedLevelName);
 		List<string> pages = new List<string>();
-		if (Boot.HeadPanel != null)
+		foreach (Transform child in Boot.HeadPanel.transform)
 		{
-			foreach (Transform child in Boot.HeadPanel.transform)
-			{
-				if (child.gameObject.activeSelf)
-					pages.Add(child.name);
-			}
+			if (child.gameObject.activeSelf)
+				pages.Add(child.name);
 		}
 		sb.AppendLine("pages: " + string.Join(", ", pages));
 		List<string> buttons = new List<string>();
@@ -195,7 +192,7 @@ public static class Commands
 
 	static void Walk(GameObject go, StringBuilder labels, List<string> buttons)
 	{
-		if (go == null || !go.activeInHierarchy)
+		if (!go.activeInHierarchy)
 			return;
 		UILabel label = go.GetComponent<UILabel>();
 		if (label != null)
@@ -209,38 +206,6 @@ public static class Commands
 
 	static string Prefs()
 	{
-		return string.Join("\n", PlayerPrefs.All.OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv => kv.Key + "=" + kv.Value));
-	}
-
-	/// <summary>Splits a line into words; "double quotes" keep a name with spaces together.</summary>
-	static List<string> Split(string line)
-	{
-		List<string> words = new List<string>();
-		StringBuilder w = null;
-		bool quoted = false;
-		foreach (char c in line ?? string.Empty)
-		{
-			if (c == '"')
-			{
-				quoted = !quoted;
-				if (w == null)
-					w = new StringBuilder();
-			}
-			else if (char.IsWhiteSpace(c) && !quoted)
-			{
-				if (w != null)
-					words.Add(w.ToString());
-				w = null;
-			}
-			else
-			{
-				if (w == null)
-					w = new StringBuilder();
-				w.Append(c);
-			}
-		}
-		if (w != null)
-			words.Add(w.ToString());
-		return words;
+		return string.Join("\n", PlayerPrefs.All.Select(kv => kv.Key + "=" + kv.Value));
 	}
 }

@@ -144,7 +144,7 @@ public class JinjibisaiUI : UIBase
 
         idL.text = myRank.ToString();
        int sss = UnityEngine.Random.Range(0, 7);
-        if (sss == 5)
+        if (sss == 5 && jinjiItemList.Count > 0)
         {
             refreshItem();
         }

@@ -37,44 +37,19 @@ public class GameServer : IDisposable
 	readonly Dictionary<string, Device> devices = new Dictionary<string, Device>();
 	readonly Dictionary<string, Code> codes = new Dictionary<string, Code>();
 	readonly List<string> forbiddenWords = new List<string>();
-	readonly object stateLock = new object();
-	HttpListener listener;
-	Thread thread;
-
-	public int Port { get; private set; }
+	readonly HttpListener listener = new HttpListener();
 
 	/// <summary>"127.0.0.1:PORT", the value for WWW.HostMap.</summary>
-	public string Address
-	{
-		get { return "127.0.0.1:" + Port; }
-	}
+	public string Address { get; private set; }
 
-	/// <summary>Starts listening on 127.0.0.1:port (0 = a free port). dataFile defaults to codes.json beside this assembly.</summary>
-	public GameServer(int port = 0, string dataFile = null)
+	/// <summary>Starts listening on 127.0.0.1:port (0 = a free port).</summary>
+	public GameServer(int port)
 	{
-		LoadData(dataFile ?? Path.Combine(AppContext.BaseDirectory, "codes.json"));
-		for (int attempt = 0; ; attempt++)
-		{
-			int p = port != 0 ? port : FreePort();
-			HttpListener l = new HttpListener();
-			l.Prefixes.Add("http://127.0.0.1:" + p + "/");
-			try
-			{
-				l.Start();
-			}
-			catch (HttpListenerException)
-			{
-				l.Close();
-				if (port != 0 || attempt >= 5)
-					throw;
-				continue;
-			}
-			listener = l;
-			Port = p;
-			break;
-		}
-		thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
-		thread.Start();
+		LoadData(Path.Combine(AppContext.BaseDirectory, "codes.json"));
+		Address = "127.0.0.1:" + (port != 0 ? port : FreePort());
+		listener.Prefixes.Add("http://" + Address + "/");
+		listener.Start();
+		new Thread(Serve) { IsBackground = true }.Start();
 	}
 
 	static int FreePort()
@@ -88,122 +63,75 @@ public class GameServer : IDisposable
 
 	void LoadData(string file)
 	{
-		if (!File.Exists(file))
-			return;
 		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
 		{
-			JsonElement el;
-			if (doc.RootElement.TryGetProperty("codes", out el))
+			foreach (JsonElement c in doc.RootElement.GetProperty("codes").EnumerateArray())
 			{
-				foreach (JsonElement c in el.EnumerateArray())
-				{
-					Code code = new Code();
-					code.price = c.GetProperty("price").GetInt32();
-					code.carid = c.GetProperty("carid").GetInt32();
-					codes[c.GetProperty("code").GetString()] = code;
-				}
+				Code code = new Code();
+				code.price = c.GetProperty("price").GetInt32();
+				code.carid = c.GetProperty("carid").GetInt32();
+				codes[c.GetProperty("code").GetString()] = code;
 			}
-			if (doc.RootElement.TryGetProperty("forbiddenWords", out el))
-			{
-				foreach (JsonElement w in el.EnumerateArray())
-					forbiddenWords.Add(w.GetString());
-			}
+			foreach (JsonElement w in doc.RootElement.GetProperty("forbiddenWords").EnumerateArray())
+				forbiddenWords.Add(w.GetString());
 		}
 	}
 
+	// One request at a time, until the listener is closed.
 	void Serve()
 	{
-		while (true)
+		try
 		{
-			HttpListenerContext ctx;
-			try
-			{
-				ctx = listener.GetContext();
-			}
-			catch (Exception)
-			{
-				return; // stopped
-			}
-			ThreadPool.QueueUserWorkItem(_ => Reply(ctx));
+			while (true)
+				Reply(listener.GetContext());
+		}
+		catch (Exception)
+		{
 		}
 	}
 
+	// The game sends the fields in the query (its form body holds only token=<device id>, the imei again).
 	void Reply(HttpListenerContext ctx)
 	{
 		try
 		{
-			int status = 200;
-			string body;
-			if (ctx.Request.Url.AbsolutePath != "/api.php")
-			{
-				status = 404;
-				body = string.Empty;
-			}
-			else
-			{
-				// The game sends the fields in the query; the form body holds only token=<device id>.
-				NameValueCollection q = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
-				if (ctx.Request.HasEntityBody)
-				{
-					using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-					{
-						NameValueCollection form = HttpUtility.ParseQueryString(r.ReadToEnd());
-						foreach (string k in form.AllKeys)
-							if (k != null && q[k] == null)
-								q[k] = form[k];
-					}
-				}
-				body = Answer(q["action"], q);
-				if (body == null)
-				{
-					status = 400;
-					body = string.Empty;
-				}
-			}
-			byte[] bytes = Encoding.UTF8.GetBytes(body);
-			ctx.Response.StatusCode = status;
+			string body = Answer(HttpUtility.ParseQueryString(ctx.Request.Url.Query));
+			ctx.Response.StatusCode = body == null ? 400 : 200;
 			ctx.Response.ContentType = "application/json; charset=utf-8";
-			ctx.Response.ContentLength64 = bytes.Length;
-			ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			ctx.Response.Close();
+			ctx.Response.Close(Encoding.UTF8.GetBytes(body ?? string.Empty), false);
 		}
 		catch (Exception)
 		{
-			try { ctx.Response.Abort(); } catch (Exception) { }
+			ctx.Response.Abort();
 		}
 	}
 
-	/// <summary>The JSON answer for one api.php request, or null for an unknown action or a missing device id.</summary>
-	string Answer(string action, NameValueCollection q)
+	/// <summary>The JSON answer for one api.php request, or null for an unknown action.</summary>
+	string Answer(NameValueCollection q)
 	{
-		string imei = q["imei"] ?? q["token"];
-		if (string.IsNullOrEmpty(imei) || action == null)
-			return null;
+		string imei = q["imei"];
 		DateTime now = DateTime.Now;
-		lock (stateLock)
+		Device d;
+		bool known = devices.TryGetValue(imei, out d);
+		if (!known)
 		{
-			bool known = devices.ContainsKey(imei);
-			Device d;
-			if (!devices.TryGetValue(imei, out d))
-			{
-				d = new Device();
-				devices[imei] = d;
-			}
-			switch (action)
-			{
-				case "sign_in":
-					return SignIn(d, now);
-				case "checkuser":
-					return Json("name", d.name);
-				case "savename":
-					return SaveName(d, q["name"]);
-				case "monthcard":
-					return MonthCard(d, known, q["check"] == "1", now);
-				case "preferential":
-					return Preferential(d, q["sure"] == "1", now);
-				case "recvcompensation":
-					return Redeem(d, q["code"]);
-			}
+			d = new Device();
+			devices[imei] = d;
+		}
+		switch (q["action"])
+		{
+			case "sign_in":
+				return SignIn(d, now);
+			case "checkuser":
+				return Json("name", d.name);
+			case "savename":
+				return SaveName(d, q["name"]);
+			case "monthcard":
+				return MonthCard(d, known, q["check"] == "1", now);
+			case "preferential":
+				return Preferential(d, q["sure"] == "1", now);
+			case "recvcompensation":
+				return Redeem(d, q["code"]);
 		}
 		return null;
 	}
@@ -283,30 +211,14 @@ public class GameServer : IDisposable
 
 	static string Json(params object[] kv)
 	{
-		using (MemoryStream ms = new MemoryStream())
-		{
-			using (Utf8JsonWriter w = new Utf8JsonWriter(ms, new JsonWriterOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-			{
-				w.WriteStartObject();
-				for (int i = 0; i < kv.Length; i += 2)
-				{
-					if (kv[i + 1] is int)
-						w.WriteNumber((string)kv[i], (int)kv[i + 1]);
-					else
-						w.WriteString((string)kv[i], (string)kv[i + 1]);
-				}
-				w.WriteEndObject();
-			}
-			return Encoding.UTF8.GetString(ms.ToArray());
-		}
+		Dictionary<string, object> fields = new Dictionary<string, object>();
+		for (int i = 0; i < kv.Length; i += 2)
+			fields[(string)kv[i]] = kv[i + 1];
+		return JsonSerializer.Serialize(fields, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
 	}
 
 	public void Dispose()
 	{
-		if (listener == null)
-			return;
-		HttpListener l = listener;
-		listener = null;
-		try { l.Stop(); l.Close(); } catch (Exception) { }
+		listener.Close();
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIButton: whether the button takes clicks (a disabled button ignores them, see UIEventListener).
+// Stands in for NGUI's UIButton: whether the button takes clicks (the start does not click a disabled one).
 using UnityEngine;
 
 public class UIButton : MonoBehaviour

@@ -1,6 +1,5 @@
 // Stands in for NGUI's UIRect, UIWidget, UIBasicSprite, UISprite, UILabel, UIAtlas and UISpriteData:
 // widgets hold their values; nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -11,7 +10,6 @@ public abstract class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
 	public Color color = Color.white;
-	public int depth;
 
 	protected int mWidth = 100;
 	protected int mHeight = 100;
@@ -33,11 +31,6 @@ public class UIWidget : UIRect
 		get { return mHeight; }
 		set { mHeight = value < 2 ? 2 : value; }
 	}
-
-	// Widgets with no content of their own keep their size.
-	public virtual void MakePixelPerfect()
-	{
-	}
 }
 
 public class UIBasicSprite : UIWidget
@@ -54,27 +47,15 @@ public class UIBasicSprite : UIWidget
 
 public class UISpriteData
 {
-	public string name = "Sprite";
-	public int x;
-	public int y;
 	public int width;
 	public int height;
 }
 
 public class UIAtlas : MonoBehaviour
 {
-	public List<UISpriteData> spriteList = new List<UISpriteData>();
-
-	// The sprite of that name, or null when the atlas has none.
+	// There is no art here: the atlas holds no sprites.
 	public UISpriteData GetSprite(string name)
 	{
-		if (string.IsNullOrEmpty(name))
-			return null;
-		foreach (UISpriteData sp in spriteList)
-		{
-			if (sp.name == name)
-				return sp;
-		}
 		return null;
 	}
 }
@@ -84,15 +65,9 @@ public class UISprite : UIBasicSprite
 	public UIAtlas atlas;
 	public string spriteName;
 
-	// The sprite's size in its atlas, when the atlas has the sprite.
-	public override void MakePixelPerfect()
+	// Sets the sprite's size from its atlas; no atlas here holds the sprite, so the size stays.
+	public void MakePixelPerfect()
 	{
-		UISpriteData sp = atlas != null ? atlas.GetSprite(spriteName) : null;
-		if (sp != null)
-		{
-			width = sp.width;
-			height = sp.height;
-		}
 	}
 }
 
@@ -101,9 +76,7 @@ public class UILabel : UIWidget
 	public enum Effect
 	{
 		None,
-		Shadow,
-		Outline,
-		Outline8
+		Outline
 	}
 
 	public string text = "";

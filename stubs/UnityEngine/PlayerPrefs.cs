@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>();
+		static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>(System.StringComparer.Ordinal);
 		static string filePath;
 
 		public static string FilePath
@@ -32,7 +32,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Stand-in-only: every saved value (int, float or string) by key, for the host's prefs command.
+		// Stand-in-only: every saved value (int, float or string) in key order, for the host's prefs command.
 		public static IReadOnlyDictionary<string, object> All { get { return values; } }
 
 		public static int GetInt(string key)

@@ -23,16 +23,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])m_Materials.Clone(); }
-			set
-			{
-				m_Materials = value != null ? (Material[])value.Clone() : new Material[0];
-				m_Instanced = new bool[m_Materials.Length];
-			}
-		}
-
 		// As in Unity: the first use gives this renderer its own copy of the shared material.
 		public Material material
 		{
@@ -56,9 +46,9 @@ namespace UnityEngine
 			}
 			set
 			{
-				sharedMaterials = value;
-				for (int i = 0; i < m_Instanced.Length; i++)
-					m_Instanced[i] = true;
+				m_Materials = (Material[])value.Clone();
+				m_Instanced = new bool[m_Materials.Length];
+				System.Array.Fill(m_Instanced, true);
 			}
 		}
 

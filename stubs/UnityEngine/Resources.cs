@@ -12,9 +12,9 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		// Reference fields a view sets to null ("values": {"field": null}, Unity's None): binding leaves them.
-		static readonly HashSet<KeyValuePair<Component, string>> none = new HashSet<KeyValuePair<Component, string>>();
+		static readonly HashSet<(Component, string)> none = new HashSet<(Component, string)>();
 		// Reference fields a view points at another object of the view by path, set once the whole view is built.
-		static readonly List<KeyValuePair<KeyValuePair<Component, FieldInfo>, string>> refs = new List<KeyValuePair<KeyValuePair<Component, FieldInfo>, string>>();
+		static readonly List<(Component c, FieldInfo f, string path)> refs = new List<(Component, FieldInfo, string)>();
 
 		public static Object Load(string path)
 		{
@@ -66,11 +66,10 @@ namespace UnityEngine
 			GameObject root;
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
 				root = Build(doc.RootElement, null, Path.GetFileNameWithoutExtension(file), arrays);
-			foreach (KeyValuePair<KeyValuePair<Component, FieldInfo>, string> r in refs)
+			foreach ((Component c, FieldInfo f, string path) in refs)
 			{
-				Transform t = r.Value == "" ? root.transform : root.transform.Find(r.Value);
-				Type type = r.Key.Value.FieldType;
-				r.Key.Value.SetValue(r.Key.Key, type == typeof(GameObject) ? t.gameObject : type == typeof(Transform) ? (object)t : t.gameObject.GetComponent(type));
+				Transform t = path == "" ? root.transform : root.transform.Find(path);
+				f.SetValue(c, f.FieldType == typeof(GameObject) ? t.gameObject : f.FieldType == typeof(Transform) ? (object)t : t.gameObject.GetComponent(f.FieldType));
 			}
 			refs.Clear();
 			List<Component> pending = new List<Component>();
@@ -117,12 +116,12 @@ namespace UnityEngine
 				if (value.ValueKind == JsonValueKind.Null)
 				{
 					f.SetValue(c, null);
-					none.Add(new KeyValuePair<Component, string>(c, field));
+					none.Add((c, field));
 					return;
 				}
 				if (IsReference(f.FieldType))
 				{
-					refs.Add(new KeyValuePair<KeyValuePair<Component, FieldInfo>, string>(new KeyValuePair<Component, FieldInfo>(c, f), value.GetString()));
+					refs.Add((c, f, value.GetString()));
 					return;
 				}
 				object v = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value.GetString())
@@ -169,7 +168,7 @@ namespace UnityEngine
 					continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
 				{
-					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || none.Contains(new KeyValuePair<Component, string>(c, f.Name)))
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || none.Contains((c, f.Name)))
 						continue;
 					System.Collections.IList list = f.GetValue(c) as System.Collections.IList;
 					if (list != null && list.Count == 0 && f.FieldType.IsGenericType && IsReference(f.FieldType.GetGenericArguments()[0]))

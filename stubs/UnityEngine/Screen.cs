@@ -3,18 +3,9 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		static int s_Width = 1280;
-		static int s_Height = 720;
+		public static int width { get { return 1280; } }
 
-		public static int width
-		{
-			get { return s_Width; }
-		}
-
-		public static int height
-		{
-			get { return s_Height; }
-		}
+		public static int height { get { return 720; } }
 
 		// SleepTimeout.NeverSleep = -1, SystemSetting = -2.
 		public static int sleepTimeout { get; set; } = -2;

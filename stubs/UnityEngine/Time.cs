@@ -4,18 +4,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float scale = 1f;
-
 		public static float deltaTime { get; internal set; }
 
 		public static float time { get; internal set; }
 
 		public static float realtimeSinceStartup { get; internal set; }
 
-		public static float timeScale
-		{
-			get { return scale; }
-			set { scale = value; }
-		}
+		public static float timeScale { get; set; } = 1f;
 	}
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Object> destroyQueue = new List<Object>();
-		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+		static readonly List<(string level, AsyncOperation op)> loads = new List<(string, AsyncOperation)>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static int frame;
 		static int phase;
@@ -91,10 +91,10 @@ namespace UnityEngine
 			}
 			while (loads.Count > 0)
 			{
-				KeyValuePair<string, AsyncOperation> load = loads[0];
+				(string level, AsyncOperation op) = loads[0];
 				loads.RemoveAt(0);
-				LoadLevel(load.Key);
-				load.Value.done = true;
+				LoadLevel(level);
+				op.done = true;
 			}
 		}
 
@@ -234,12 +234,7 @@ namespace UnityEngine
 
 		// Awake the first time the object is active in the scene, then OnEnable/OnDisable as it goes on and off.
 		// Coroutines stop when the object goes inactive.
-		internal static void Refresh(MonoBehaviour b)
-		{
-			Refresh(b, false);
-		}
-
-		static void Refresh(MonoBehaviour b, bool dying)
+		internal static void Refresh(MonoBehaviour b, bool dying = false)
 		{
 			GameObject go = b.gameObject;
 			bool active = !dying && !b.destroyed && !go.prefab && go.activeInHierarchy;
@@ -406,7 +401,7 @@ namespace UnityEngine
 		internal static AsyncOperation RequestLoad(string levelName)
 		{
 			AsyncOperation op = new AsyncOperation();
-			loads.Add(new KeyValuePair<string, AsyncOperation>(levelName, op));
+			loads.Add((levelName, op));
 			return op;
 		}
 
