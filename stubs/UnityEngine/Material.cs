@@ -25,8 +25,6 @@ namespace UnityEngine
 		Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 		Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
-		Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader)
 		{
@@ -40,8 +38,8 @@ namespace UnityEngine
 			m_Colors = new Dictionary<string, Color>(source.m_Colors);
 			m_Floats = new Dictionary<string, float>(source.m_Floats);
 			m_Vectors = new Dictionary<string, Vector4>(source.m_Vectors);
-			m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-			m_Offsets = new Dictionary<string, Vector2>(source.m_Offsets);
+			mainTexture = source.mainTexture;
+			mainTextureOffset = source.mainTextureOffset;
 		}
 
 		public Color color
@@ -50,27 +48,9 @@ namespace UnityEngine
 			set { SetColor("_Color", value); }
 		}
 
-		public Texture mainTexture
-		{
-			get
-			{
-				Texture tex;
-				m_Textures.TryGetValue("_MainTex", out tex);
-				return tex;
-			}
-			set { m_Textures["_MainTex"] = value; }
-		}
+		public Texture mainTexture { get; set; }
 
-		public Vector2 mainTextureOffset
-		{
-			get
-			{
-				Vector2 offset;
-				m_Offsets.TryGetValue("_MainTex", out offset);
-				return offset;
-			}
-			set { m_Offsets["_MainTex"] = value; }
-		}
+		public Vector2 mainTextureOffset { get; set; }
 
 		public Color GetColor(string propertyName)
 		{

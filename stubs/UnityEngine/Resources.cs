@@ -58,7 +58,7 @@ namespace UnityEngine
 		}
 
 		// Views: {"name", "tag", "layer", "components": [type names], "arrays": {field: n}, "values": {field: value},
-		// "children": [...]}. "values" holds inspector values (numbers, strings, bools, enum names) of the components' fields;
+		// "children": [...], "active": false}. "values" holds inspector values (numbers, strings, bools, enum names) of the components' fields;
 		// for a reference field, a string is the path of the object it refers to inside the view ("" = the view's root).
 		static GameObject LoadView(string file)
 		{
@@ -103,6 +103,9 @@ namespace UnityEngine
 			if (node.TryGetProperty("children", out v))
 				foreach (JsonElement c in v.EnumerateArray())
 					Build(c, go.transform, "GameObject", arrays);
+			// "active": false = saved inactive in the prefab (shown later by the code).
+			if (node.TryGetProperty("active", out v) && !v.GetBoolean())
+				go.SetActive(false);
 			return go;
 		}
 
