@@ -167,7 +167,7 @@ public class MatchSzUI : PopBase{
 		MatchControllderBase.currentMatchController.ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 	/// <summary>
-	/// Overrides the base Exit to hide the shared mask and clear the gamePause flag and restart the race camera before OnExit.
+	/// Overrides the base Exit to hide the shared mask and clear the gamePause flag before OnExit.
 	/// </summary>
 	public override void Exit()
 	{

@@ -11,26 +11,15 @@ public class PvpMatchControler : MatchControllderBase
     // The opponent's car.
     public AIDriver driver;
 
-    protected override bool isWin()
+    protected override bool checkMatchStatus()
     {
-        if (myCar.curLap >= LAPS)
+        if (myCar.curLap < LAPS && driver.curLap < LAPS)
         {
-            _rankIndex = 3;
-            gameOver = true;
-            return true;
+            return false;
         }
-        return false;
-    }
-
-    protected override bool isFailue()
-    {
-        if (driver.curLap >= LAPS)
-        {
-            _rankIndex = 0;
-            gameOver = false;
-            return true;
-        }
-        return false;
+        gameOver = myCar.curLap >= LAPS;
+        _rankIndex = gameOver ? 3 : 0;
+        return true;
     }
 
     /// <summary>

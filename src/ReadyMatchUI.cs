@@ -47,8 +47,8 @@ public class ReadyMatchUI : DangPage {
         if (!GameFacadeManager.isGuide)
         {
             ConfigManager cfgM = ConfigManager.GetInstance();
-            // Outside the guide, the current level starts (the ladder race after a challenge or a
-            // revenge) and stamina is set to -1.
+            // Outside the guide, the current level starts and stamina is set to -1.
+            // After a ladder challenge or a revenge, the ladder race starts instead.
             if (GameFacadeManager.worldEnter || GameFacadeManager.Instance.isPvPFuChou)
             {
                 GameFacadeManager.worldEnter = GameFacadeManager.Instance.isPvPFuChou = false;
