@@ -55,7 +55,7 @@ public class ReadyMatchUI : DangPage {
                 GameFacadeManager.Instance.loadPVPLevel();
             }
             else
-            GameFacadeManager.Instance.enterMatch(cfgM.currLevel, -1);
+                GameFacadeManager.Instance.enterMatch(cfgM.currLevel, -1);
             ConfigManager.GetInstance().tili = -1;
         }
         else

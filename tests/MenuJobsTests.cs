@@ -1,31 +1,13 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuJobsTests
 {
-	static ConfigManager Config
-	{
-		get { return ConfigManager.GetInstance(); }
-	}
-
-	static GameObject Find(string name)
-	{
-		return World.Find(name);
-	}
-
-	// A returning player (the first start already taken) in the car port, today's sign-in claimed.
-	static void EnterCarPort()
-	{
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		Play.Restart();
-		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
-	}
-
 	[Fact]
 	public void LoginMenuBootsAndFirstStartTakesTheGuide()
 	{
 		Play.Boot();
-		GameFacadeManager.istouchGame = false; // steering is not saved: a fresh start tilts
 		Assert.Equal("scene: login", Play.Show("scene:"));
 		string buttons = Play.Show("buttons:");
 		foreach (string b in new[] { "guanyuBtn", "helpBtn", "szBtn", "startBtn", "dhBtn" })
@@ -39,16 +21,14 @@ public class MenuJobsTests
 		Assert.Equal(GameState.Matching, GameFacadeManager.Instance.nowState);
 		Assert.DoesNotContain("startBtn", Play.Show("buttons:"));
 		Play.Do("wait 5");
-		Assert.Equal(InputType.Acceleration, Find("Player(Clone)").GetComponent<Car>().curInputType);
+		Assert.Equal(InputType.Acceleration, Me.GetComponent<Car>().curInputType);
 		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
 	public void LaterStartGoesToTheCarPortAndBackKeyExits()
 	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		Play.Restart();
+		Play.Returning();
 		Assert.Equal(100, Config.belongs); // the login bonus of a returning player
 		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 2");
 		Assert.Equal("scene: cheku", Play.Show("scene:"));
@@ -60,7 +40,7 @@ public class MenuJobsTests
 		Assert.Equal("pages: ", Play.Show("pages:"));
 		Play.Do("click startBtn", "wait 3");
 		Assert.Equal("pages: carport(Clone), libao(Clone), top(Clone)", Play.Show("pages:")); // first gift offer after sign-in
-		Assert.Equal(1, Find("CarPort").transform.childCount); // the car stands on the reloaded scene's stand
+		Assert.Equal(1, World.Find("CarPort").transform.childCount); // the car stands on the reloaded scene's stand
 		Play.Do("click closeBtn", "click backBtn", "wait 2", "key Escape", "wait 1");
 		Assert.True(Application.HasQuit);
 		Assert.Empty(World.Errors);
@@ -73,12 +53,12 @@ public class MenuJobsTests
 		Play.Do("click szBtn", "wait 1", "click musicButton", "click effectButton", "click gracityBtn");
 		Assert.True(GameFacadeManager.Instance.IsCloseAudio);
 		Assert.True(GameFacadeManager.Instance.IsCloseYinxiao);
-		Assert.False(Find("Camera").GetComponent<AudioSource>().enabled);
+		Assert.False(World.Find("Camera").GetComponent<AudioSource>().enabled);
 		Assert.Equal("label aLabel: 触屏", Play.Show("label aLabel"));
 
 		Play.Do("click closeBtn", "click startBtn", "wait 6"); // the first start's guide race
-		Assert.Equal(InputType.Touch, Find("Player(Clone)").GetComponent<Car>().curInputType);
-		Assert.False(Find("Camera").GetComponent<AudioSource>().enabled); // the HUD mutes the race camera
+		Assert.Equal(InputType.Touch, Me.GetComponent<Car>().curInputType);
+		Assert.False(World.Find("Camera").GetComponent<AudioSource>().enabled); // the HUD mutes the race camera
 		MatchSzUI pause = (MatchSzUI)UIManager.GetInstance().openUI(PageType.matchsz);
 		Assert.False(pause.GameAudioBool);
 		Assert.False(pause.GameYinxiaoBool);
@@ -86,8 +66,8 @@ public class MenuJobsTests
 
 		Play.Restart();
 		Play.Do("click szBtn", "wait 1");
-		Assert.True(Find("offSp").activeSelf);
-		Assert.True(Find("yinxiaoSp").activeSelf);
+		Assert.True(World.Find("offSp").activeSelf);
+		Assert.True(World.Find("yinxiaoSp").activeSelf);
 		Play.Do("click musicButton");
 		Assert.False(GameFacadeManager.Instance.IsCloseAudio);
 		Assert.Empty(World.Errors);
@@ -110,12 +90,10 @@ public class MenuJobsTests
 	[Fact]
 	public void DailySignInPaysTodaysSlotOnce()
 	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		Play.Restart();
+		Play.Returning();
 		Play.Do("click startBtn", "wait 3");
 		Assert.Contains("qiandao", Play.Show("pages:"));
-		Assert.True(Find("txArr0").activeSelf);
+		Assert.True(World.Find("txArr0").activeSelf);
 		int coins = Config.belongs;
 		Play.Do("click confirmBtn", "wait 1");
 		Assert.Equal(coins + 100, Config.belongs); // day 1 of the qiandao page: type 0 (coins), 100
@@ -135,25 +113,21 @@ public class MenuJobsTests
 	[Fact]
 	public void FinishedAchievementsPopTheirPageAndAreClaimedOnce()
 	{
-		Play.Boot();
-		ConfigManager.finishDayChengjiuDicts.Clear();
-		ConfigManager.finishHistoryChengjiuDicts.Clear();
-		Config.belongs = 5000;
-		EnterCarPort(); // the sign-in finishes history 218 (sign in once)
+		Play.CarPort("money=5000"); // the sign-in finishes history 218 (sign in once)
 		Play.Do("click qianghuaBtn", "wait 1"); // finishes daily 103 (upgrade once) and history 212 (spend 1000 coins)
 		Assert.Contains("libao", Play.Show("pages:")); // the page triggered by 103
 		Play.Do("click closeBtn", "click chengjiuBtn", "wait 1");
 		Assert.Contains("chengjiu", Play.Show("pages:"));
 		int coins = Config.belongs;
-		UIButton claim = Find("chengjiubeijing2/linquBtn").GetComponent<UIButton>();
+		UIButton claim = World.Find("chengjiubeijing2/linquBtn").GetComponent<UIButton>();
 		Assert.True(claim.isEnabled);
-		Assert.False(Find("chengjiubeijing1/linquBtn").GetComponent<UIButton>().isEnabled);
+		Assert.False(World.Find("chengjiubeijing1/linquBtn").GetComponent<UIButton>().isEnabled);
 
 		Play.Do("click chengjiubeijing2/linquBtn", "wait 1");
 		Assert.Equal(coins + 100, Config.belongs);
 		Assert.False(claim.gameObject.activeSelf);
 		Assert.Equal("103_1,", PlayerPrefs.GetString("dayChengjiu"));
-		GameObject red = Find("redSp");
+		GameObject red = World.Find("redSp");
 		Assert.True(red.activeSelf);
 		Play.Do("click historyTab", "click chengjiubeijing22/linquBtn", "click chengjiubeijing28/linquBtn", "wait 1");
 		Assert.Equal(coins + 1100, Config.belongs);
@@ -182,8 +156,7 @@ public class MenuJobsTests
 	[Fact]
 	public void NicknameIsSavedThroughTheServerAndReadBack()
 	{
-		Play.Boot();
-		EnterCarPort();
+		Play.CarPort();
 		Play.Do("click pvpBtn", "wait 1");
 		Assert.Contains("touxiang", Play.Show("pages:"));
 		Play.Do("click confirmBtn", "wait 1");
@@ -204,10 +177,9 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void TopBarShowsMoneyAndItsShortcutsGoBackThroughTheStateStack()
+	public void TopBarShowsMoneyAndItsShortcutsGoBackToWhereTheyWereOpened()
 	{
-		Play.Boot();
-		EnterCarPort();
+		Play.CarPort();
 		Config.belongs = 250;
 		Config.diamond = 7;
 		Play.Do("wait 1");
@@ -230,16 +202,9 @@ public class MenuJobsTests
 		Play.Do("click backBtn", "click youhuiBtn", "wait 1");
 		Assert.Contains("youhui", Play.Show("pages:"));
 		Assert.Equal(new[] { GameState.Login, GameState.CarPort }, GameFacadeManager.Instance.listGameState);
-		Assert.Empty(World.Errors);
-	}
 
-	[Fact]
-	public void BackFromTheShopReturnsToTheLevelsWhenOpenedFromThem()
-	{
-		Play.Boot();
-		EnterCarPort();
 		Play.Do("click pveBtn", "wait 1", "click shangchengBtn", "wait 1", "click backBtn", "wait 1");
-		Assert.Equal(GameState.LevelUI, GameFacadeManager.Instance.nowState);
+		Assert.Equal(GameState.LevelUI, GameFacadeManager.Instance.nowState); // opened from the levels: back to them
 		Assert.Contains("level", Play.Show("pages:"));
 		Assert.DoesNotContain("shop", Play.Show("pages:"));
 		Assert.Empty(World.Errors);

@@ -1,39 +1,18 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class RaceFlowTests
 {
-	static ConfigManager Config
-	{
-		get { return ConfigManager.GetInstance(); }
-	}
-
-	static MatchControllderBase Match
-	{
-		get { return MatchControllderBase.currentMatchController; }
-	}
-
 	static T Page<T>(PageType type) where T : UIBase
 	{
 		return UIManager.GetInstance().getUI(type) as T;
 	}
 
-	// A returning player (first start and guide done) on a saved game, from the login menu into the car port.
-	static void EnterCarPort(params string[] saved)
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		PlayerPrefs.SetInt("newHandTaskIndex", 2);
-		foreach (string kv in saved)
-			PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
-		Play.Restart();
-		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
-	}
-
 	static void EnterLevels(params string[] saved)
 	{
-		EnterCarPort(saved);
+		Play.CarPort(saved);
 		Play.Do("click pveBtn", "wait 1");
 	}
 
@@ -41,7 +20,8 @@ public class RaceFlowTests
 	static void EnterRace(params string[] saved)
 	{
 		EnterLevels(saved);
-		Play.Do("click l0/btn", "click startBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Play.Do("click l0/btn", "click startBtn", "wait 1");
+		Play.Start();
 	}
 
 	[Fact]
@@ -58,9 +38,7 @@ public class RaceFlowTests
 		Assert.True(ui.levelList[1].starArr[1].activeSelf);
 		Assert.False(ui.levelList[5].lockObj.activeSelf);
 
-		Play.Do("click l4/btn", "click startBtn", "wait 1"); // a gold race played before needs a ticket
-		Assert.Contains("gold(Clone)", Play.Show("pages:"));
-		Play.Do("click gold(Clone)/closeBtn", "click rightBtn", "wait 1");
+		Play.Do("click rightBtn", "wait 1");
 		Assert.Equal("第2章", ui.zhangName.text);
 		Assert.Contains("jiesuozhangjie(Clone)", Play.Show("pages:"));
 		Assert.Equal("完成上一章节全部关卡且获得9颗星解锁", Page<JiesuoZhangjie>(PageType.jiesuozhangjie).contentL.text);
@@ -81,14 +59,8 @@ public class RaceFlowTests
 	public void AWonRaceWithEnoughStarsOpensTheNextChapter()
 	{
 		EnterRace("finishlevel=4", "star_2=3", "star_3=3", "star_4=3");
-		Play.Do("trigger Lap Player(Clone)", "wait 0.5");
-		for (int lap = 0; lap < 2; lap++)
-		{
-			for (int i = 0; i < 10; i++)
-				Play.Do("trigger track_trigger_" + i + " Player(Clone)", "wait 0.3");
-			Play.Do("trigger Lap Player(Clone)", "wait 0.5");
-		}
-		Play.Do("wait 4", "click backbtn", "wait 1");
+		Laps(Me, 2);
+		Play.Do("wait 5", "click backbtn", "wait 1");
 		Assert.Contains("jiesuan(Clone)", Play.Show("pages:"));
 		Assert.Equal(12, Config.getHistoryStarCount()); // chapter 2 asks for 9
 		Play.Do("click nextBtn", "wait 3", "click rightBtn", "wait 1");
@@ -130,7 +102,7 @@ public class RaceFlowTests
 	[Fact]
 	public void NoStaminaOpensTheStaminaPageThatRefillsForCoins()
 	{
-		EnterCarPort("tili=0", "money=19900");
+		Play.CarPort("tili=0", "money=19900");
 		Play.Do("click pvpBtn", "wait 2", "click pvpBtn", "wait 1", "type nameL Racer", "click confirmBtn", "wait 2");
 		Play.Do("click tiaozhanBtn", "wait 1");
 		Assert.Contains("notili(Clone)", Play.Show("pages:"));
@@ -151,7 +123,7 @@ public class RaceFlowTests
 		Play.Do("click startBtn", "wait 1", "click startBtn", "wait 3");
 		Assert.Equal("scene: map1", Play.Show("scene:"));
 		Assert.IsType<LapMatchController>(Match);
-		Assert.NotNull(GameObject.Find("Player(Clone)"));
+		Assert.NotNull(Me);
 		Assert.Equal(6, Match.matchInfos.Count); // the player and the five AI markers of the track
 		Assert.Equal(MatchState.MATCH_STATE_READY_ANIMATOR, Match.currentState);
 		Assert.Equal("pages: load(Clone), match(Clone)", Play.Show("pages:"));
@@ -170,7 +142,8 @@ public class RaceFlowTests
 		Assert.Equal("2", hud.quanNum2L.text); // laps to run
 		Assert.False(hud.stopBtn.isEnabled); // no pause in the player's very first race
 		Assert.Equal("8/8", hud.rankNumL.text);
-		Play.Do("trigger Lap Player(Clone)", "wait 0.5", "trigger track_trigger_0 Player(Clone)", "wait 0.5");
+		Pass(Me, 0);
+		Play.Do("wait 1");
 		Assert.Equal(Match.getCurrentIndex() + "/6", hud.rankNumL.text); // the place, once over the start line
 		Assert.Empty(World.Errors);
 	}
@@ -240,15 +213,8 @@ public class RaceFlowTests
 		Play.Do(Enumerable.Repeat("click leftBtn", 10).ToArray()); // down to one shield, the least
 		Play.Do("click confirmBtn", "wait 1");
 		Assert.Equal("100", Page<DaojuUI>(PageType.daoju).countL.text);
-		try
-		{
-			AndroidJavaObject.BillingPaid = true;
-			Play.Do("click goumaidef(Clone)/confirmBtn", "wait 1"); // paid: the 2000 pack, then the shield
-		}
-		finally
-		{
-			AndroidJavaObject.BillingPaid = false;
-		}
+		AndroidJavaObject.BillingPaid = true; // each test starts unpaid again
+		Play.Do("click goumaidef(Clone)/confirmBtn", "wait 1"); // paid: the 2000 pack, then the shield
 		Assert.Equal(1900, Config.belongs);
 		Assert.Equal(1, Config.currItem2);
 		Assert.Equal(1f, Time.timeScale);

@@ -1,68 +1,42 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class RaceModeTests
 {
-	static ConfigManager Config
-	{
-		get { return ConfigManager.GetInstance(); }
-	}
-
-	static MatchControllderBase Match
-	{
-		get { return MatchControllderBase.currentMatchController; }
-	}
-
-	static GameObject Player
-	{
-		get { return GameObject.Find("Player(Clone)"); }
-	}
-
 	static Car MyCar
 	{
-		get { return Player.GetComponent<Car>(); }
+		get { return Me.GetComponent<Car>(); }
 	}
 
-	// The race's AI cars in spawn order (the ones still in the race).
-	static GameObject[] AIs
-	{
-		get { return GameObject.FindGameObjectsWithTag("AI").Where(a => a.transform.parent == null).ToArray(); }
-	}
-
-	// A race entered as the race preparation page does, the intro skipped by a tap, the 3-2-1 over.
+	// A fresh game straight into a race, the AIs' rolls seeded.
 	static void Race(int level, int seed = 1)
 	{
 		Play.Boot();
 		Random.seed = seed;
-		GameFacadeManager.Instance.enterMatch(level, 0);
-		Play.Do("wait 2", "key Mouse0", "wait 4");
+		Play.Race(level);
 	}
 
-	// What a physics engine would report: the car's collider entered the trigger.
-	static void Touch(string trigger, GameObject car)
+	static void Won(int stars)
 	{
-		World.Trigger(World.Find(trigger), car);
+		Assert.True(Match.gameOver);
+		Assert.Equal(stars, Match._rankIndex);
+		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
 	}
 
-	// A car passes the lap gate (the first pass is the start line), then optionally checkpoints.
-	static void Pass(GameObject car, params int[] checkpoints)
+	static void Lost()
 	{
-		Touch("Lap", car);
-		foreach (int i in checkpoints)
-			Touch("track_trigger_" + i, car);
+		Assert.False(Match.gameOver);
+		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
 	}
 
-	// A returning player in the car port with the given saved values.
-	static void EnterCarPort(params string[] saved)
+	// A named player at the ladder (pvp) page.
+	static void Ladder(string money)
 	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		PlayerPrefs.SetInt("newHandTaskIndex", 2);
-		foreach (string kv in saved)
-			PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
-		Play.Restart();
-		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
+		Play.CarPort(money);
+		GameFacadeManager.Instance.username = "Kart_7";
+		Play.Do("click pvpBtn", "wait 1");
 	}
 
 	[Fact]
@@ -70,10 +44,10 @@ public class RaceModeTests
 	{
 		Race(2);
 		Assert.IsType<KillMatchController>(Match);
-		Pass(Player);
+		Pass(Me);
 		foreach (GameObject ai in AIs.Take(4))
 		{
-			World.Trigger(ai, Player); // rammed: wiped out in a kill race
+			World.Trigger(ai, Me); // rammed: wiped out in a kill race
 			Play.Do("wait 1.5");
 		}
 		Assert.Equal(4, Match.finishedBox);
@@ -82,18 +56,15 @@ public class RaceModeTests
 		Play.Do("wait 60");
 		Assert.Equal(MatchState.MATCH_STATE_MATCH, Match.currentState);
 		Play.Do("wait 30");
-		Assert.True(Match.gameOver);
-		Assert.Equal(1, Match._rankIndex);
-		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Won(1);
 		Assert.Equal(4, PlayerPrefs.GetInt("finishBrokecarHistoryNum"));
 		Assert.Equal(1, PlayerPrefs.GetInt("finishKillHistoryNum"));
 		Assert.Empty(World.Errors);
 
 		Race(2);
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 92");
-		Assert.False(Match.gameOver);
-		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Lost();
 		Assert.Empty(World.Errors);
 	}
 
@@ -102,12 +73,12 @@ public class RaceModeTests
 	{
 		Race(1);
 		Assert.IsType<LapMatchController>(Match);
-		Pass(Player, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+		Pass(Me, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 		Assert.Equal(0, MyCar.curLap);
-		Pass(Player, 0, 1, 2, 3);
+		Pass(Me, 0, 1, 2, 3);
 		Play.Do("wait 0.5");
 		Assert.Equal("label quanNum1L: 2", Play.Show("label quanNum1L"));
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 4"); // the result a second after the finish, then a 2 s camera hold
 		Assert.Equal(3, Match._rankIndex);
 		Assert.Equal(3, Config.getPrefsLevelStar(1));
@@ -115,19 +86,18 @@ public class RaceModeTests
 		Assert.Equal(1, PlayerPrefs.GetInt("finishLapHistoryNum"));
 
 		Race(1);
-		Pass(Player, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+		Pass(Me, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 		foreach (GameObject ai in AIs.Take(4))
 		{
 			Pass(ai, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 			Pass(ai, 0, 1, 2, 3, 4, 5);
 		}
-		Pass(Player, 0, 1, 2);
+		Pass(Me, 0, 1, 2);
 		Play.Do("wait 0.5");
 		Assert.Equal("label rankNumL: 5/6", Play.Show("label rankNumL"));
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 4");
-		Assert.False(Match.gameOver);
-		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Lost();
 		Assert.Empty(World.Errors);
 	}
 
@@ -136,63 +106,41 @@ public class RaceModeTests
 	{
 		Race(3);
 		Assert.IsType<TimeMatchController>(Match);
-		Pass(Player);
-		Touch("time1", Player);
+		Pass(Me);
+		Enter("time1", Me);
 		Assert.Equal(130f, Match.ModelTimer); // 120 + 10
 		Play.Do("wait 70");
-		Pass(Player, 0, 5, 9);
-		Pass(Player);
+		Pass(Me, 0, 5, 9);
+		Pass(Me);
 		Play.Do("wait 1");
-		Assert.True(Match.gameOver);
-		Assert.Equal(3, Match._rankIndex); // within star3num 80 s
-		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Won(3); // within star3num 80 s
 		Assert.Equal(1, PlayerPrefs.GetInt("finishTimeHistoryNum"));
 
 		Race(4);
 		Assert.IsType<PaokuMatchManager>(Match);
 		Assert.True(AIs[0].transform.forward.z < 0); // nixing: the traffic comes the other way
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 2");
-		World.Trigger(AIs[0], Player);
+		World.Trigger(AIs[0], Me);
 		Play.Do("wait 1");
-		Assert.False(Match.gameOver);
-		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Lost();
 		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
-	public void GoldRaceNeedsATicketAndEndsAsAWinWithTheCoinsCollected()
+	public void GoldRaceEndsAsAWinWithTheCoinsCollected()
 	{
-		EnterCarPort("finishlevel=5");
-		Play.Do("click pveBtn", "wait 1", "click l4/btn", "click startBtn", "wait 1");
-		Assert.Contains("gold(Clone)", Play.Show("pages:")); // level played before and no ticket
-		Play.Do("click gold(Clone)/confirmBtn", "wait 1");
-		Assert.Equal(0, Config.goldticket); // payment failed
-		AndroidJavaObject.BillingPaid = true;
-		try
-		{
-			Play.Do("click gold(Clone)/confirmBtn", "wait 1");
-		}
-		finally
-		{
-			AndroidJavaObject.BillingPaid = false;
-		}
-		Assert.Equal(1, Config.goldticket);
-		Play.Do("click gold(Clone)/closeBtn", "click level(Clone)/startBtn", "wait 1");
-		Assert.Equal(0, Config.goldticket);
-		Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Race(5); // its ticket: ShopJobsTests.GoldTicketIsBoughtThroughBillingAndSpentOnTheGoldLevel
 		Assert.IsType<GoldController>(Match);
 		Assert.Empty(AIs);
-		Pass(Player);
-		Touch("coin1", Player);
+		Pass(Me);
+		Enter("coin1", Me);
 		Play.Do("wait 2.5");
-		Touch("coin1", Player); // back after 2 s
+		Enter("coin1", Me); // back after 2 s
 		Assert.Equal(2, Match.recoinNum);
 		Assert.Equal("label coinNumL: 2", Play.Show("label coinNumL"));
 		Play.Do("wait 60");
-		Assert.True(Match.gameOver);
-		Assert.Equal(3, Match._rankIndex);
-		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Won(3);
 		Assert.Empty(World.Errors);
 	}
 
@@ -201,7 +149,7 @@ public class RaceModeTests
 	{
 		Race(6);
 		Assert.IsType<TaotaiController>(Match);
-		Pass(Player, 0, 1);
+		Pass(Me, 0, 1);
 		GameObject last = AIs.Last();
 		Play.Do("wait 21");
 		Assert.Equal(5, Match.getPlayerCount());
@@ -209,18 +157,15 @@ public class RaceModeTests
 		Assert.False(Match.matchInfos.Exists(m => m.gameObject == last) || AIs.Contains(last));
 		Assert.Equal("label quanNum1L: 5", Play.Show("label quanNum1L"));
 		Play.Do("wait 80"); // four more rounds: the player is the last car left
-		Assert.True(Match.gameOver);
-		Assert.Equal(3, Match._rankIndex);
-		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Won(3);
 		Assert.Equal(1, PlayerPrefs.GetInt("finishTaotaiHistoryNum"));
 
 		Race(6);
-		Pass(Player, 0);
+		Pass(Me, 0);
 		foreach (GameObject ai in AIs)
 			Pass(ai, 0, 1);
 		Play.Do("wait 21");
-		Assert.False(Match.gameOver);
-		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Lost();
 		Assert.Empty(World.Errors);
 	}
 
@@ -230,36 +175,31 @@ public class RaceModeTests
 		Race(7);
 		Assert.IsType<AddTimeMatchController>(Match);
 		Assert.Equal(60f, Match.ModelTimer);
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 1");
 		Assert.Equal(90f, Match.ModelTimer); // + star1num 30
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 1");
 		Assert.Equal(110f, Match.ModelTimer); // + star2num 20
 		Assert.Equal("label ccarL: 2星目标 ", Play.Show("label ccarL"));
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 1");
 		Assert.Equal(120f, Match.ModelTimer);
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 1");
-		Assert.True(Match.gameOver);
-		Assert.Equal(3, Match._rankIndex);
-		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
+		Won(3);
 
 		Race(7);
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 91"); // the first stage not passed in 60 + 30 s
-		Assert.False(Match.gameOver);
-		Assert.Equal("pages: fail(Clone)", Play.Show("pages:"));
+		Lost();
 		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
 	public void LadderChallengeIsRacedOnMap6AndAWinPaysAndKeepsTheBestRank()
 	{
-		EnterCarPort("money=5000");
-		GameFacadeManager.Instance.username = "Kart_7";
-		Play.Do("click pvpBtn", "wait 1");
+		Ladder("money=5000");
 		Assert.Contains("pvp(Clone)", Play.Show("pages:"));
 		JinjibisaiUI ladder = (JinjibisaiUI)UIManager.GetInstance().getUI(PageType.pvp);
 		Assert.Equal("Car0", ladder.jinjiroles[1].carnameL.text); // grade c car: the pvp page's C list, pvp 1
@@ -268,14 +208,15 @@ public class RaceModeTests
 		Assert.Equal("label jinbihuanL: 1100", Play.Show("label jinbihuanL"));
 		int opponentRank = ladder.jinjiroles[1].pvpRank;
 
-		Play.Do("click jinjiroles1/tiaozhanBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Play.Do("click jinjiroles1/tiaozhanBtn", "wait 1");
+		Play.Start();
 		Assert.Equal("scene: map6", Play.Show("scene:"));
 		Assert.IsType<PvpMatchControler>(Match);
 		Assert.Single(AIs);
 		Assert.Equal(9, Config.tili);
-		Pass(Player, 0, 1, 2);
+		Pass(Me, 0, 1, 2);
 		Pass(AIs[0]);
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 2");
 		Assert.Contains("pvpvictory(Clone)", Play.Show("pages:"));
 		Assert.Equal("label coinL: +1500(0%)", Play.Show("label coinL"));
@@ -287,12 +228,12 @@ public class RaceModeTests
 	}
 
 	[Fact]
-	public void LostLadderRaceOffersARevengeRematchForCoins()
+	public void LostLadderRaceOffersARevengeRematchForCoinsAndTheDefeatPagePaysFifty()
 	{
-		EnterCarPort("money=4000");
-		GameFacadeManager.Instance.username = "Kart_7";
-		Play.Do("click pvpBtn", "wait 1", "click jinjiroles2/tiaozhanBtn", "wait 1", "click startBtn", "wait 3", "key Mouse0", "wait 4");
-		Pass(Player);
+		Ladder("money=4000");
+		Play.Do("click jinjiroles2/tiaozhanBtn", "wait 1");
+		Play.Start();
+		Pass(Me);
 		Pass(AIs[0]);
 		Pass(AIs[0]);
 		Play.Do("wait 1");
@@ -301,16 +242,21 @@ public class RaceModeTests
 		Play.Do("click fucouBtn", "wait 3");
 		Assert.Equal(1200, Config.belongs);
 		Assert.Contains("readymatch(Clone)", Play.Show("pages:"));
-		Play.Do("click startBtn", "wait 3", "key Mouse0", "wait 4");
+		Play.Start();
 		Assert.Equal("scene: map6", Play.Show("scene:"));
 		Assert.IsType<PvpMatchControler>(Match);
 		Pass(AIs[0]);
 		Pass(AIs[0]);
 		Play.Do("wait 1", "click fucouBtn", "wait 1");
 		Assert.StartsWith("pages: fuchou(Clone), tip2", Play.Show("pages:")); // too few coins
+		int money = Config.belongs;
 		Play.Do("click closeBtn", "wait 1");
-		Assert.Contains("pvpfail(Clone)", Play.Show("pages:"));
+		Assert.Equal("pages: pvpfail(Clone)", Play.Show("pages:"));
+		Assert.Equal(money + 50, Config.belongs);
 		Assert.Equal(8, Config.tili);
+		Play.Do("click selectBtn", "wait 3");
+		Assert.Equal("pages: top(Clone), pvp(Clone)", Play.Show("pages:"));
+		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
@@ -319,7 +265,7 @@ public class RaceModeTests
 		Race(1, 5);
 		Car car = MyCar;
 		Assert.Equal(InputType.Acceleration, car.curInputType); // steering by tilt unless set to touch
-		Pass(Player);
+		Pass(Me);
 		Play.Do("wait 4");
 		Assert.Equal(40f, car.currentSpeed); // the upgrade's top speed
 		Vector3 start = car.transform.position;
@@ -333,7 +279,7 @@ public class RaceModeTests
 		Input.SetTouches(null);
 		Assert.True(car.transform.eulerAngles.y > yaw + 10f); // right half of the screen: right
 
-		Touch("piaoyi1", Player);
+		Enter("piaoyi1", Me);
 		Play.Do("wait 1");
 		Assert.True(car.m_Drift);
 		Play.Do("wait 2.5");
@@ -343,7 +289,7 @@ public class RaceModeTests
 
 		AIDriver[] drivers = AIs.Select(a => a.GetComponent<AIDriver>()).ToArray();
 		Assert.Equal(new[] { 40f, 43f, 46f }, drivers.Take(3).Select(d => d.currentSpeed)); // aicars 1-3 top speeds
-		Pass(Player, 0, 1, 2);
+		Pass(Me, 0, 1, 2);
 		Play.Do("wait 6");
 		Assert.True(drivers[4].maxSpeed > 62f); // aicars 5 catches up: 52 x 1.2 when behind
 		bool boosted = false, thunder = false;
@@ -365,9 +311,8 @@ public class RaceModeTests
 		Config.currItem1 = 2;
 		Config.currItem2 = 1;
 		Config.currItem3 = 1;
-		GameFacadeManager.Instance.enterMatch(1, 0);
-		Play.Do("wait 2", "key Mouse0", "wait 4");
-		Pass(Player);
+		Play.Race(1);
+		Pass(Me);
 		Car car = MyCar;
 		Play.Do("click skill1Btn");
 		Assert.True(car.isUsingN2O);
@@ -381,7 +326,7 @@ public class RaceModeTests
 		Play.Do("click skill2Btn");
 		Assert.True(car.isShield);
 		AIDriver ai = AIs[0].GetComponent<AIDriver>();
-		Touch("SK_Shield(Clone)", ai.gameObject);
+		Enter("SK_Shield(Clone)", ai.gameObject);
 		Assert.Equal(0f, ai.currentSpeed);
 		Assert.Equal(AIState.avoidPlayer, ai.aiState);
 		Play.Do("wait 5.5");
@@ -399,30 +344,30 @@ public class RaceModeTests
 	public void TrackPickupsPadsBucketsAndTheLevelsTreasure()
 	{
 		Race(1);
-		Pass(Player);
+		Pass(Me);
 		Car car = MyCar;
 		Assert.NotNull(World.Find("baowu/item_map1_1_1")); // this level's treasure (itemId 1); another one goes
 		Assert.Null(World.Find("baowu/item_map1_1_2"));
 
 		Random.seed = 1; // the card's roll: 1, the speed-up
-		Touch("card1", Player);
+		Enter("card1", Me);
 		Assert.Equal(1, Config.currItem1);
 		Assert.Equal("label item1L: 1", Play.Show("label item1L"));
 		Assert.Null(World.Find("card1/f_dj01"));
 		Play.Do("wait 2.5");
 		Assert.NotNull(World.Find("card1/f_dj01"));
 
-		Touch("speedboard1", Player);
+		Enter("speedboard1", Me);
 		Play.Do("wait 0.5");
 		Assert.True(car.isUsingN2O);
 		Assert.Equal(1, Config.finishSpeedBoardHistoryNum);
 		Play.Do("wait 3");
 
-		Touch("bomb1", Player);
+		Enter("bomb1", Me);
 		Assert.Equal(0f, car.currentSpeed);
 		Play.Do("wait 2");
 		float speed = car.currentSpeed;
-		Touch("bomb2", Player);
+		Enter("bomb2", Me);
 		Assert.Equal(speed * 0.8f, car.currentSpeed, 3);
 		Play.Do("wait 0.1");
 		Assert.Null(World.Find("bomb1"));

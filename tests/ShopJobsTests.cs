@@ -1,25 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ShopJobsTests
 {
-	static ConfigManager Config
-	{
-		get { return ConfigManager.GetInstance(); }
-	}
-
-	// A returning player in the car port (today's sign-in claimed), given extra coins through the game's own setter.
-	static UICarPort EnterCarPort(int coins)
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("firstEnterGame", 1);
-		Play.Restart();
-		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
-		Config.belongs = coins;
-		return UICarPort.Instance;
-	}
-
 	// Clicks and returns the order number billing was called with.
 	static string Pay(string button)
 	{
@@ -33,13 +18,6 @@ public class ShopJobsTests
 		return Play.Show("label nameL:");
 	}
 
-	// Steps frames until the server's answer has been acted on (the tip of a refusal shows for a second only).
-	static void Until(System.Func<bool> done)
-	{
-		for (int i = 0; i < 100 && !done(); i++)
-			Play.Do("wait 0.1");
-	}
-
 	static int Stars(UICarPort port)
 	{
 		return port.starArr.Count(s => s.activeSelf);
@@ -48,7 +26,8 @@ public class ShopJobsTests
 	[Fact]
 	public void CarPortBrowseBuyForCoinsUpgradeAndSelect()
 	{
-		UICarPort port = EnterCarPort(20000);
+		Play.CarPort("money=20000");
+		UICarPort port = UICarPort.Instance;
 		int coins = Config.belongs;
 		Play.Do("click rightArrowBtn", "click rightArrowBtn");
 		Assert.Equal("label carname: Car2", Play.Show("label carname:"));
@@ -90,7 +69,8 @@ public class ShopJobsTests
 	[Fact]
 	public void CarPortTopUpAndMoneyCarGoToBillingAndGrantOnlyWhenPaid()
 	{
-		UICarPort port = EnterCarPort(0);
+		Play.CarPort();
+		UICarPort port = UICarPort.Instance;
 		int coins = Config.belongs;
 		Play.Do("click rightArrowBtn", "click pveBtn");
 		int shortfall = Config._qianghuaCfgs.GetCfg(1, 0).money - coins;
@@ -108,24 +88,17 @@ public class ShopJobsTests
 		Assert.Contains("支付失败", Tip());
 		Assert.False(Config.isExistUnLockCar(9));
 		Assert.Equal(coins, Config.belongs);
-		try
-		{
-			AndroidJavaObject.BillingPaid = true;
-			Play.Do("click pveBtn");
-			Assert.Equal("10008", Pay("goumaiRMBcar(Clone)/confirmBtn"));
-			Assert.True(Config.isExistUnLockCar(9));
-			Assert.Equal(coins, Config.belongs); // paid with money, no coins taken
-			Assert.False(port.rmbSp.activeSelf);
+		AndroidJavaObject.BillingPaid = true; // each test starts unpaid again (Play.Boot)
+		Play.Do("click pveBtn");
+		Assert.Equal("10008", Pay("goumaiRMBcar(Clone)/confirmBtn"));
+		Assert.True(Config.isExistUnLockCar(9));
+		Assert.Equal(coins, Config.belongs); // paid with money, no coins taken
+		Assert.False(port.rmbSp.activeSelf);
 
-			Play.Do("click rightArrowBtn", "click rightArrowBtn", "click pveBtn");
-			Assert.Equal("10001", Pay("goumaidef(Clone)/confirmBtn"));
-			Assert.Equal(coins + 2000, Config.belongs); // the top-up buys coins, not the car
-			Assert.False(Config.isExistUnLockCar(1));
-		}
-		finally
-		{
-			AndroidJavaObject.BillingPaid = false;
-		}
+		Play.Do("click rightArrowBtn", "click rightArrowBtn", "click pveBtn");
+		Assert.Equal("10001", Pay("goumaidef(Clone)/confirmBtn"));
+		Assert.Equal(coins + 2000, Config.belongs); // the top-up buys coins, not the car
+		Assert.False(Config.isExistUnLockCar(1));
 		Assert.Empty(World.Errors);
 	}
 
@@ -138,7 +111,7 @@ public class ShopJobsTests
 	[Fact]
 	public void TreasureOneDrawPaysTheSlotAndTooFewCoinsDrawNothing()
 	{
-		EnterCarPort(0);
+		Play.CarPort();
 		RigTreasure(12); // coins 800 by the slot's config
 		int coins = Config.belongs;
 		Play.Do("click choujiangBtn", "wait 1", "click oneBtn");
@@ -161,7 +134,7 @@ public class ShopJobsTests
 	[Fact]
 	public void TreasureTenDrawsPayFixedPrizesAndSkipPaysTheRestByConfig()
 	{
-		EnterCarPort(20000);
+		Play.CarPort("money=20000");
 		RigTreasure(13); // ten draws pay this slot as car 4; its config (and so the skip) says 3 nitro
 		int coins = Config.belongs;
 		int nitro = Config.currItem1;
@@ -183,7 +156,7 @@ public class ShopJobsTests
 	[Fact]
 	public void ShopAndGiftPacksGoToBillingAndCreditOnlyWhenPaid()
 	{
-		EnterCarPort(0);
+		Play.CarPort();
 		int coins = Config.belongs;
 		Play.Do("click libaoBtn");
 		Assert.Equal("10009", Pay("libao(Clone)/confirmBtn"));
@@ -200,48 +173,34 @@ public class ShopJobsTests
 		Assert.Equal(coins, Config.belongs);
 
 		int nitro = Config.currItem1;
-		try
-		{
-			AndroidJavaObject.BillingPaid = true;
-			Assert.Equal("10003", Pay("3"));
-			Assert.Equal(coins + 8000, Config.belongs);
-			Play.Do("click backBtn", "wait 1");
-			Assert.Equal("10009", Pay("libao(Clone)/confirmBtn"));
-			Assert.Equal(coins + 8000 + 10000, Config.belongs);
-			Assert.Equal(nitro + 5, Config.currItem1);
-			Assert.True(Config.isExistUnLockCar(6));
-			Assert.Equal(1, Config.libao);
-			Play.Do("click libaoBtn");
-			Assert.Equal("10010", Pay("libao2(Clone)/confirmBtn"));
-			Assert.Equal(coins + 8000 + 10000 + 30000, Config.belongs);
-			Assert.Equal(nitro + 10, Config.currItem1);
-		}
-		finally
-		{
-			AndroidJavaObject.BillingPaid = false;
-		}
+		AndroidJavaObject.BillingPaid = true;
+		Assert.Equal("10003", Pay("3"));
+		Assert.Equal(coins + 8000, Config.belongs);
+		Play.Do("click backBtn", "wait 1");
+		Assert.Equal("10009", Pay("libao(Clone)/confirmBtn"));
+		Assert.Equal(coins + 8000 + 10000, Config.belongs);
+		Assert.Equal(nitro + 5, Config.currItem1);
+		Assert.True(Config.isExistUnLockCar(6));
+		Assert.Equal(1, Config.libao);
+		Play.Do("click libaoBtn");
+		Assert.Equal("10010", Pay("libao2(Clone)/confirmBtn"));
+		Assert.Equal(coins + 8000 + 10000 + 30000, Config.belongs);
+		Assert.Equal(nitro + 10, Config.currItem1);
 		Assert.Empty(World.Errors);
 	}
 
 	[Fact]
 	public void GoldTicketIsBoughtThroughBillingAndSpentOnTheGoldLevel()
 	{
-		EnterCarPort(0);
+		Play.CarPort();
 		Config.finishlevel = 5;
 		Play.Do("click pveBtn", "wait 1", "click l4/btn", "click startBtn", "wait 1");
 		Assert.Contains("gold(Clone)", Play.Show("pages:"));
 		Assert.Equal("10015", Pay("gold(Clone)/confirmBtn"));
 		Assert.Contains("支付失败", Tip());
 		Assert.Equal(0, Config.goldticket);
-		try
-		{
-			AndroidJavaObject.BillingPaid = true;
-			Pay("gold(Clone)/confirmBtn");
-		}
-		finally
-		{
-			AndroidJavaObject.BillingPaid = false;
-		}
+		AndroidJavaObject.BillingPaid = true;
+		Pay("gold(Clone)/confirmBtn");
 		Assert.Equal(1, Config.goldticket);
 		Play.Do("click gold(Clone)/closeBtn", "click startBtn", "wait 1");
 		Assert.Equal(0, Config.goldticket);
@@ -252,31 +211,30 @@ public class ShopJobsTests
 	[Fact]
 	public void DailySpecialAndMonthCardFollowTheServer()
 	{
-		UICarPort port = EnterCarPort(0);
+		Play.CarPort();
+		UICarPort port = UICarPort.Instance;
 		GameFacadeManager game = GameFacadeManager.Instance;
 		int coins = Config.belongs;
 		int nitro = Config.currItem1;
 		game.cnfirmLinqu();
-		Until(() => game.payDuihuan == 0);
+		Play.Until(() => game.payDuihuan == 0);
 		Assert.Equal(coins + 500, Config.belongs);
 		Assert.Equal(nitro + 1, Config.currItem1);
 		Assert.False(port.meiritehuiBtn.gameObject.activeSelf);
 		Play.Do("wait 2");
 		game.cnfirmLinqu();
-		Until(() => game.payDuihuan == 1);
+		Play.Until(() => game.payDuihuan == 1);
 		Assert.Contains("领取失败", Tip());
 		Assert.Equal(coins + 500, Config.belongs);
 		game.connectTehui();
-		Until(() => game.payLimit);
-		Assert.True(game.payLimit);
+		Play.Until(() => game.payLimit);
 
 		coins = Config.belongs;
 		game.connectMonth();
-		Until(() => game.payMonth != -1);
+		Play.Until(() => game.payMonth != -1);
 		Assert.Equal(1, game.payMonth);
 		game.confirmMonthCard();
-		Until(() => game.payMonth == 2);
-		Assert.Equal(2, game.payMonth);
+		Play.Until(() => game.payMonth == 2);
 		Assert.Equal(coins, Config.belongs);
 		Play.Do("click youhuiBtn", "click youhui(Clone)/confirmBtn");
 		Assert.Equal(coins + 1000, Config.belongs);
