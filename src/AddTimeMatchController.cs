@@ -3,7 +3,7 @@ using UnityEngine;
 public class AddTimeMatchController : MatchControllderBase {
     int _frame;
     int _frame_old=-1;
-    // Time of the last trigger pass; setTime starts it over.
+    // Trigger time, cleared by setTime.
     float _trigerTime;
 
 
@@ -119,7 +119,7 @@ public class AddTimeMatchController : MatchControllderBase {
     }
 
     /// <summary>
-    /// Counts one finished add-time match in the session and total counters, saved under key 19.
+    /// Counts one finished add-time match in the day and history counters, achievement condition 19.
     /// </summary>
     protected override void cjdo() {
         cm.finishTimeDayNum++;

@@ -55,7 +55,7 @@ public class BrokeFly : MonoBehaviour
                 // player, hitting from behind, is the one blown up.
                 if (dirToTarget < 0.0f)
                 {
-                    // Only acts once per car: an already broken car gets no second delay or
+                    // A car still in a crash (isInJump) gets no second slow-down or
                     // explosion.
                     if (!otherCar.isInJump)
                     {
@@ -68,8 +68,8 @@ public class BrokeFly : MonoBehaviour
                 {
                     if (!car.isInJump)
                     {
-                        // Player ahead: this AI car is delayed instead, with a shorter delay than
-                        // the player gets.
+                        // Player ahead: this AI car is slowed instead, to 0.2 of its speed against
+                        // the player's 0.8.
                         car.startZhuang(0.2f);
                     }
                     CarCamera.Instance.StartShakeByHit(0.5f);

@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Test-drive (试驾) purchase page that ShijieEndUI holds as endShijia and shows when its close
-/// button is pressed; Refresh opens it as a popup. The buy button pays for the offer of the page
-/// successEnd chose by the test drive count (shijia1..4) through billing; SoundController.receiveShijia
-/// gets the answer, with that page as 2..5.
+/// button is pressed; PopBase's Refresh opens it as a popup. The buy button pays through billing
+/// for the offer of the page successEnd chose by the test drive count (shijia1..4);
+/// SoundController.receiveShijia gets the answer, with that page as 2..5.
 /// </summary>
 public class BuyShijiaUI : PopBase
 {
@@ -13,11 +13,6 @@ public class BuyShijiaUI : PopBase
 	private void Start()
 	{
 		UIEventListener.Get(this.buyBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.buyDown);
-	}
-
-	public override void Refresh(object refreshData)
-	{
-		base.Refresh(refreshData);
 	}
 
 	private void buyDown(GameObject go)

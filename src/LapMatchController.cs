@@ -62,7 +62,7 @@ public class LapMatchController : MatchControllderBase {
     }
 
     /// <summary>
-    /// Counts one finished lap match in the session and total counters, saved under key 18.
+    /// Counts one finished lap match in the day and history counters, achievement condition 18.
     /// </summary>
     protected override void cjdo() {
         cm.finishLapDayNum++;

@@ -86,7 +86,7 @@ public class NewLevelUI : DangPage
 
 	public int lv = 1;
 	void Update () {
-		// Pins the page at the origin and keeps the game paused for every frame while this screen
+		// Pins the page at the origin and handles the back key every frame while this screen
 		// runs.
 		gameObject.transform.localPosition = Vector3.zero;
 		GameFacadeManager.Instance.backEscape ();
@@ -363,7 +363,7 @@ public class NewLevelUI : DangPage
 	//define the selected level
 	public void chanceLevel ()
 	{
-		// Selects the level after the last one played; it is zero only if finishlevel is -1,
+		// Selects the level after the last one cleared; it is zero only if finishlevel is -1,
 		// and that case is mapped to level 1.
 		int currentLevel =ConfigManager.GetInstance().finishlevel+1;
 		if (currentLevel == 0) {

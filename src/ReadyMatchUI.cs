@@ -47,7 +47,7 @@ public class ReadyMatchUI : DangPage {
         if (!GameFacadeManager.isGuide)
         {
             ConfigManager cfgM = ConfigManager.GetInstance();
-            // Outside the guide, the current level starts and stamina is set to -1.
+            // Outside the guide, the current level starts and one stamina is taken.
             // After a ladder challenge or a revenge, the ladder race starts instead.
             if (GameFacadeManager.worldEnter || GameFacadeManager.Instance.isPvPFuChou)
             {
@@ -76,7 +76,7 @@ public class ReadyMatchUI : DangPage {
     }
 	// Update is called once per frame
 	void Update () {
-		// The game facade's tick runs from this page's Update, so it only advances while this page
+		// The facade's back-key check runs from this page's Update, so it only works while this page
 		// is active.
 		GameFacadeManager.Instance.backEscape();
 	}

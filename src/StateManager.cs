@@ -1,5 +1,5 @@
 /// <summary>
-/// The older state switch, kept for the state names that IStateObserver's signatures use. Nothing
+/// Holds only the StateValue type that IStateObserver's signatures name; it has no states. Nothing
 /// implements IStateObserver, and FailUI goes to its pages through GameFacadeManager.nextPage.
 /// </summary>
 public class StateManager

@@ -387,7 +387,7 @@ public class TaskManager : MonoBehaviour {
         {
             return;
         }
-        // Drains 100 every 6 s. For example, 250 goes to 150, then 50, then -50, which clamps to 0
+        // Takes 100 every 6 s. Stamina is capped at 10, so the first drain clamps it to 0
         // and opens notili.
         if (Time.time - tiliT > 6f)
         {

@@ -137,7 +137,8 @@ public class UIManager : MonoBehaviour
 	//关闭ui界面
 	public void destroyUI()
 	{
-		// A new scene starts without the old scene's pages, but for the load page that Loading keeps across the change.
+		// A new scene starts without the old scene's pages, but for the load page that Loading
+		// keeps across the change.
 		foreach (PageType p in new List<PageType>(pageDict.Keys))
 		{
 			if (p != PageType.load)

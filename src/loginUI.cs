@@ -72,7 +72,7 @@ public class loginUI : UIBase
 			// the same track.
 			SoundController.instance.PlayBgmSound("zhujiemian", true);
 		}
-		// Back key first closes an open car description and unpauses; otherwise, if no exit dialog
+		// Back key first closes an open popup and unpauses; otherwise, if no exit dialog
 		// is open, it calls the native exit.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
