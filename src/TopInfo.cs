@@ -20,6 +20,7 @@ public class TopInfo : MonoBehaviour
 
 	private void arrowDown(GameObject go)
 	{
+		UIManager.GetInstance().openUI(PageType.role);
 	}
 
 	private void Start()

@@ -73,7 +73,7 @@ public class loginUI : UIBase
 			SoundController.instance.PlayBgmSound("zhujiemian", true);
 		}
 		// Back key first closes an open popup and unpauses; otherwise, if no exit dialog
-		// is open, it calls the native exit.
+		// is open, it opens the exit dialog.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (GameFacadeManager.Instance.popbase != null && GameFacadeManager.Instance.popbase.isOpen)
@@ -87,7 +87,7 @@ public class loginUI : UIBase
 			}
 			else if (this.exitUI == null || (this.exitUI != null && !this.exitUI.isOpen))
 			{
-				SoundController.callAndroid("SoundController", "fun_exit");
+				this.exitUI = UIManager.GetInstance().openUI(PageType.quit) as ExitUI;
 			}
 		}
 	}

@@ -42,6 +42,11 @@ public class MenuJobsTests
 		Assert.Equal("pages: carport(Clone), libao(Clone), top(Clone)", Play.Show("pages:")); // first gift offer after sign-in
 		Assert.Equal(1, World.Find("CarPort").transform.childCount); // the car stands on the reloaded scene's stand
 		Play.Do("click closeBtn", "click backBtn", "wait 2", "key Escape", "wait 1");
+		Assert.Equal("pages: quit(Clone)", Play.Show("pages:")); // the exit dialog
+		Play.Do("key Escape", "wait 1", "key Escape", "wait 1", "click cancelBtn", "wait 1");
+		Assert.Equal("pages: ", Play.Show("pages:"));
+		Assert.False(Application.HasQuit);
+		Play.Do("key Escape", "wait 1", "click confirmBtn");
 		Assert.True(Application.HasQuit);
 		Assert.Empty(World.Errors);
 	}
@@ -172,6 +177,29 @@ public class MenuJobsTests
 		GameFacadeManager.Instance.username = string.Empty;
 		GameFacadeManager.Instance.linkOther = false; // as after a restart without today's sign-in call
 		Play.Do("click pvpBtn", "wait 1");
+		Assert.Equal("Kart_7", GameFacadeManager.Instance.username);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void PlayerSummaryShowsBalancesCarsAndDailyAchievementsAndLeadsToTheAvatar()
+	{
+		Play.CarPort();
+		Config.setUnlockCar(3);
+		GameFacadeManager.Instance.username = "Kart_7";
+		Play.Do("click arrowBtn", "wait 1");
+		Assert.Contains("role", Play.Show("pages:"));
+		Assert.Contains("label barTiliL: 10/10", Play.Show("label barTiliL"));
+		Assert.Contains("label barLevelL: 0/" + ConfigManager.EXP_LEVELUP, Play.Show("label barLevelL"));
+		Assert.Contains("label nL: Kart_7", Play.Show("label nL"));
+		Assert.False(World.Find("itemArr3").transform.Find("lockSp").gameObject.activeSelf); // owned
+		Assert.True(World.Find("itemArr2/lockSp").activeSelf);
+		Assert.Equal("touxiang" + Config.getPrefsHeadImg(), World.Find("bgImg").GetComponent<UISprite>().spriteName);
+		Assert.Contains("label finishL: 未完成", Play.Show("label finishL"));
+
+		Play.Do("click headBtn", "wait 1");
+		Assert.Contains("touxiang", Play.Show("pages:"));
+		Play.Do("click closebtn", "click closeBtn", "wait 1");
 		Assert.Equal("Kart_7", GameFacadeManager.Instance.username);
 		Assert.Empty(World.Errors);
 	}

@@ -3,7 +3,7 @@
 // - Billing, StartActivity1(returnObj, returnMethod, orderNo, para): answers through
 //   GameObject.Find(returnObj).SendMessage(returnMethod, "0|" + para) (unpaid) or "1|" + para (paid).
 // - Billing, StartActivity0(pageObj, orderNo): answers through GameObject.Find(pageObj).SendMessage("orderNotify", "0|")
-//   (unpaid) or "1|" (paid). The order "fun_exit" is the device's exit instead: the program ends (Application.Quit).
+//   (unpaid) or "1|" (paid).
 // - musicEnable: 0 (music is on). Any other call does nothing.
 // BillingPaid (stand-in only; false unless a test sets it) switches billing to the paid answer.
 // LastOrder (stand-in only) is the order number of the last billing call, as the payment screen would show it.
@@ -51,10 +51,7 @@ namespace UnityEngine
 			else if (methodName == "StartActivity0")
 			{
 				LastOrder = (string)args[1];
-				if ((string)args[1] == "fun_exit")
-					Application.Quit();
-				else
-					Answer((string)args[0], "orderNotify", BillingPaid ? "1|" : "0|");
+				Answer((string)args[0], "orderNotify", BillingPaid ? "1|" : "0|");
 			}
 		}
 
