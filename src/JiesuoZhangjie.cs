@@ -43,6 +43,8 @@ public class JiesuoZhangjie : PopBase {
     public void startDown(GameObject go)
     {
         Exit();
+        LockMatchUI lockMatch = UIManager.GetInstance().openUI(PageType.lockmatch) as LockMatchUI;
+        lockMatch.bigLebel = ui.Bindex;
     }
    	
 }

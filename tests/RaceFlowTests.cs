@@ -45,8 +45,15 @@ public class RaceFlowTests
 		Assert.True(ui.levelList[0].lockObj.activeSelf); // level 7: more than one past the last cleared
 		Play.Do("click l0/btn");
 		Assert.False(ui.startBtn.gameObject.activeSelf);
-		Play.Do("click cancelBtn", "click leftBtn", "wait 1");
-		Assert.DoesNotContain("jiesuozhangjie", Play.Show("pages:"));
+		Play.Do("click confirmBtn", "wait 1"); // unlock it now: for coins
+		Assert.Contains("lockmatch(Clone)", Play.Show("pages:"));
+		int coins = Config.belongs;
+		Play.Do("click lockmatch(Clone)/confirmBtn", "wait 1");
+		Assert.Equal(coins - 100, Config.belongs);
+		Assert.Equal(1, Config.getPrefsUnLockBigLevel(2));
+		Play.Do("click leftBtn", "click rightBtn", "wait 1");
+		Assert.False(Page<JiesuoZhangjie>(PageType.jiesuozhangjie).isOpen);
+		Play.Do("click leftBtn", "wait 1");
 
 		Play.Do("click l1/btn");
 		Assert.Equal(2, Config.currLevel);
@@ -87,6 +94,13 @@ public class RaceFlowTests
 		Assert.Equal(0, Config.currItem3);
 		Assert.Contains("goumaidef(Clone)", Play.Show("pages:"));
 		Play.Do("click goumaidef(Clone)/closeBtn");
+
+		Play.Do("click skillPane1/qianghuaBtn", "click skillPane3/qianghuaBtn"); // skill upgrades, up to the items table's last level
+		Assert.Equal("速度技能+1", World.Find("skillPane1/tipL").GetComponent<UILabel>().text);
+		Play.Do("click skillPane1/qianghuaBtn", "click skillPane1/qianghuaBtn");
+		Assert.Equal("速度满级", World.Find("skillPane1/tipL").GetComponent<UILabel>().text);
+		Assert.Equal(3, Config.getPrefsLevelSkill((int)SkillType.SpeedUp));
+		Assert.Equal(2, Config.getPrefsLevelSkill((int)SkillType.Shield));
 
 		Play.Do("click startBtn", "wait 3");
 		Assert.Equal(9, Config.tili);
