@@ -516,5 +516,6 @@ public class CarBase : MonoBehaviour {
 	// Update is called once per frame
 	protected virtual void Update () {
 		hitBySpeed();
+		jumping();
 	}
 }

@@ -18,6 +18,12 @@ public class RaceModeTests
 		Play.Race(level);
 	}
 
+	// What a physics engine would report: the player's thunder missile reached the car.
+	static void ThunderReaches(GameObject car)
+	{
+		World.Trigger(Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>().First(m => m.sourceCar is Car).gameObject, car);
+	}
+
 	static void Won(int stars)
 	{
 		Assert.True(Match.gameOver);
@@ -42,7 +48,10 @@ public class RaceModeTests
 	[Fact]
 	public void KillRaceGivesStarsByKillsWhenTheClockRunsOut()
 	{
-		Race(2);
+		Play.Boot();
+		Config.currItem3 = 1;
+		Random.seed = 1;
+		Play.Race(2);
 		Assert.IsType<KillMatchController>(Match);
 		Pass(Me);
 		foreach (GameObject ai in AIs.Take(4))
@@ -50,14 +59,17 @@ public class RaceModeTests
 			World.Trigger(ai, Me); // rammed: wiped out in a kill race
 			Play.Do("wait 1.5");
 		}
-		Assert.Equal(4, Match.finishedBox);
-		Assert.Equal("label quanNum2L: 4", Play.Show("label quanNum2L"));
+		Play.Do("click skill3Btn", "wait 0.1");
+		ThunderReaches(AIs[0]); // the thunder reaches a fifth: destroyed too
+		Play.Do("wait 1.5");
+		Assert.Equal(5, Match.finishedBox);
+		Assert.Equal("label quanNum2L: 5", Play.Show("label quanNum2L"));
 		Assert.Equal("label quanNum1L: 6", Play.Show("label quanNum1L")); // next target: 2 stars at 6
 		Play.Do("wait 60");
 		Assert.Equal(MatchState.MATCH_STATE_MATCH, Match.currentState);
 		Play.Do("wait 30");
 		Won(1);
-		Assert.Equal(4, PlayerPrefs.GetInt("finishBrokecarHistoryNum"));
+		Assert.Equal(5, PlayerPrefs.GetInt("finishBrokecarHistoryNum"));
 		Assert.Equal(1, PlayerPrefs.GetInt("finishKillHistoryNum"));
 		Assert.Empty(World.Errors);
 
@@ -335,6 +347,13 @@ public class RaceModeTests
 		Play.Do("click skill3Btn", "wait 0.2");
 		Assert.Equal(0, Config.currItem3);
 		Assert.NotEmpty(Object.FindObjectsOfType(typeof(DualMissileCrtl)));
+		AIDriver hit = AIs[1].GetComponent<AIDriver>();
+		float before = hit.currentSpeed;
+		ThunderReaches(hit.gameObject); // slowed, the missile spent
+		Play.Do("wait 0.1");
+		Assert.True(hit.isBeHitBySpeed);
+		Assert.True(hit.currentSpeed < before);
+		Assert.DoesNotContain(Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.sourceCar is Car);
 		Play.Do("click skill3Btn", "wait 0.5");
 		Assert.Contains("daoju(Clone)", Play.Show("pages:")); // none left: the shop
 		Assert.Empty(World.Errors);
@@ -362,6 +381,11 @@ public class RaceModeTests
 		Assert.True(car.isUsingN2O);
 		Assert.Equal(1, Config.finishSpeedBoardHistoryNum);
 		Play.Do("wait 3");
+		Enter("jumpboard1", Me); // the jump pad: up, then down to the ground
+		Play.Do("wait 0.2");
+		Assert.True(car.transform.position.y > 0f);
+		Until(() => !car.isYunSu);
+		Assert.Equal(0f, car.transform.position.y);
 
 		Enter("bomb1", Me);
 		Assert.Equal(0f, car.currentSpeed);

@@ -1,5 +1,6 @@
-// Stands in for UnityEngine.Physics and RaycastHit: there is no physics world, so rays hit nothing and no collider
-// is found.
+// Stands in for UnityEngine.Physics and RaycastHit: there is no physics world, so rays hit nothing. OverlapSphere
+// finds only what a trigger report (World.Trigger, the start's `trigger` command) put in contact, until the next
+// frame ends, with a trigger object within the radius.
 namespace UnityEngine
 {
 	public struct RaycastHit
@@ -18,7 +19,11 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return new Collider[0];
+			System.Collections.Generic.List<Collider> found = new System.Collections.Generic.List<Collider>();
+			foreach ((GameObject trigger, Collider other) in World.contacts)
+				if (trigger != null && other != null && Vector3.Distance(trigger.transform.position, position) <= radius && !found.Contains(other))
+					found.Add(other);
+			return found.ToArray();
 		}
 	}
 }

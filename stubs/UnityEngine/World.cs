@@ -27,6 +27,8 @@ namespace UnityEngine
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<(string level, AsyncOperation op)> loads = new List<(string, AsyncOperation)>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+		// The contacts reported since the last frame ended: trigger object, collider that entered it.
+		internal static readonly List<(GameObject trigger, Collider other)> contacts = new List<(GameObject, Collider)>();
 		static int frame;
 		static int phase;
 		static float fixedTime;
@@ -96,6 +98,7 @@ namespace UnityEngine
 				LoadLevel(level);
 				op.done = true;
 			}
+			contacts.Clear();
 		}
 
 		// Everything goes: scene, pending work, PlayerPrefs in memory, Input, Time, loaded views.
@@ -111,6 +114,7 @@ namespace UnityEngine
 			invokes.Clear();
 			destroyQueue.Clear();
 			loads.Clear();
+			contacts.Clear();
 			Errors.Clear();
 			frame = 0;
 			fixedTime = 0f;
@@ -133,7 +137,8 @@ namespace UnityEngine
 				MarkDestroyed(child.gameObject);
 		}
 
-		// b's collider entered a's trigger: OnTriggerEnter(Collider) on a's behaviours.
+		// b's collider entered a's trigger: OnTriggerEnter(Collider) on a's behaviours. The contact holds until the
+		// next frame ends, for Physics.OverlapSphere.
 		public static void Trigger(GameObject a, GameObject b)
 		{
 			Collider other = b.GetComponent<Collider>();
@@ -143,6 +148,7 @@ namespace UnityEngine
 				other = b.AddComponent<BoxCollider>();
 			if (!a.activeInHierarchy)
 				return;
+			contacts.Add((a, other));
 			foreach (Component c in a.comps.ToArray())
 			{
 				MethodInfo m = c is MonoBehaviour ? FindMethod(c.GetType(), "OnTriggerEnter", 1) : null;
