@@ -131,7 +131,7 @@ public static class Commands
 		return string.Empty;
 	}
 
-	/// <summary>axis Horizontal|Vertical|... VALUE sets an input axis; axis tilt VALUE tilts the device sideways
+	/// <summary>axis NAME VALUE sets an input axis (the game reads one only in the editor); axis tilt VALUE tilts the device sideways
 	/// (accelerometer x); axis touch VALUE holds a finger on the left (VALUE &lt; 0) or right (&gt; 0) half of the screen, 0 lifts it.</summary>
 	static string Axis(List<string> words)
 	{

@@ -28,6 +28,14 @@ public class MonthRewardUI : PopBase
 
     void ConfirmBtnDown(GameObject go)
     {
+        // Once a day: ConfigManager clears MonthCardLinqu on each new day.
+        if (PlayerPrefs.GetInt("MonthCardLinqu") == 1)
+        {
+            GameFacadeManager.Instance.openTipTxt("今日月卡奖励已领取");
+            Exit();
+            return;
+        }
+        PlayerPrefs.SetInt("MonthCardLinqu", 1);
         ConfigManager.GetInstance().belongs = int.Parse(arr[1]);
         ConfigManager.GetInstance().diamond = int.Parse(arr[4]);
         GameFacadeManager.Instance.setItemNum(int.Parse(arr[2]), int.Parse(arr[3]));

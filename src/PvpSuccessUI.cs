@@ -24,7 +24,7 @@ public class PvpSuccessUI : PopBase {
             b = 2;
             GameFacadeManager.Instance.isDoubleReward = false;
         }
-        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)MatchManager.pvpCarID);
+        CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)(ConfigManager.GetInstance()._pvpsCfgs.GetCfg(MatchManager.pvpCarID).cartype - 1));
         if(cfg.level == "youxidating_c") {
             f = 0;
             a = 1500*b;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The timed race (限时赛): the level's laps are to be driven within its limit time, and the time
-/// taken gives the stars: within star3num seconds three, star2num two, star1num one; slower loses.
+/// taken gives the stars: within star3num seconds three, star2num two, star1num (or the clock, with the
+/// time pickups' seconds) one; slower loses.
 /// Also the base of PaokuMatchManager, which adds its own fail checks.
 /// </summary>
 public class TimeMatchController : MatchControllderBase
@@ -41,7 +42,7 @@ public class TimeMatchController : MatchControllderBase
     {
         if (curTime <= cfg.star3num) { return 3; }
         if (curTime <= cfg.star2num) { return 2; }
-        if (curTime <= cfg.star1num) { return 1; }
+        if (curTime <= Mathf.Max(cfg.star1num, ModelTimer)) { return 1; }
         return 0;
     }
 

@@ -415,6 +415,13 @@ public class TreasureUI : UIBase
                         treasureArr[index - 1].dangban.gameObject.SetActive(false);
                         index = 0;
                         N = N - 16;
+                        // As in duobao, a wrap that leaves N below zero settles on slot 15.
+                        if (N < 0)
+                        {
+                                N = 15;
+                                exec = jiangli;
+                                return;
+                        }
                 }
                 // Reaching the target does not pay out here. It switches to jiangli on the next
                 // frame, so the ten-draw sequence goes on through JiangliMutiType.

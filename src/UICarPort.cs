@@ -95,6 +95,7 @@ public class UICarPort : UIBase
 
 	public void meiritehuiDown(GameObject go)
 	{
+		GameFacadeManager.Instance.cnfirmLinqu();
 	}
 
 	public void scDown(GameObject go)

@@ -72,6 +72,12 @@ public class xiugaitouxiangUI : PopBase{
 	public void close()
 	{
 		Exit();
+		// Opened from the player summary: the name shows there, and the summary stays open.
+		if (UIManager.GetInstance().isExistPage(PageType.role) && UIManager.GetInstance().getUI(PageType.role).isOpen)
+		{
+			UIManager.GetInstance().getUI(PageType.role).Refresh(null);
+			return;
+		}
 		UICarPort.Instance.enterPVP();
 	}
 	

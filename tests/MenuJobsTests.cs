@@ -186,12 +186,10 @@ public class MenuJobsTests
 	{
 		Play.CarPort();
 		Config.setUnlockCar(3);
-		GameFacadeManager.Instance.username = "Kart_7";
 		Play.Do("click arrowBtn", "wait 1");
 		Assert.Contains("role", Play.Show("pages:"));
 		Assert.Contains("label barTiliL: 10/10", Play.Show("label barTiliL"));
 		Assert.Contains("label barLevelL: 0/" + ConfigManager.EXP_LEVELUP, Play.Show("label barLevelL"));
-		Assert.Contains("label nL: Kart_7", Play.Show("label nL"));
 		Assert.False(World.Find("itemArr3").transform.Find("lockSp").gameObject.activeSelf); // owned
 		Assert.True(World.Find("itemArr2/lockSp").activeSelf);
 		Assert.Equal("touxiang" + Config.getPrefsHeadImg(), World.Find("bgImg").GetComponent<UISprite>().spriteName);
@@ -199,7 +197,10 @@ public class MenuJobsTests
 
 		Play.Do("click headBtn", "wait 1");
 		Assert.Contains("touxiang", Play.Show("pages:"));
-		Play.Do("click closebtn", "click closeBtn", "wait 1");
+		Play.Do("type nameL Kart_7", "click confirmBtn", "wait 1");
+		Assert.Equal(GameState.CarPort, GameFacadeManager.Instance.nowState); // the summary stays, not the ladder
+		Assert.Contains("label nL: Kart_7", Play.Show("label nL"));
+		Play.Do("click closeBtn", "wait 1");
 		Assert.Equal("Kart_7", GameFacadeManager.Instance.username);
 		Assert.Empty(World.Errors);
 	}

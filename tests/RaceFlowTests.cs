@@ -63,20 +63,6 @@ public class RaceFlowTests
 	}
 
 	[Fact]
-	public void AWonRaceWithEnoughStarsOpensTheNextChapter()
-	{
-		EnterRace("finishlevel=4", "star_2=3", "star_3=3", "star_4=3");
-		Laps(Me, 2);
-		Play.Do("wait 5", "click backbtn", "wait 1");
-		Assert.Contains("jiesuan(Clone)", Play.Show("pages:"));
-		Assert.Equal(12, Config.getHistoryStarCount()); // chapter 2 asks for 9
-		Play.Do("click nextBtn", "wait 3", "click rightBtn", "wait 1");
-		Assert.Equal("第2章", Page<NewLevelUI>(PageType.level).zhangName.text);
-		Assert.DoesNotContain("jiesuozhangjie", Play.Show("pages:"));
-		Assert.Empty(World.Errors);
-	}
-
-	[Fact]
 	public void PreparationSellsBoostsForCoinsAndStartSpendsOneStamina()
 	{
 		EnterLevels("money=500");

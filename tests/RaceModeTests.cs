@@ -38,9 +38,9 @@ public class RaceModeTests
 	}
 
 	// A named player at the ladder (pvp) page.
-	static void Ladder(string money)
+	static void Ladder(params string[] saved)
 	{
-		Play.CarPort(money);
+		Play.CarPort(saved);
 		GameFacadeManager.Instance.username = "Kart_7";
 		Play.Do("click pvpBtn", "wait 1");
 	}
@@ -81,24 +81,13 @@ public class RaceModeTests
 	}
 
 	[Fact]
-	public void LapRaceCountsLapsAtTheGateAndGivesStarsByPlace()
+	public void LapRaceCountsLapsAtTheGateAndALowPlaceLoses()
 	{
+		// The first place's win: ResultJobsTests.WonRacePaysTheLevelTableStarsCoinsAndBonusAndOpensTheNextChapter.
 		Race(1);
 		Assert.IsType<LapMatchController>(Match);
 		Pass(Me, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 		Assert.Equal(0, MyCar.curLap);
-		Pass(Me, 0, 1, 2, 3);
-		Play.Do("wait 0.5");
-		Assert.Equal("label quanNum1L: 2", Play.Show("label quanNum1L"));
-		Pass(Me);
-		Play.Do("wait 4"); // the result a second after the finish, then a 2 s camera hold
-		Assert.Equal(3, Match._rankIndex);
-		Assert.Equal(3, Config.getPrefsLevelStar(1));
-		Assert.Equal("label slL: 第一名", Play.Show("label slL"));
-		Assert.Equal(1, PlayerPrefs.GetInt("finishLapHistoryNum"));
-
-		Race(1);
-		Pass(Me, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 		foreach (GameObject ai in AIs.Take(4))
 		{
 			Pass(ai, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
@@ -106,9 +95,10 @@ public class RaceModeTests
 		}
 		Pass(Me, 0, 1, 2);
 		Play.Do("wait 0.5");
+		Assert.Equal("label quanNum1L: 2", Play.Show("label quanNum1L"));
 		Assert.Equal("label rankNumL: 5/6", Play.Show("label rankNumL"));
 		Pass(Me);
-		Play.Do("wait 4");
+		Play.Do("wait 4"); // the result a second after the finish, then a 2 s camera hold
 		Lost();
 		Assert.Empty(World.Errors);
 	}
@@ -121,11 +111,11 @@ public class RaceModeTests
 		Pass(Me);
 		Enter("time1", Me);
 		Assert.Equal(130f, Match.ModelTimer); // 120 + 10
-		Play.Do("wait 70");
+		Play.Do("wait 123");
 		Pass(Me, 0, 5, 9);
 		Pass(Me);
 		Play.Do("wait 1");
-		Won(3); // within star3num 80 s
+		Won(1); // past star1num 120 s, but inside the picked-up time
 		Assert.Equal(1, PlayerPrefs.GetInt("finishTimeHistoryNum"));
 
 		Race(4);
@@ -147,6 +137,7 @@ public class RaceModeTests
 		Assert.Empty(AIs);
 		Pass(Me);
 		Enter("coin1", Me);
+		Enter("coin1", Me); // hidden, its collider off: no contact
 		Play.Do("wait 2.5");
 		Enter("coin1", Me); // back after 2 s
 		Assert.Equal(2, Match.recoinNum);
@@ -211,10 +202,10 @@ public class RaceModeTests
 	[Fact]
 	public void LadderChallengeIsRacedOnMap6AndAWinPaysAndKeepsTheBestRank()
 	{
-		Ladder("money=5000");
+		Ladder("money=5000", "playerRank=300000");
 		Assert.Contains("pvp(Clone)", Play.Show("pages:"));
 		JinjibisaiUI ladder = (JinjibisaiUI)UIManager.GetInstance().getUI(PageType.pvp);
-		Assert.Equal("Car0", ladder.jinjiroles[1].carnameL.text); // grade c car: the pvp page's C list, pvp 1
+		Assert.Equal("Car3", ladder.jinjiroles[1].carnameL.text); // grade b car: the pvp page's B list, pvp 2 (cartype 4)
 		Play.Do("click huanyipiBtn", "wait 1");
 		Assert.Equal(4200, Config.belongs); // 5200 with the login bonus, refresh 1000
 		Assert.Equal("label jinbihuanL: 1100", Play.Show("label jinbihuanL"));
@@ -231,8 +222,8 @@ public class RaceModeTests
 		Pass(Me);
 		Play.Do("wait 2");
 		Assert.Contains("pvpvictory(Clone)", Play.Show("pages:"));
-		Assert.Equal("label coinL: +1500(0%)", Play.Show("label coinL"));
-		Assert.Equal(5700, Config.belongs);
+		Assert.Equal("label coinL: +5500(0%)", Play.Show("label coinL")); // grade b: 5000 + 10 %
+		Assert.Equal(9700, Config.belongs);
 		Assert.Equal(opponentRank, Config.playerRank);
 		Play.Do("click confirmBtn", "wait 3");
 		Assert.Equal("pages: top(Clone), pvp(Clone)", Play.Show("pages:"));

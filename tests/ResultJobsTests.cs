@@ -42,9 +42,12 @@ public class ResultJobsTests
 	}
 
 	[Fact]
-	public void WonRacePaysTheLevelTableStarsCoinsAndBonusAndOpensTheNextLevel()
+	public void WonRacePaysTheLevelTableStarsCoinsAndBonusAndOpensTheNextChapter()
 	{
 		Play.Boot();
+		PlayerPrefs.SetInt("finishlevel", 4);
+		foreach (int level in new[] { 2, 3, 4 })
+			PlayerPrefs.SetInt("star_" + level, 3);
 		LevelConfig cfg = Config._levelsCfgs.GetCfg(1);
 		cfg.money3 = 700;
 		cfg.coinAdd = 10;
@@ -54,6 +57,7 @@ public class ResultJobsTests
 		Enter("coin1", Me);
 		Laps(Me, 2);
 		Play.Do("wait 5");
+		Assert.Equal(3, Match._rankIndex);
 		Assert.Equal("pages: victory(Clone)", Play.Show("pages:"));
 		Assert.Equal("label slL: 第一名", Play.Show("label slL"));
 
@@ -65,13 +69,17 @@ public class ResultJobsTests
 		Assert.Contains("label jinbiL: 772", Play.Show("label jinbiL"));
 		Assert.Equal(772, Config.belongs);
 		Assert.Equal(3, Config.getPrefsLevelStar(1));
-		Assert.Equal(1, Config.finishlevel);
-		Assert.Equal(2, Config.currLevel);
+		Assert.Equal(4, Config.finishlevel); // only raised: a replayed level keeps the furthest
+		Assert.Equal(12, Config.getHistoryStarCount()); // chapter 2 asks for 9
+		Assert.Equal(7, Config.currLevel); // its first level
 		Assert.Equal(1, Config.finishLapHistoryNum);
 
 		Play.Do("click backBtn", "wait 3");
 		Assert.Equal("cheku", Application.loadedLevelName);
 		Assert.Contains("carport(Clone)", Play.Show("pages:"));
+		Play.Do("click pveBtn", "wait 1", "click rightBtn", "wait 1");
+		Assert.Equal("第2章", (UIManager.GetInstance().getUI(PageType.level) as NewLevelUI).zhangName.text);
+		Assert.DoesNotContain("jiesuozhangjie", Play.Show("pages:"));
 		Assert.Empty(World.Errors);
 	}
 

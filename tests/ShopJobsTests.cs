@@ -135,21 +135,20 @@ public class ShopJobsTests
 	public void TreasureTenDrawsPayFixedPrizesAndSkipPaysTheRestByConfig()
 	{
 		Play.CarPort("money=20000");
-		RigTreasure(13); // ten draws pay this slot as car 4; its config (and so the skip) says 3 nitro
+		RigTreasure(15); // ten draws pay the last slot (its spins wrap) as 3 thunder; its config (and so the skip) says 1000 coins
 		int coins = Config.belongs;
-		int nitro = Config.currItem1;
+		int thunder = Config.currItem3;
 		Play.Do("click choujiangBtn", "wait 1", "click mutibtn", "wait 120");
 		Assert.Equal(coins - 9000, Config.belongs);
-		Assert.True(Config.isExistUnLockCar(4));
-		Assert.Equal(nitro, Config.currItem1);
+		Assert.Equal(thunder + 30, Config.currItem3);
 
 		Play.Do("click mutibtn", "wait 20", "click jumpBtn", "wait 1");
 		Assert.Contains("jump(Clone)", Play.Show("pages:"));
 		int done = (UIManager.GetInstance().getUI(PageType.jump) as LianxuChoujiang).startIndex;
 		Assert.InRange(done, 1, 9);
 		Play.Do("click jump(Clone)/confirmBtn", "wait 20");
-		Assert.Equal(coins - 18000, Config.belongs);
-		Assert.Equal(nitro + 3 * (10 - done), Config.currItem1);
+		Assert.Equal(coins - 18000 + 1000 * (10 - done), Config.belongs);
+		Assert.Equal(thunder + 30 + 3 * done, Config.currItem3);
 		Assert.Empty(World.Errors);
 	}
 
@@ -209,34 +208,24 @@ public class ShopJobsTests
 	}
 
 	[Fact]
-	public void DailySpecialAndMonthCardFollowTheServer()
+	public void DailySpecialAndMonthCardRewardPayOnceADay()
 	{
 		Play.CarPort();
-		UICarPort port = UICarPort.Instance;
-		GameFacadeManager game = GameFacadeManager.Instance;
 		int coins = Config.belongs;
 		int nitro = Config.currItem1;
-		game.cnfirmLinqu();
-		Play.Until(() => game.payDuihuan == 0);
-		Assert.Equal(coins + 500, Config.belongs);
+		Play.Do("click meiritehuiBtn");
+		Play.Until(() => Play.Show("pages:").Contains("tehui"));
+		Assert.Equal(coins + 500, Config.belongs); // the page's table: 1 of each item and 500 coins
 		Assert.Equal(nitro + 1, Config.currItem1);
-		Assert.False(port.meiritehuiBtn.gameObject.activeSelf);
-		Play.Do("wait 2");
-		game.cnfirmLinqu();
-		Play.Until(() => game.payDuihuan == 1);
-		Assert.Contains("领取失败", Tip());
-		Assert.Equal(coins + 500, Config.belongs);
-		game.connectTehui();
-		Play.Until(() => game.payLimit);
-
+		Assert.DoesNotContain("meiritehuiBtn", Play.Show("buttons:"));
+		Play.Do("click tehui(Clone)/closeBtn", "click backBtn", "wait 2", "click startBtn", "wait 3");
 		coins = Config.belongs;
-		game.connectMonth();
-		Play.Until(() => game.payMonth != -1);
-		Assert.Equal(1, game.payMonth);
-		game.confirmMonthCard();
-		Play.Until(() => game.payMonth == 2);
+		Play.Do("click meiritehuiBtn");
+		Play.Until(() => Tip().Contains("领取失败")); // the server: already claimed today
 		Assert.Equal(coins, Config.belongs);
-		Play.Do("click youhuiBtn", "click youhui(Clone)/confirmBtn");
+
+		Play.Do("click youhuiBtn", "click youhui(Clone)/confirmBtn", "wait 1", "click youhuiBtn", "click youhui(Clone)/confirmBtn");
+		Assert.Contains("今日月卡奖励已领取", Tip());
 		Assert.Equal(coins + 1000, Config.belongs);
 		Assert.Equal(10, Config.diamond);
 		Assert.Empty(World.Errors);

@@ -146,7 +146,9 @@ namespace UnityEngine
 				other = b.GetComponentInChildren<Collider>();
 			if (other == null)
 				other = b.AddComponent<BoxCollider>();
-			if (!a.activeInHierarchy)
+			// As in Unity, a switched-off trigger collider reports nothing.
+			Collider own = a.GetComponent<Collider>();
+			if (!a.activeInHierarchy || (own != null && !own.enabled))
 				return;
 			contacts.Add((a, other));
 			foreach (Component c in a.comps.ToArray())
