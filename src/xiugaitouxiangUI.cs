@@ -73,9 +73,10 @@ public class xiugaitouxiangUI : PopBase{
 	{
 		Exit();
 		// Opened from the player summary: the name shows there, and the summary stays open.
-		if (UIManager.GetInstance().isExistPage(PageType.role) && UIManager.GetInstance().getUI(PageType.role).isOpen)
+		UIBase role = UIManager.GetInstance().isExistPage(PageType.role) ? UIManager.GetInstance().getUI(PageType.role) : null;
+		if (role != null && role.isOpen)
 		{
-			UIManager.GetInstance().getUI(PageType.role).Refresh(null);
+			role.Refresh(null);
 			return;
 		}
 		UICarPort.Instance.enterPVP();
