@@ -591,6 +591,16 @@ public class ConfigManager : MonoBehaviour {
         }
     }
 
+    //下一章节已开启
+    public int IsNextPageOpened {
+        get {
+            return PlayerPrefs.GetInt("IsNextPageOpened");
+        }
+        set {
+            PlayerPrefs.SetInt("IsNextPageOpened", value);
+        }
+    }
+
     //每日完成比赛次数
     public int daibiWinNum {
         get {

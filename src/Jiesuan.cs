@@ -194,6 +194,7 @@ public class Jiesuan : PopBase
                ConfigManager.GetInstance().currLevel = nextId;
                ConfigManager.GetInstance().bigLevelIndex = nextPageId;
                ConfigManager.GetInstance().setUnLockBigLevel(nextPageId);
+               ConfigManager.GetInstance().IsNextPageOpened = 1;
                ConfigManager.GetInstance().IsCanShowAdd = 1;
                ConfigManager.GetInstance().isChengjiuConditionFinish(2,31,1);
            }

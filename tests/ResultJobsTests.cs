@@ -72,6 +72,7 @@ public class ResultJobsTests
 		Assert.Equal(4, Config.finishlevel); // only raised: a replayed level keeps the furthest
 		Assert.Equal(12, Config.getHistoryStarCount()); // chapter 2 asks for 9
 		Assert.Equal(7, Config.currLevel); // its first level
+		Assert.Equal(1, PlayerPrefs.GetInt("IsNextPageOpened"));
 		Assert.Equal(1, Config.finishLapHistoryNum);
 
 		Play.Do("click backBtn", "wait 3");
