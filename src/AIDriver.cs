@@ -56,7 +56,8 @@ public class AIDriver : CarBase {
 
     public float curSpeed = 2.5f;
 
-    LayerMask dajiraycast = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
+    // Set in Start: Unity refuses layer lookups in a component's field initializers.
+    LayerMask dajiraycast;
 
     float normalSpeed;
     float rankMaxSpeed;
@@ -139,7 +140,7 @@ public class AIDriver : CarBase {
     // -1 until the first update of a kill match.
     int _touji = -1;
 
-    public AIState aiState = AIState.line;
+    public AIState aiState = AIState.none;
     public AIState lastAiState = AIState.line;
     /// <summary>
     /// Only the line, avoidCar and avoidPlayer states install a handler; any other state changes
@@ -621,8 +622,9 @@ public class AIDriver : CarBase {
         dRightLaneEndPosi = (endPos - laneEdge) < laneEdge ? laneEdge : (endPos - laneEdge);
 
         controller = GetComponent<CharacterController>();
-        // Installs executeLine so ApplySteer has a handler; aiState already starts as line, so the
-        // call is needed only for this.
+        dajiraycast = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
+        // Installs executeLine so ApplySteer has a handler; aiState starts as none, so the change
+        // to line goes through.
         chanceState(AIState.line);
         t = transform;
         KKUtils.AddTailLightsEffect(t, false);
@@ -670,7 +672,8 @@ public class AIDriver : CarBase {
 
         turnLastTime = Time.time;
 
-        StartCoroutine(startrightzhuan());
+        StopCoroutine("startrightzhuan");
+        StartCoroutine("startrightzhuan");
 
     }
 
@@ -678,8 +681,8 @@ public class AIDriver : CarBase {
     {
         yield return null;
 
-        // Turns for 4 seconds from the latest hit; another hit extends the window and starts a
-        // second coroutine.
+        // Turns for 4 seconds from the latest hit; another hit extends the window and restarts this
+        // coroutine.
         while ((Time.time - turnLastTime) < 4.0f)
         {
             yield return null;
@@ -721,7 +724,8 @@ public class AIDriver : CarBase {
 
         turnLeftLastTime = Time.time;
 
-        StartCoroutine(startleftzhuan());
+        StopCoroutine("startleftzhuan");
+        StartCoroutine("startleftzhuan");
 
     }
     private IEnumerator startleftzhuan()

@@ -640,7 +640,7 @@ public partial class Car : CarBase
 		if (Input.GetKey(KeyCode.J)) {
 			GameFacadeManager.Instance.nextPage(GameState.backLevel);
 		}
-		if (Input.GetKey(KeyCode.K)) {
+		if (Input.GetKeyDown(KeyCode.K)) {
 			CarCamera.SwitchCamera();
 		}
 		if (ctrlTouch == null || ctrlAcceleration == null) {
@@ -852,8 +852,9 @@ public partial class Car : CarBase
 		nextAngle = Mathf.Lerp(base.transform.localEulerAngles.y,
 		                       base.transform.localEulerAngles.y + workTag, Time.deltaTime * 10);
 		base.transform.rotation = Quaternion.AngleAxis(nextAngle, base.transform.up);
-		// Contact happens every frame, so each hit schedules another closeFire. The sparks hide
-		// 0.3 s after the last hit.
+		// Contact happens every frame, so each hit puts the pending closeFire off again. The sparks
+		// hide 0.3 s after the last hit.
+		CancelInvoke("closeFire");
 		Invoke("closeFire", 0.3f);
 	}
 	

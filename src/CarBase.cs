@@ -192,10 +192,10 @@ public class CarBase : MonoBehaviour {
 		Vector3 forwardDir = MatchControllderBase.currentMatchController.doors[index].transform.forward;
 		float currentDegree = MatchControllderBase.currentMatchController.doors[index].transform.localEulerAngles.y;
 		float nextDegree = MatchControllderBase.currentMatchController.doors[nextIndex].transform.localEulerAngles.y;
-		float diff=currentDegree-nextDegree;
+		float diff=(currentDegree-nextDegree+540)%360-180;
 		
-		// Raw yaw values are compared without wrapping, so a step across 0/360 reads as a
-		// difference near 360.
+		// The difference is wrapped into -180..180, so a step across 0/360 reads as the small turn
+		// it is.
 		if( diff>=7){
 			return -1;
 		}else if(diff<=-7){
@@ -400,7 +400,7 @@ public class CarBase : MonoBehaviour {
 	}
 	public IEnumerator stopShake(){
 		while(Time.time-particleATime<0.1f){
-			carBodyTransform.localPosition = carBodyTransform.localPosition+carBodyTransform.TransformDirection(carBodyTransform.forward)*0.05f;
+			carBodyTransform.localPosition = carBodyTransform.localPosition+carBodyTransform.localRotation*Vector3.forward*0.05f;
 			yield return 0;
 		}
 		carBodyTransform.localPosition=Vector3.zero;
@@ -453,13 +453,15 @@ public class CarBase : MonoBehaviour {
 	protected void  resetPlace(){
 		float height=getBottomHeight();
 
-		// A return of 0 means no Road surface was found under the car; only after 0.5 seconds
-		// without road is the car put back on the track.
+		// A return of 0 means no Road surface was found under the car; only after 0.5 seconds in a
+		// row without road is the car put back on the track.
 		if(getBottomHeight()==0){
 			timerForResetPlace+=Time.deltaTime;
 			if(timerForResetPlace>0.5f){
 				resetCar();
 			}
+		}else{
+			timerForResetPlace=0;
 		}
 	}
 

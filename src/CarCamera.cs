@@ -261,7 +261,7 @@ public class CarCamera : MonoBehaviour
 				this.m_mainCamera.rect = new Rect(0f, 0f, 1f, 1f);
 				CarCamera.m_isShaking = false;
 				this.change = 1f;
-				this.power = 40f;
+				this.power = 20f;
 				this.power1 = 0.03f;
 				this.last_power = 0.005f;
 			}
@@ -477,6 +477,7 @@ public class CarCamera : MonoBehaviour
 	public void startMatch()
 	{
 		this.dis = 15f;
+		this.count_time = 0f;
 		this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.startMatchEffect);
 	}
 
@@ -610,6 +611,10 @@ public class CarCamera : MonoBehaviour
 		else if (this.dis < this.m_oldBroke)
 		{
 			this.dis = this.m_oldBroke;
+		}
+		else
+		{
+			this.dis = Mathf.Max(this.dis - Time.deltaTime, this.m_oldBroke);
 		}
 	}
 

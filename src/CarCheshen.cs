@@ -201,7 +201,7 @@ public class CarCheshen : ICarControl
 		// While in the jump state, the turn is boosted in proportion to the off-centre distance.
 		// For example, at speed 50 the factor is 0.02, so an offset of 10 gives a turn × 1.2.
 		this.XiuzhengFactor = this.m_currentSpeed / 50f * 0.02f;
-		usercar.rotation = Quaternion.AngleAxis(usercar.localEulerAngles.y + turn * (1f + sliderOffset * this.XiuzhengFactor), usercar.up);
+		usercar.rotation = Quaternion.AngleAxis(usercar.localEulerAngles.y + turn * (1f + Mathf.Abs(sliderOffset) * this.XiuzhengFactor), usercar.up);
 	}
 
 	/// <summary>

@@ -11,9 +11,9 @@ public class CombineMeshes : MonoBehaviour {
         for (int i = 0; i < meshFilters.Length; i++)
         {
             carmine[i].mesh = meshFilters[i].sharedMesh;
-            // Vertices are baked in world space. Unless this object sits at the identity
-            // transform, the combined mesh is offset a second time.
-            carmine[i].transform = meshFilters[i].transform.localToWorldMatrix;  //世界矩阵
+            // Vertices are baked into this object's space, which its own transform then places in
+            // the world.
+            carmine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;  //世界矩阵转到本物体空间
             //因为要做网格合并，所以没必要他还在显示着，关掉它
             meshFilters[i].gameObject.SetActive(false);
         }

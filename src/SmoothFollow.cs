@@ -22,7 +22,7 @@ public class SmoothFollow : MonoBehaviour {
 		// LateUpdate runs after targets move.
 		offset = new Vector3(offsetX,offsetY,offsetZ);
 		pos = target.position+offset;
-		transform.LookAt(pos);
 		transform.position = pos;
+		transform.LookAt(target);
 	}
 }

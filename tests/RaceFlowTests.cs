@@ -127,6 +127,7 @@ public class RaceFlowTests
 		Assert.Equal(6, Match.matchInfos.Count); // the player and the five AI markers of the track
 		Assert.Equal(MatchState.MATCH_STATE_READY_ANIMATOR, Match.currentState);
 		Assert.Equal("pages: load(Clone), match(Clone)", Play.Show("pages:"));
+		Vector3 aiStart = AIs[0].transform.position;
 
 		Play.Do("key Mouse0", "wait 1");
 		Assert.Equal(MatchState.MATCH_STATE_READY_COUNTDOWN, Match.currentState);
@@ -135,6 +136,7 @@ public class RaceFlowTests
 		Play.Do("wait 3");
 		Assert.True(Match.isRacing);
 		Play.Do("wait 2");
+		Assert.True((AIs[0].transform.position - aiStart).magnitude > 1f); // the AI cars drive
 		NewMatchUI hud = Page<NewMatchUI>(PageType.match);
 		Assert.Equal("第1关", hud.levelL.text);
 		Assert.StartsWith("00:0", hud.timeL.text);
@@ -145,6 +147,29 @@ public class RaceFlowTests
 		Pass(Me, 0);
 		Play.Do("wait 1");
 		Assert.Equal(Match.getCurrentIndex() + "/6", hud.rankNumL.text); // the place, once over the start line
+		Assert.Empty(World.Errors);
+	}
+
+	// At speed, off the centre line and steered further out: the turn grows with the distance, the same on either side.
+	[Fact]
+	public void SteeringOutwardsOffTheCentreLineTurnsAlikeOnEitherSide()
+	{
+		EnterRace();
+		Car car = Me.GetComponent<Car>();
+		Play.Do("wait 3");
+		Assert.True(car.currentSpeed >= 20f);
+		float[] turns = new float[2];
+		for (int side = 0; side < 2; side++)
+		{
+			car.transform.position = new Vector3(side == 0 ? -10f : 10f, 0, car.transform.position.z); // the track's checkpoints are at the origin
+			car.transform.rotation = Quaternion.identity;
+			Play.Do("axis tilt " + (side == 0 ? "-0.5" : "0.5"), "wait 0.2");
+			Assert.True(car.IState);
+			float yaw = car.transform.eulerAngles.y;
+			turns[side] = yaw > 180f ? 360f - yaw : yaw;
+			Play.Do("axis tilt 0", "wait 0.1");
+		}
+		Assert.Equal(turns[0], turns[1], 0.5f);
 		Assert.Empty(World.Errors);
 	}
 

@@ -51,6 +51,11 @@ namespace UnityEngine
 			World.CancelInvokes(this);
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			World.CancelInvokes(this, methodName);
+		}
+
 		public static void print(object message)
 		{
 			Debug.Log(message);

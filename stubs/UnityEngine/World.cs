@@ -536,9 +536,9 @@ namespace UnityEngine
 			invokes.Add(inv);
 		}
 
-		internal static void CancelInvokes(MonoBehaviour owner)
+		internal static void CancelInvokes(MonoBehaviour owner, string methodName = null)
 		{
-			invokes.RemoveAll(inv => inv.owner == (object)owner);
+			invokes.RemoveAll(inv => inv.owner == (object)owner && (methodName == null || inv.methodName == methodName));
 		}
 	}
 }
