@@ -637,7 +637,7 @@ public partial class Car : CarBase
 	
 	private void GetInput()
 	{
-		if (Input.GetKey(KeyCode.J)) {
+		if (Input.GetKeyDown(KeyCode.J)) {
 			GameFacadeManager.Instance.nextPage(GameState.backLevel);
 		}
 		if (Input.GetKeyDown(KeyCode.K)) {
