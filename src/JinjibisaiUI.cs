@@ -326,7 +326,7 @@ public class JinjibisaiUI : UIBase
         jinjiroles[0].pvpRank = r;
        
         jinjiroles[0].rankL.text = r.ToString();
-        jinjiroles[0].accL.text = (pCfg.accspeed / 10 ) + "";
+        jinjiroles[0].accL.text = (pCfg.accspeed / 10f ) + "";
         jinjiroles[0].speedL.text = pCfg.maxspeed * 4 + "";
         int mm = 0;
         if (myRank > 1000)

@@ -42,8 +42,8 @@ public class NewCarDriverUI : PopBase
                     trans0[j].gameObject.layer = LayerMask.NameToLayer("UI");
                 }
             }
+            carL.text = " 获取" + cfg.name + "!";
         }
-        carL.text = " 获取" + cfg.name + "!";
     }
 
     public void closeDown(GameObject o)

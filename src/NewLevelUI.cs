@@ -404,7 +404,9 @@ public class NewLevelUI : DangPage
 
 	private void ww ()
 	{
-		currBtn.quan.SetActive (true);
+		if (currBtn != null) {
+			currBtn.quan.SetActive (true);
+		}
 		refreshLevelJieshao ();
 	}
 
@@ -479,6 +481,9 @@ public class NewLevelUI : DangPage
 		if (currBtn != null) {
 			currBtn.quan.SetActive (false);
 		}
+		// A chapter the player has not reached holds no level to select: the reused buttons now
+		// hold other levels, so nothing stays selected.
+		currBtn = null;
 	
 		int gridT = -1;
 		for (int j = 0; j < levelList.Count; j++) {

@@ -114,7 +114,7 @@ public class RoleMainUI : PopBase
 		{
 			if (strArrs[j] == string.Empty)
 			{
-				return;
+				break;
 			}
 			int num = int.Parse(strArrs[j]);
 			this.itemArr[num].unlock();

@@ -32,7 +32,7 @@ public class TipBase : UIBase
 		if (this.tipScale != null)
 		{
 			this.tipScale.enabled = true;
+			this.tipScale.ResetToBeginning();
 		}
-		this.tipScale.ResetToBeginning();
 	}
 }

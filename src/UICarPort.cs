@@ -72,7 +72,7 @@ public class UICarPort : UIBase
 
 	/// <summary>
 	/// The bar animation runs as a swappable per-frame step: setCarSpeed sets resetBar, resetBar
-	/// sets updatebar, and updatebar sets idle once a bar reaches its target.
+	/// sets updatebar, and updatebar sets idle once every bar reaches its target.
 	/// </summary>
 	private delegate void barmethod();
 
@@ -171,8 +171,8 @@ public class UICarPort : UIBase
 
 	/// <summary>
 	/// Each bar grows by deltaTime per frame until it reaches its target, so a bar going from 0 to
-	/// 1 takes about one second. ok ends up holding only the result of the last bar, so animation
-	/// stops as soon as accNextBar reaches its target.
+	/// 1 takes about one second. The first bar sets ok and any bar still short clears it, so
+	/// animation stops once all four bars reach their targets.
 	/// </summary>
 	private void updatebar()
 	{
@@ -192,7 +192,6 @@ public class UICarPort : UIBase
 		if (accBar.value >= accV)
 		{
 			accBar.value = accV;
-			ok = true;
 		}
 		else
 		{
@@ -203,7 +202,6 @@ public class UICarPort : UIBase
 		if (speedNextBar.value >= speedNextV)
 		{
 			speedNextBar.value = speedNextV;
-			ok = true;
 		}
 		else
 		{
@@ -214,7 +212,6 @@ public class UICarPort : UIBase
 		if (accNextBar.value >= accNextV)
 		{
 			accNextBar.value = accNextV;
-			ok = true;
 		}
 		else
 		{
@@ -610,7 +607,7 @@ public class UICarPort : UIBase
 	private void UpdateCarInfo()
 	{
 		CarConfig cc2 = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)this.idx);
-		if (cc2 != null)
+		if (cc2 != null && CarPort != null)
 		{
 			if (CarPort.childCount > 0)
 			{

@@ -36,7 +36,7 @@ public class xiugaitouxiangUI : PopBase{
 	/// </summary>
 	private void confirmDown(GameObject go)
 	{
-		if(nameL.text == string.Empty)
+		if(nameL.text == string.Empty || nameL.text == "请输入名字!" || nameL.text == "参数不能为空")
 		{
 			nameL.text ="请输入名字!";
 			return;

@@ -166,6 +166,8 @@ public class MenuJobsTests
 		Assert.Contains("touxiang", Play.Show("pages:"));
 		Play.Do("click confirmBtn", "wait 1");
 		Assert.Equal("label nameL: 请输入名字!", Play.Show("label nameL"));
+		Play.Do("click confirmBtn", "wait 1"); // again without typing: the prompt is no name
+		Assert.Equal("label nameL: 请输入名字!", Play.Show("label nameL"));
 		Play.Do("type nameL a b", "click confirmBtn", "wait 1");
 		Assert.Equal("label nameL: 不能含非法字符!", Play.Show("label nameL"));
 		Play.Do("type nameL Kart_7", "click confirmBtn", "wait 1");
@@ -178,6 +180,15 @@ public class MenuJobsTests
 		GameFacadeManager.Instance.linkOther = false; // as after a restart without today's sign-in call
 		Play.Do("click pvpBtn", "wait 1");
 		Assert.Equal("Kart_7", GameFacadeManager.Instance.username);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void LevelSelectPagedToAChapterNotReachedStartsNoLevel()
+	{
+		Play.CarPort("finishlevel=3");
+		Play.Do("click pveBtn", "wait 0.2", "click rightBtn", "wait 1", "click cancelBtn", "click startBtn", "wait 1");
+		Assert.Equal(GameState.LevelUI, GameFacadeManager.Instance.nowState);
 		Assert.Empty(World.Errors);
 	}
 
