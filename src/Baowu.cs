@@ -31,8 +31,8 @@ public class Baowu : MonoBehaviour {
                 if (baowuArr[i] != null)
                 {
 
-                    // Name pattern: "item_" + sceneID + "_1_" + itemId, matched as a substring.
-                    if (baowuArr[i].name.Contains("item_" + targetName + "_1_" + task.itemId))
+                    // Name pattern: "item_" + sceneID + "_1_" + itemId, matched as the whole name.
+                    if (baowuArr[i].name == "item_" + targetName + "_1_" + task.itemId)
                     {
 
                         baowuArr[i].SetActive(true);

@@ -37,7 +37,7 @@ public class Borntriger : MonoBehaviour {
 				{
 					MatchControllderBase.currentMatchController.aiPointList[num].transform.position = _points[i].position;
 					
-					MatchControllderBase.currentMatchController.aiPointList[num].transform.eulerAngles = _points[i].localEulerAngles;
+					MatchControllderBase.currentMatchController.aiPointList[num].transform.eulerAngles = _points[i].eulerAngles;
 					
 					AIDriver robotAI = 
 						(AIDriver)MatchControllderBase.currentMatchController.aiPointList[num].transform.root.GetComponent<AIDriver>();

@@ -52,7 +52,7 @@ public class LapMatchController : MatchControllderBase {
         }else if (index == 2) {
             return 2;
         }else if (index == 1) {
-            return 2;
+            return 3;
         }
         return 0;
     }

@@ -248,7 +248,7 @@ public class MatchControllderBase : MonoBehaviour
 		doorOldNum = cur;
 	}
 	private void addDoors(){
-		GameObject door = GameObject.Find ("door"+cfg.saidao);
+		GameObject door = GameObject.Find ("door"+saidaoNum);
 		doors = door.GetComponentsInChildren <MatchTrackTrigger>();
 	}
 
@@ -271,6 +271,9 @@ public class MatchControllderBase : MonoBehaviour
             if (myCar.curLap != -1 && lastCurrentIdx != MatchInfo.CurrentIdx && MatchInfo.CurrentIdx == 1)            {
                 conditionMethod = delayCarLoop;
             }
+            // A drop from first is kept, so taking first again repositions once more.
+            else if (MatchInfo.CurrentIdx != 1)
+                lastCurrentIdx = MatchInfo.CurrentIdx;
         }
 	}
 
@@ -302,7 +305,7 @@ public class MatchControllderBase : MonoBehaviour
 			aid = aiPointList[ i ].transform.root.GetComponent<AIDriver>();
             // This is the offset from the car's current checkpoint to its AI point. It is added
             // again at the new checkpoint so the car keeps its side of the road.
-            move = getDoor(aid.matchInfo.index).position - currentMatchController.aiPointList[i].position;
+            move = currentMatchController.aiPointList[i].position - getDoor(aid.matchInfo.index).position;
 			if(aid.isUsingN2O) aid.RushEnd();
 
 			// Each AI car is placed 5 checkpoints ahead of the player plus 2 more per list

@@ -105,7 +105,7 @@ public class MatchSzUI : PopBase{
 		if(GameFacadeManager.isJingjishichang)
 		{
 			cBtn.transform.localPosition = new Vector3(cBtn.transform.localPosition.x,63.85f,cBtn.transform.localPosition.z);
-			fqBtn.transform.localPosition = new Vector3(-22.27f,-23.5f,fqBtn.transform.position.z);
+			fqBtn.transform.localPosition = new Vector3(-22.27f,-23.5f,fqBtn.transform.localPosition.z);
 		}
 		// Plays loop-sound status 2 with both other arguments zero when the popup starts.
 		SoundController.instance.PlayEffectLoopSoundStatus(2,0,0);

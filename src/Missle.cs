@@ -48,12 +48,12 @@ public class Missle : SKillControllerBase
         }
         if(other.transform.root.tag ==enemyTag)
         {
+            // The struck car takes the hit and the effect, whatever car the missile was aimed at.
+            this.targetCar = other.transform.root.GetComponent<CarBase>();
             //播放特效
             GameObject effectobj = Instantiate(Resources.Load(ResourcePathDefine.aniPath + "TongYong_BufEff04")) as GameObject;
 
             SKillControllerBase sc = effectobj.AddComponent<SKillControllerBase>();
-            // The effect is bound to target, which must already be set, even though the collider
-            // that was struck may be a different car.
             sc.setSource(this.targetCar, null, this.targetCar.transform.position,false, 2f,false);
 
             if (!this.targetCar.isBeHitBySpeed)

@@ -175,8 +175,7 @@ public class NewMatchUI : UIBase {
     }
 
     /// <summary>
-    /// Boost and shield are gated by their cooldown flags; the lightning handler has no cooldown
-    /// check and never starts one.
+    /// Each skill is gated by its cooldown flag and starts its cooldown when used.
     /// </summary>
     public void OnClickSkill01Btn(GameObject go) {
         if(!MatchControllderBase.currentMatchController.isRacing) {
@@ -211,10 +210,14 @@ public class NewMatchUI : UIBase {
         if(!MatchControllderBase.currentMatchController.isRacing) {
             return;
         }
+        if(isCd3) {
+            return;
+        }
         if(useItem(item3L, 3)) {
             MatchInfo.PerformSkill(SkillType.Thunder);
             ConfigManager.GetInstance().finishXiaohaoDaojuDayNum ++;
             ConfigManager.GetInstance().finishXiaohaoDaojuHistoryNum ++;
+            startCD(3);
         }
     }
 

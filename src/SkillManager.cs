@@ -46,7 +46,8 @@ public class SkillManager : MonoBehaviour
                 return;
             }
 
-            if (myShield != null)
+            // Only the car's own shield is reopened: myShield is the last shield any car raised.
+            if (myShield != null && myShield.sourceCar == source)
             {
                 myShield.open();
                 return;
@@ -63,6 +64,10 @@ public class SkillManager : MonoBehaviour
                     thunder.isForever = true;
                 }
                 info = GameFacadeManager.Instance.getSkillItem(SkillType.Shield);
+                if (info != null)
+                {
+                    thunder.OpTime = info.opTime;
+                }
             }
             else
             {

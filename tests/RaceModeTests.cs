@@ -75,7 +75,20 @@ public class RaceModeTests
 
 		Race(2);
 		Pass(Me);
-		Play.Do("wait 92");
+		Play.Do("wait 1"); // first: the AI cars are put ahead
+		Pass(AIs[0], 0, 1, 2, 3, 4); // the player drops to second
+		Play.Do("wait 3");
+		Laps(Me, 1); // first again: put ahead once more, each at its offset from its checkpoint
+		AIDriver rival = AIs[1].GetComponent<AIDriver>();
+		Vector3 was = rival.transform.position;
+		for (int frame = 0; frame < 30 && rival.curLap < MyCar.curLap; frame++)
+		{
+			was = rival.transform.position;
+			Play.Do("wait 0.03");
+		}
+		Assert.True(rival.curLap >= MyCar.curLap);
+		Assert.True(Vector3.Distance(was, rival.transform.position) < 2f); // the checkpoints all stand at the origin
+		Play.Do("wait 88");
 		Lost();
 		Assert.Empty(World.Errors);
 	}
@@ -234,6 +247,7 @@ public class RaceModeTests
 	public void LostLadderRaceOffersARevengeRematchForCoinsAndTheDefeatPagePaysFifty()
 	{
 		Ladder("money=4000");
+		Config._levelsCfgs.GetCfg(Config.currLevel).saidao = 2; // the ladder still races its own track 1
 		Play.Do("click jinjiroles2/tiaozhanBtn", "wait 1");
 		Play.Start();
 		Pass(Me);
@@ -326,13 +340,14 @@ public class RaceModeTests
 		Assert.Equal(0, Config.currItem1);
 		Assert.Equal("label item1L: +", Play.Show("label item1L"));
 
-		Play.Do("click skill2Btn");
+		SkillManager.createSkill(SkillType.Shield, AIs[2].GetComponent<AIDriver>()); // an AI car's shield first
+		Play.Do("wait 0.1", "click skill2Btn");
 		Assert.True(car.isShield);
 		AIDriver ai = AIs[0].GetComponent<AIDriver>();
-		Enter("SK_Shield(Clone)", ai.gameObject);
+		Enter("Player(Clone)/SK_Shield(Clone)", ai.gameObject);
 		Assert.Equal(0f, ai.currentSpeed);
 		Assert.Equal(AIState.avoidPlayer, ai.aiState);
-		Play.Do("wait 5.5");
+		Play.Do("wait 30.5"); // the shield level's time
 		Assert.False(car.isShield);
 
 		Play.Do("click skill3Btn", "wait 0.2");
@@ -345,8 +360,13 @@ public class RaceModeTests
 		Assert.True(hit.isBeHitBySpeed);
 		Assert.True(hit.currentSpeed < before);
 		Assert.DoesNotContain(Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.sourceCar is Car);
-		Play.Do("click skill3Btn", "wait 0.5");
+		Play.Do("wait 4", "click skill3Btn", "wait 0.5");
 		Assert.Contains("daoju(Clone)", Play.Show("pages:")); // none left: the shop
+
+		SkillManager.createSkill(SkillType.Misslile, ai, null); // as the tutorial's AI attack: no target
+		Play.Do("wait 0.1");
+		World.Trigger(((Missle)Object.FindObjectsOfType(typeof(Missle))[0]).gameObject, Me);
+		Assert.True(car.isBeHitBySpeed);
 		Assert.Empty(World.Errors);
 	}
 
