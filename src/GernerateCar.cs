@@ -132,7 +132,7 @@ public class GernerateCar : MonoBehaviour
                     obj.transform.position = tfs[i].position;
                     // The marker's local rotation is used as a world rotation, so markers are
                     // expected to sit unrotated under an unrotated parent.
-                    obj.transform.eulerAngles = tfs[i].localEulerAngles;
+                    obj.transform.eulerAngles = tfs[i].eulerAngles;
                     GameObject mc = GameObject.Find("Main Camera");
                     CarCamera cc = mc.GetComponent<CarCamera>();
                     cc.myCar = obj.GetComponent<Car>();
@@ -200,7 +200,7 @@ public class GernerateCar : MonoBehaviour
                     ai.transform.position = tfs[i].position;
                     // AI cars are dropped to ground height y = 0 whatever the marker height is.
                     ai.transform.position = new Vector3(ai.transform.position.x, 0, ai.transform.position.z);
-                    ai.transform.eulerAngles = tfs[i].localEulerAngles;
+                    ai.transform.eulerAngles = tfs[i].eulerAngles;
 
 
                     ai.AddComponent<BrokeFly>();
@@ -340,7 +340,7 @@ public class GernerateCar : MonoBehaviour
         obj = Instantiate(Resources.Load(ResourcePathDefine.charcatersPath + "Player")) as GameObject;
         // Throws if there is no "player" child.
         obj.transform.position = tft.position;
-        obj.transform.eulerAngles = tft.localEulerAngles;
+        obj.transform.eulerAngles = tft.eulerAngles;
         GameObject mc = GameObject.Find("Main Camera");
         CarCamera cc = mc.GetComponent<CarCamera>();
         cc.myCar = obj.GetComponent<Car>();
@@ -399,7 +399,7 @@ public class GernerateCar : MonoBehaviour
 
                 ai.transform.position = tfs[i].position;
                 ai.transform.position = new Vector3(ai.transform.position.x, 0, ai.transform.position.z);
-                ai.transform.eulerAngles = tfs[i].localEulerAngles;
+                ai.transform.eulerAngles = tfs[i].eulerAngles;
 
                 if (MatchManager.matchType == MatchType.PAOKU_MATCH && level.nixing == 1)
                 {
