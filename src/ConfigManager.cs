@@ -274,10 +274,8 @@ public class ConfigManager : MonoBehaviour {
 
     //首次获得星星strong
     public int firstStarBonus {
-        // The getter reads "firstDayStarBonus" but the setter writes "firstStarBonus", so a
-        // written value is not what the getter returns.
         get {
-            mDayFistStarBonus = PlayerPrefs.GetInt("firstDayStarBonus");
+            mDayFistStarBonus = PlayerPrefs.GetInt("firstStarBonus");
             return mDayFistStarBonus;
         }
         set {
@@ -418,7 +416,7 @@ public class ConfigManager : MonoBehaviour {
                 // next call counts from one entry.
                 currday = 1;
                 DateTime time = DateTime.Now;
-                string currDay = time.Year + "_" + time.Month + "_" + time.Day;
+                string currDay = time.Year + "-" + time.Month + "-" + time.Day;
                 currDay += ",";
                 PlayerPrefs.SetString("qiadaoDate", currDay);
                 return 1;
@@ -1389,12 +1387,13 @@ public class ConfigManager : MonoBehaviour {
         PlayerPrefs.SetString("historyChengjiu", string.Empty);
         PlayerPrefs.SetString("dayChengjiu", string.Empty);
 
-        // Written directly because the finishlevel setter can only raise the value. The later
-        // "finishlevel = 0" is a no-op once mLevel is above 0.
+        // Written directly because the finishlevel setter can only raise the value; the cached
+        // mLevel goes with it, so later finished levels are saved again.
         PlayerPrefs.SetInt("finishlevel", 0);
+        mLevel = 0;
         historystrongCarChengjiu = 0;
         firstHistoryStarBonus = 0;
-        historyQiandaoChengjiu = 0;
+        historyQiandaoChengjiu = -historyQiandaoChengjiu;
         daystrongCarChengjiu = 0;
         finishXiaohaoDaojuHistoryNum = 0;
         finishXiaohaoSKill1HistoryNum = 0;
@@ -1429,6 +1428,7 @@ public class ConfigManager : MonoBehaviour {
         finishlevel = 0;
 
         PlayerPrefs.SetString("unlockcar", string.Empty);
+        getUnlockCar();
 
 
         for (int i = 0; i < TOTALCARS; i++) {
@@ -1478,7 +1478,7 @@ public class ConfigManager : MonoBehaviour {
             string currDay = PlayerPrefs.GetString("dayChengjiu");
             string pre = cj.ID + "_" + 0;
             string end = cj.ID + "_" + 1;
-            currDay = currDay.Replace(pre, end);
+            currDay = ("," + currDay).Replace("," + pre, "," + end).Substring(1);
             PlayerPrefs.SetString("dayChengjiu", currDay);
             finishDayStrings = currDay.Split(',');
         }
@@ -1598,7 +1598,7 @@ public class ConfigManager : MonoBehaviour {
             string currDay = PlayerPrefs.GetString("historyChengjiu");
             string pre = cj.ID + "_" + 0;
             string end = cj.ID + "_" + 1;
-            currDay = currDay.Replace(pre, end);
+            currDay = ("," + currDay).Replace("," + pre, "," + end).Substring(1);
             PlayerPrefs.SetString("historyChengjiu", currDay);
             finishHistoryStrings = currDay.Split(',');
         }

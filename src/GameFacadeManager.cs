@@ -342,7 +342,7 @@ public class GameFacadeManager : MonoBehaviour
 		headers.Add("Content-Type", "application/x-www-form-urlencoded");
 		string data = "token=" + SystemInfo.deviceUniqueIdentifier;
 		byte[] bs = System.Text.Encoding.UTF8.GetBytes(data);
-		n = Uri.EscapeUriString(n);
+		n = Uri.EscapeDataString(n);
 
         string url = "http://racecar.example/api.php?action=savename&imei=" + SystemInfo.deviceUniqueIdentifier + 
             "&name=" + n;
@@ -606,7 +606,7 @@ public class GameFacadeManager : MonoBehaviour
 			//发送到上面兑换
 			string jin = listJson["price"].ToString(); 
 			string carID = listJson["carid"].ToString();
-			string errmsg = listJson["errmsg"].ToString();
+			string errmsg = Convert.ToString(listJson["errmsg"]);
 			int outID = int.Parse(carID);
 
 			//set
@@ -618,7 +618,7 @@ public class GameFacadeManager : MonoBehaviour
 			{
 				ConfigManager.GetInstance().setUnlockCar(outID);
 			}
-			if (errmsg != null)
+			if (!string.IsNullOrEmpty(errmsg))
 			{
 				ui.textL.text = errmsg;
 			}
@@ -633,8 +633,8 @@ public class GameFacadeManager : MonoBehaviour
 			payDuihuan = 1;
 			//1 兑换码错误
 			DuihuanUI ui = UIManager.GetInstance().getUI(PageType.duihuan) as DuihuanUI;
-			string errmsg = listJson["errmsg"].ToString();
-			if (errmsg != null)
+			string errmsg = Convert.ToString(listJson["errmsg"]);
+			if (!string.IsNullOrEmpty(errmsg))
 			{
 				ui.textL.text = errmsg;
 			}
@@ -648,9 +648,9 @@ public class GameFacadeManager : MonoBehaviour
 			payDuihuan = 1;
 			//2 请求过于频繁
 			DuihuanUI ui = UIManager.GetInstance().getUI(PageType.duihuan) as DuihuanUI;
-			string errmsg = listJson["errmsg"].ToString();
+			string errmsg = Convert.ToString(listJson["errmsg"]);
 			
-			if (errmsg != null)
+			if (!string.IsNullOrEmpty(errmsg))
 			{
 				ui.textL.text = errmsg;
 			}
@@ -735,6 +735,10 @@ public class GameFacadeManager : MonoBehaviour
 	//返回上一个页面
 	public void lastPage()
 	{
+		if (listGameState.Count <= 1)
+		{
+			return;
+		}
 		getGameState();
 		chanceState();
 		daojuBtn = null;

@@ -43,7 +43,7 @@ public class PageConfig
     public string triger;
     /// <summary>
     /// Always kept as text. TaskManager compares it with the clock string for time pages and
-    /// searches it for an id on achievement pages.
+    /// with the finished id on achievement pages.
     /// </summary>
     public string trigerValue;
     public string priceDiamond;

@@ -173,6 +173,7 @@ public class SoundController : MonoBehaviour
     {
         if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
+            audioRole.Stop();
             return;
         }
         AudioClip clip = null;
@@ -206,7 +207,7 @@ public class SoundController : MonoBehaviour
         }
 
 
-        audioRole.PlayOneShot(clip, vol);
+        audioRole.PlayOneShot(clip, vol / 100f);
     }
 
     //播放音效-带声音循环---Once
@@ -284,7 +285,7 @@ public class SoundController : MonoBehaviour
 	    audioRole.clip = clip;
         if (isShot)
         {
-            audioRole.PlayOneShot(clip,vol);
+            audioRole.PlayOneShot(clip,vol / 100f);
         }
         else
         {
@@ -351,6 +352,7 @@ public class SoundController : MonoBehaviour
             audioSync.loop = false;
         }
 
+        audioSync.volume = vol;
         audioSync.Play();
     }
 
@@ -358,6 +360,7 @@ public class SoundController : MonoBehaviour
     {
         if (GameFacadeManager.Instance.IsCloseYinxiao)
         {
+            audioSync.Stop();
             return;
         }
         AudioClip clip = null;

@@ -19,6 +19,7 @@ public class TaskManager : MonoBehaviour {
     private Stack<PageConfig> tmpCjTask = new Stack<PageConfig>();
     public int cindex;
     public float stepTime;
+    private float cjStepTime;
     private Yindao guideUI;
     private NewMatchUI matchUI;
     private DateTime dt;
@@ -354,12 +355,12 @@ public class TaskManager : MonoBehaviour {
 
     private void chengjiuClose()
     {
-        // Shares stepTime with the tutorial steps. It checks every 0.5 s and resumes once the mask
-        // UI is hidden.
-        stepTime += Time.deltaTime;
-        if (stepTime > 0.5f)
+        // Has its own timer, apart from the tutorial steps' stepTime. It checks every 0.5 s and
+        // resumes once the mask UI is hidden.
+        cjStepTime += Time.deltaTime;
+        if (cjStepTime > 0.5f)
         {
-            stepTime = 0;
+            cjStepTime = 0;
             if (UIManager.GetInstance() != null && !UIManager.GetInstance().maskUI.gameObject.activeSelf)
             {
                 cjExec = new TaskMethod(chengjiuExec);
@@ -371,11 +372,14 @@ public class TaskManager : MonoBehaviour {
     {
         for(int i = 0;i<chengjiuTask.Count;i++)
         {
-            // Tests trigerValue as text for the id's digits, and every matching page is queued.
-            if (chengjiuTask[i].trigerValue.Contains(id.ToString()))
+            // Every page whose trigerValue is this id is queued; an open pop-up is waited for first.
+            if (chengjiuTask[i].trigerValue == id.ToString())
             {
                 tmpCjTask.Push(chengjiuTask[i]);
-                cjExec = new TaskMethod(chengjiuExec);
+                if (cjExec != new TaskMethod(chengjiuClose))
+                {
+                    cjExec = new TaskMethod(chengjiuExec);
+                }
             }
         }
     }
