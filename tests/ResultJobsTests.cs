@@ -157,4 +157,32 @@ public class ResultJobsTests
 		Assert.Contains("label nextL: 下一关", Play.Show("label nextL"));
 		Assert.Empty(World.Errors);
 	}
+
+	[Fact]
+	public void AShortAchievementIdPopsNoOtherPageAndItsClaimLeavesTheOthersUnclaimed()
+	{
+		Play.Returning();
+		CjConfig signIn = Config._cjsCfgs.GetCfg(218), spend = Config._cjsCfgs.GetCfg(212);
+		signIn.ID = 3; // in the libao page's trigger "103", and the end of 13
+		spend.ID = 13;
+		Play.Do("click startBtn", "wait 3", "click confirmBtn", "wait 1");
+		Assert.Equal("3_0,", PlayerPrefs.GetString("historyChengjiu"));
+		Assert.DoesNotContain("libao", Play.Show("pages:"));
+		Config.setFinishHistoryChengjiu(spend);
+		Config.setFinishHistoryChengjiu(signIn, 1); // its claim
+		Assert.Equal("3_1,13_0,", PlayerPrefs.GetString("historyChengjiu"));
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void ResetSaveClearsTheCheckInTotalCarsAndFinishedLevels()
+	{
+		Play.CarPort("finishlevel=5"); // the sign-in counts one check-in
+		Config.setUnlockCar(2);
+		Config.resetAll();
+		Assert.Equal(0, Config.historyQiandaoChengjiu);
+		Assert.False(Config.isExistUnLockCar(2));
+		Assert.Equal(0, Config.achievementValue(2, 15)); // the "pass level N" progress
+		Assert.Empty(World.Errors);
+	}
 }

@@ -18,4 +18,16 @@ public class StartTests
 		Assert.True(c._pvpsCfgs.GetCount() > 0);
 		Assert.Empty(World.Errors);
 	}
+
+	[Fact]
+	public void BackTappedTwiceBeforeTheLoginSceneLoadsGoesBackOnce()
+	{
+		Play.CarPort();
+		GameFacadeManager.Instance.lastPage(); // the car port's back, tapped again before the scene changes
+		GameFacadeManager.Instance.lastPage();
+		Play.Do("wait 2");
+		Assert.Equal("login", Application.loadedLevelName);
+		Assert.Equal(new[] { GameState.Login }, GameFacadeManager.Instance.listGameState);
+		Assert.Empty(World.Errors);
+	}
 }
