@@ -154,31 +154,24 @@ namespace UnityEngine
 		// Columns: where this transform maps its x, y and z axes and its origin in world space.
 		public Matrix4x4 localToWorldMatrix
 		{
-			get
-			{
-				Vector3 o = ToWorld(Vector3.zero), x = ToWorld(Vector3.right) - o, y = ToWorld(Vector3.up) - o, z = ToWorld(Vector3.forward) - o;
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
-				m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
-				m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
-				m.m33 = 1f;
-				return m;
-			}
+			get { return Columns(ToWorld); }
 		}
 
 		// The inverse: columns where world space's axes and origin lie in this transform's space.
 		public Matrix4x4 worldToLocalMatrix
 		{
-			get
-			{
-				Vector3 o = ToLocal(Vector3.zero), x = ToLocal(Vector3.right) - o, y = ToLocal(Vector3.up) - o, z = ToLocal(Vector3.forward) - o;
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
-				m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
-				m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
-				m.m33 = 1f;
-				return m;
-			}
+			get { return Columns(ToLocal); }
+		}
+
+		static Matrix4x4 Columns(System.Func<Vector3, Vector3> map)
+		{
+			Vector3 o = map(Vector3.zero), x = map(Vector3.right) - o, y = map(Vector3.up) - o, z = map(Vector3.forward) - o;
+			Matrix4x4 m = new Matrix4x4();
+			m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
+			m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
+			m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
+			m.m33 = 1f;
+			return m;
 		}
 
 		// A point in this transform's space to world space (scale, rotate, move, then the parents').
