@@ -46,8 +46,8 @@ public class SelectDian : MonoBehaviour
 		else
 		{
 			string[] array = ConfigManager.GetInstance()._cars;
-			// The loop stops one short, so the last entry of _cars is never compared;
-			// int.Parse throws on a non-numeric entry.
+			// The last entry of _cars is the empty one after the trailing comma, so the loop stops
+			// one short; int.Parse throws on a non-numeric entry.
 			for (int i = 0; i < array.Length - 1; i++)
 			{
 				if (int.Parse(array[i]) == n)
