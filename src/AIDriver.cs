@@ -75,7 +75,7 @@ public class AIDriver : CarBase {
     public int carType;
     public int carLevel;
 
-    public float ridyasdfsa = 2f;
+    public float accSpeed = 2f;
 
     protected List<Transform> lineNodeList = new List<Transform>();
 
@@ -891,11 +891,11 @@ public class AIDriver : CarBase {
 		{
 			// While boosted both the acceleration and the speed cap are multiplied by
 			// playerAddSpeed.
-			currentSpeed = Mathf.Min(currentSpeed + ridyasdfsa * playerAddSpeed * Time.deltaTime, maxSpeed * playerAddSpeed);
+			currentSpeed = Mathf.Min(currentSpeed + accSpeed * playerAddSpeed * Time.deltaTime, maxSpeed * playerAddSpeed);
 		}
 		else
 		{
-			currentSpeed = Mathf.Min(currentSpeed + ridyasdfsa * Time.deltaTime, maxSpeed);
+			currentSpeed = Mathf.Min(currentSpeed + accSpeed * Time.deltaTime, maxSpeed);
 		}
 
         if (t.position.y != 0)

@@ -161,7 +161,7 @@ public class GernerateCar : MonoBehaviour
                         {
                             aiDriver.maxSpeed = aiDriver.pvpConfig.maxspeed;
                             // Config acceleration is stored ten times larger, so 85 becomes 8.5.
-                            aiDriver.ridyasdfsa = aiDriver.pvpConfig.accspeed / 10.0f;
+                            aiDriver.accSpeed = aiDriver.pvpConfig.accspeed / 10.0f;
                             aiDriver.carType = aiDriver.pvpConfig.cartype - 1;                        
                         }                        
                     }         
@@ -171,7 +171,7 @@ public class GernerateCar : MonoBehaviour
                         if (aiDriver.aicarConfig != null)
                         {
                             aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
-                            aiDriver.ridyasdfsa = aiDriver.aicarConfig.accspeed / 10.0f;
+                            aiDriver.accSpeed = aiDriver.aicarConfig.accspeed / 10.0f;
                             aiDriver.carType = aiDriver.aicarConfig.cartype;
                         }
                     }
@@ -181,7 +181,7 @@ public class GernerateCar : MonoBehaviour
                         if (aiprop != null)
                         {
                             aiDriver.maxSpeed = aiprop.maxSpeed;
-                            aiDriver.ridyasdfsa = aiprop.accspeed;
+                            aiDriver.accSpeed = aiprop.accspeed;
                             aiDriver.baseAcc = aiprop.baseAcc;
                             aiDriver.carType = aiprop.partsType;
                         }
@@ -190,7 +190,7 @@ public class GernerateCar : MonoBehaviour
                             // Random stats: maxSpeed 30 to 74, accSpeed 10 to 19, partsType 0 to
                             // 9, because the upper bound of the int Range is exclusive.
                             aiDriver.maxSpeed = 30 + UnityEngine.Random.Range(0, 45);
-                            aiDriver.ridyasdfsa = 10 + UnityEngine.Random.Range(0, 10);
+                            aiDriver.accSpeed = 10 + UnityEngine.Random.Range(0, 10);
                             aiDriver.carType = UnityEngine.Random.Range(0, 10);
                         }
                     } 
@@ -283,7 +283,7 @@ public class GernerateCar : MonoBehaviour
         maxSpeed *= (1 + speedRate);       
 
         aiDriver.maxSpeed = maxSpeed;
-        aiDriver.ridyasdfsa = accSpeed;
+        aiDriver.accSpeed = accSpeed;
         aiDriver.carType = carConfigId;
     }
     /// <summary>
@@ -370,7 +370,7 @@ public class GernerateCar : MonoBehaviour
                     if (aiDriver.aicarConfig != null)
                     {
                         aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
-                        aiDriver.ridyasdfsa = aiDriver.aicarConfig.accspeed / 10.0f;
+                        aiDriver.accSpeed = aiDriver.aicarConfig.accspeed / 10.0f;
                         aiDriver.carType = aiDriver.aicarConfig.cartype;
                     }
                 }
@@ -380,14 +380,14 @@ public class GernerateCar : MonoBehaviour
                     if (aiprop != null)
                     {
                         aiDriver.maxSpeed = aiprop.maxSpeed;
-                        aiDriver.ridyasdfsa = aiprop.accspeed;
+                        aiDriver.accSpeed = aiprop.accspeed;
                         aiDriver.baseAcc = aiprop.baseAcc;
                         aiDriver.carType = aiprop.partsType;
                     }
                     else
                     {                        
                         aiDriver.maxSpeed = 30 + UnityEngine.Random.Range(0, 45);
-                        aiDriver.ridyasdfsa = 10 + UnityEngine.Random.Range(0, 10);
+                        aiDriver.accSpeed = 10 + UnityEngine.Random.Range(0, 10);
                         aiDriver.carType = UnityEngine.Random.Range(0, 10);
                     }
                 }
