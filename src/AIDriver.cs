@@ -43,7 +43,7 @@ public class AIDriver : CarBase {
     float stopSpeed = 0.3f;
     float laneEdge = 2.5f;
 
-    float t1, t2, t3, t4, t5, t6, t7;
+    float t1, t2, t3, laneOffset, t5, lastLaneOffset, t7;
     float dRightLaneStartPosi;
     float dRightLaneEndPosi;
 
@@ -297,13 +297,13 @@ public class AIDriver : CarBase {
         // All four distances are read before any decision; a zero means nothing was hit, not
         // contact.
         float dis = getLeftRoad();
-        float dis2 = Dis21();
-        float dis3 = DisBrokenCar();
-        float dis4 = Dis24();
+        float frontDis = Dis21();
+        float leftCarDis = DisBrokenCar();
+        float rightCarDis = Dis24();
 
         // A car straight ahead within 2 units: swerve right only when the right lane edge is
         // closer than 4.
-        if (dis2 > 0 && dis2 < 2f)
+        if (frontDis > 0 && frontDis < 2f)
         {
             if (dis < 4)
             {
@@ -317,13 +317,13 @@ public class AIDriver : CarBase {
             return;
         }
         // A car on the left side within 2 units pushes the turn away from it.
-        if (dis3 > 0 && dis3 < 2f)
+        if (leftCarDis > 0 && leftCarDis < 2f)
         {
             driftRight = false;
             chanceState(AIState.avoidCar);
             return;
         }
-        if (dis4 > 0 && dis4 < 2f)
+        if (rightCarDis > 0 && rightCarDis < 2f)
         {
             driftRight = true;
             chanceState(AIState.avoidCar);
@@ -332,7 +332,7 @@ public class AIDriver : CarBase {
 
         aitimer2 += Time.deltaTime;
 
-        // Every 3 to 5 seconds the lateral target t4 is shifted to change lane.
+        // Every 3 to 5 seconds the lateral target laneOffset is shifted to change lane.
         if (aitimer2 > aitimeri2)
         {
             aitimer2 = 0;
@@ -342,42 +342,42 @@ public class AIDriver : CarBase {
             if (playerAiLane < 3)
             {
                 playerAiLane++;
-                t6 = t4;
+                lastLaneOffset = laneOffset;
 
 
-                int ads = 0;
+                int laneShift = 0;
                 if (dis < 6)
                 {
                     // Range with int bounds excludes the maximum, so this is always -3 and the
                     // branch below always 2.
-                    ads = UnityEngine.Random.Range(-3, -2);
+                    laneShift = UnityEngine.Random.Range(-3, -2);
                 }
                 else
                 {
-                    ads = UnityEngine.Random.Range(2, 3);
+                    laneShift = UnityEngine.Random.Range(2, 3);
                 }
 
-                t4 = t4 + ads;
+                laneOffset = laneOffset + laneShift;
                 // Always reset to 1 after the shift, so playerAiLane never reaches 3 from this
                 // path.
                 playerAiLane = 1;
-                moveToWayPoint(t4);
+                moveToWayPoint(laneOffset);
                 return;
             }
             else if (playerAiLane == 3)
             {
                 playerAiLane = 0;
-                t4 = t6;
+                laneOffset = lastLaneOffset;
             }
         }
-            // Steering toward t4 only starts after speedtime passes speedtimeredge (2 seconds).
+            // Steering toward laneOffset only starts after speedtime passes speedtimeredge (2 seconds).
             if (speedtime < speedtimeredge)
             {
                 speedtime += Time.deltaTime;
             }
             else
             {
-                moveToWayPoint(t4);
+                moveToWayPoint(laneOffset);
             }
 
 
@@ -443,7 +443,7 @@ public class AIDriver : CarBase {
     public void updateRankSpeed()
     {
 
-        int ms = 0;
+        int curRank = 0;
         // The first call captures the base speed; rankMaxSpeed is base times curSpeed, for example
         // 20 × 2.5 = 50.
         if (normalSpeed == 0)
@@ -453,12 +453,12 @@ public class AIDriver : CarBase {
         }
         if (matchInfo != null)
         {
-            ms = MatchControllderBase.currentMatchController.getCurRanking(matchInfo);
+            curRank = MatchControllderBase.currentMatchController.getCurRanking(matchInfo);
         }
 
 
         // A larger rank number means further behind the player's position.
-        if (ms > MatchInfo.CurrentIdx)
+        if (curRank > MatchInfo.CurrentIdx)
         {
 
             if (rankSpeedtimmer > rankspeedT1)
@@ -613,10 +613,10 @@ public class AIDriver : CarBase {
     {
         float endPos = getRightRoad();
         float dis = getLeftRoad();
-        // The lane centre is halfway between the right edge distance and the end distance; t4 is
+        // The lane centre is halfway between the right edge distance and the end distance; laneOffset is
         // that offset from the current position.
         float midlane = (endPos + dis) / 2;
-        t4 = midlane - dis;
+        laneOffset = midlane - dis;
         // Both bounds are kept at least laneEdge (2.5) from the edge.
         dRightLaneStartPosi = (dis - laneEdge) < laneEdge ? laneEdge : (dis - laneEdge);
         dRightLaneEndPosi = (endPos - laneEdge) < laneEdge ? laneEdge : (endPos - laneEdge);
