@@ -135,7 +135,7 @@ public class AIDriver : CarBase {
     public bool driftRight;
     // Turn of the hit reactions (hitrightzhuan/hitleftzhuan): side, degrees a second, time factor.
     bool driftLeft;
-    float Denstrue = 20f;
+    float hitTurnSpeed = 20f;
     float ImplicitTime = 1f;
     // -1 until the first update of a kill match.
     int _touji = -1;
@@ -175,26 +175,26 @@ public class AIDriver : CarBase {
 
     private void executeHuandao()
     {
-        int flg = 0;
+        int turnDir = 0;
 
         if (driftRight)
         {
-            flg = -1;
+            turnDir = -1;
         }
         else
         {
-            flg = 1;
+            turnDir = 1;
         }
 
         driftTime += Time.deltaTime;
         // 57.29578 converts radians to degrees; with ridyDrif 0.8 at 60 fps this is about 0.076
         // degrees per frame.
-        float chage = flg * ridyDrif * 57.29578f * Time.deltaTime * 0.1f;
+        float turnStep = turnDir * ridyDrif * 57.29578f * Time.deltaTime * 0.1f;
         // Rotation only happens in the first 0.2 seconds, while the exit back to line waits until
         // 1 second.
-        if (chage != 0 && driftTime < 0.2f)
+        if (turnStep != 0 && driftTime < 0.2f)
         {
-            t.Rotate(Vector3.up, chage, Space.World);
+            t.Rotate(Vector3.up, turnStep, Space.World);
         }
 
         if (driftTime > 1f)
@@ -209,24 +209,24 @@ public class AIDriver : CarBase {
 
     private void executeAvoid()
     {
-        int flg = 0;
+        int turnDir = 0;
 
         if (driftRight)
         {
-            flg = -1;
+            turnDir = -1;
         }
         else
         {
-            flg = 1;
+            turnDir = 1;
         }
 
         driftTime += Time.deltaTime;
         // Twice the turn rate of executeHuandao: about 0.15 degrees per frame at 60 fps with
         // ridyDrif 0.8.
-        float chage = flg * ridyDrif * 57.29578f * Time.deltaTime * 0.2f;
-        if (chage != 0)
+        float turnStep = turnDir * ridyDrif * 57.29578f * Time.deltaTime * 0.2f;
+        if (turnStep != 0)
         {
-            t.Rotate(Vector3.up, chage, Space.World);
+            t.Rotate(Vector3.up, turnStep, Space.World);
         }
 
         // Avoidance lasts about 0.3 seconds before lane following resumes.
@@ -265,16 +265,16 @@ public class AIDriver : CarBase {
     {
         driftTime += Time.deltaTime;
 
-        float chage = 0;
+        float turnStep = 0;
         // A fixed 5 degrees per frame, not scaled by time, so the total turn depends on how many
         // frames fit in 0.05 seconds.
         if (driftRight)
         {
-            chage = -5;
+            turnStep = -5;
         }
         else
         {
-            chage = 5;
+            turnStep = 5;
         }
 
         // Skips the turn while the game is slowed or paused, though driftTime still runs.
@@ -282,7 +282,7 @@ public class AIDriver : CarBase {
         {
             if (driftTime < 0.05f)
             {
-                transform.Rotate(Vector3.up, chage, Space.World);
+                transform.Rotate(Vector3.up, turnStep, Space.World);
             }
         }
 
@@ -686,22 +686,22 @@ public class AIDriver : CarBase {
         while ((Time.time - turnLastTime) < 4.0f)
         {
             yield return null;
-            int flg = 0;
+            int turnDir = 0;
             if (driftLeft)
             {
-                flg = 1;
+                turnDir = 1;
             }
             else
             {
-                flg = -1;
+                turnDir = -1;
             }
 
-            float chage = flg * Denstrue * Time.deltaTime;
-            if (chage != 0)
+            float turnStep = turnDir * hitTurnSpeed * Time.deltaTime;
+            if (turnStep != 0)
             {
-                // The sign in chage is only used for the zero test; the rotation always uses
-                // Denstrue's own sign.
-                t.Rotate(Vector3.up, Denstrue * Time.deltaTime, Space.World);
+                // The sign in turnStep is only used for the zero test; the rotation always uses
+                // hitTurnSpeed's own sign.
+                t.Rotate(Vector3.up, hitTurnSpeed * Time.deltaTime, Space.World);
             }
         }
     }
@@ -736,19 +736,19 @@ public class AIDriver : CarBase {
         {
             yield return null;
 
-            int flg = 0;
+            int turnDir = 0;
             if (driftLeft)
             {
-                flg = 1;
+                turnDir = 1;
             }
             else
             {
-                flg = -1;
+                turnDir = -1;
             }
-            float chage = flg * Denstrue * Time.deltaTime;
-            if (chage != 0)
+            float turnStep = turnDir * hitTurnSpeed * Time.deltaTime;
+            if (turnStep != 0)
             {
-                t.Rotate(Vector3.up, Denstrue * Time.deltaTime, Space.World);
+                t.Rotate(Vector3.up, hitTurnSpeed * Time.deltaTime, Space.World);
             }
         }
     }
