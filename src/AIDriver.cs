@@ -70,8 +70,8 @@ public class AIDriver : CarBase {
     int skillInterval = 10;
 
     public int hero;
-    public int playerAddspeedTime;
-    public int addSpeedtime;
+    public int thunderOdds;
+    public int speedUpOdds;
     public int carType;
     public int carLevel;
 
@@ -518,8 +518,8 @@ public class AIDriver : CarBase {
                 // 10 gives 1.
                 curSpeed = (pvpConfig.addRankSpeed / 10f < 1) ? 1 : pvpConfig.addRankSpeed / 10f;
                 hero = pvpConfig.hero;
-                playerAddspeedTime = pvpConfig.daodangailv;
-                addSpeedtime = pvpConfig.chongcigailv;
+                thunderOdds = pvpConfig.daodangailv;
+                speedUpOdds = pvpConfig.chongcigailv;
                 // falltime is in tenths of a second, so 30 means 3 seconds behind before catching
                 // up.
                 rankspeedT1 = pvpConfig.falltime / 10f;
@@ -553,8 +553,8 @@ public class AIDriver : CarBase {
 
             curSpeed = (aicarConfig.addRankSpeed / 10f < 1) ? 1 : aicarConfig.addRankSpeed / 10f;
             hero = aicarConfig.hero;
-            playerAddspeedTime = aicarConfig.daodangailv;
-            addSpeedtime = aicarConfig.chongcigailv;
+            thunderOdds = aicarConfig.daodangailv;
+            speedUpOdds = aicarConfig.chongcigailv;
             rankspeedT1 = aicarConfig.falltime / 10f;
             if (aicarConfig.skillLevel != null && aicarConfig.skillLevel != string.Empty)
             {
@@ -826,24 +826,24 @@ public class AIDriver : CarBase {
                 {
                     plusspeedtimer = 0;
 
-                    if (playerAddspeedTime != 0)
+                    if (thunderOdds != 0)
                     {
                         // Range(0, n) with ints gives 0 to n - 1, so each second a thunder has a 1
                         // in n chance, and none when n is 1.
-                        int rand777 = UnityEngine.Random.Range(0, playerAddspeedTime);
+                        int thunderRoll = UnityEngine.Random.Range(0, thunderOdds);
 
-                        if (rand777 == 1)
+                        if (thunderRoll == 1)
                         {
                             SkillManager.createSkill(SkillType.Thunder, this, null);
                         }
                     }
 
-                    if (addSpeedtime != 0)
+                    if (speedUpOdds != 0)
                     {
                         // Same odds as thunder, checked once a second for the speed-up skill.
-                        int rand888 = (int)UnityEngine.Random.Range(0, addSpeedtime);
+                        int speedUpRoll = (int)UnityEngine.Random.Range(0, speedUpOdds);
 
-                        if (rand888 == 1)
+                        if (speedUpRoll == 1)
                         {
                             applyN2O(playerAddSpeedTime, playerAddSpeed);
                         }
