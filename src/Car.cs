@@ -98,7 +98,7 @@ public partial class Car : CarBase
 	private float m_passWallTime;
 	private QianghuaConfig m_qianghua;
 	// N2O upgrade: boost time and the multiplier on the top speed while boosting.
-	private float m_deltaTime;
+	private float m_n2oTime;
 	private float PIAOTAN_MAX_WATER = 1f;
 	// The car scrapes a wall (brokeWall); protectForPassWall clears it a second after the sparks end.
 	private bool isPassWall;
@@ -195,7 +195,7 @@ public partial class Car : CarBase
 					}
 				// Upgrade values are stored scaled by ten, so a danqiTime of 25 becomes 2.5 and a
 				// danqiSpeed of 15 becomes a 1.5 multiplier on top speed.
-				m_deltaTime = m_qianghua.danqiTime / 10f;
+				m_n2oTime = m_qianghua.danqiTime / 10f;
 				PIAOTAN_MAX_WATER = m_qianghua.danqiSpeed / 10f;
 				m_accValue = m_qianghua.acc / 10f;
 				maxSpeed = m_qianghua.speed;
@@ -361,8 +361,8 @@ public partial class Car : CarBase
 		}
 		angles = new Vector3(0, m_driftRotY, 0);
 		transformCarHolder.localEulerAngles = angles;
-		float workTag = getRoadAngle();
-		float targetAngle = base.transform.localEulerAngles.y + workTag;
+		float roadAngle = getRoadAngle();
+		float targetAngle = base.transform.localEulerAngles.y + roadAngle;
 		// _cacheRotation is seeded in closeDrift, so this lerp starts from the heading the car had
 		// when the drift ended.
 		_cacheRotation = Mathf.Lerp(_cacheRotation, targetAngle, Time.deltaTime * 3);
@@ -835,8 +835,8 @@ public partial class Car : CarBase
 		}
 		// The sign of the alignment angle chooses the left or right spark effect and records the
 		// side for protectForPassWall.
-		float workTag = getRoadAngle();
-		if (workTag < 0) {
+		float roadAngle = getRoadAngle();
+		if (roadAngle < 0) {
 			_brokeWallLeft.gameObject.SetActive(true);
 			funZhilihuatag = false;
 		} else {
@@ -850,7 +850,7 @@ public partial class Car : CarBase
 		isPassWall = true;
 		float nextAngle = base.transform.localEulerAngles.y;
 		nextAngle = Mathf.Lerp(base.transform.localEulerAngles.y,
-		                       base.transform.localEulerAngles.y + workTag, Time.deltaTime * 10);
+		                       base.transform.localEulerAngles.y + roadAngle, Time.deltaTime * 10);
 		base.transform.rotation = Quaternion.AngleAxis(nextAngle, base.transform.up);
 		// Contact happens every frame, so each hit puts the pending closeFire off again. The sparks
 		// hide 0.3 s after the last hit.
