@@ -26,7 +26,7 @@ public class AIMotorMapping : MonoBehaviour {
 	/// <summary>
 	/// Both branches fix max_speed at 25 and front_speed at 200, replacing any Inspector values.
 	/// </summary>
-	void aawake(){
+	void initMapping(){
 		if (isAIDriver) {
 			aIDriver=GetComponent<AIDriver>();
 			max_speed=25;
@@ -43,7 +43,7 @@ public class AIMotorMapping : MonoBehaviour {
 		
 	}
 	
-	void updatea(){
+	void applyInput(){
 		if(isAIDriver){
 				// AI karts get ten times the input, so an input of 0.5 gives an enhanceAccelrate
 				// of 5.
@@ -88,8 +88,8 @@ public class AIMotorMapping : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unity entry points only forward to aawake and updatea.
+	/// Unity entry points only forward to initMapping and applyInput.
 	/// </summary>
-	void Awake(){aawake();}
-	void Update () {updatea();}
+	void Awake(){initMapping();}
+	void Update () {applyInput();}
 }
