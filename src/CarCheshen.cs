@@ -135,17 +135,17 @@ public class CarCheshen : ICarControl
 		this.m_gravity = 0.1f;
 	}
 
-	public void Move(Transform tran, float distince, float steersv)
+	public void Move(Transform tran, float moveSpeed, float steersv)
 	{
-		this.m_currentSpeed = distince;
+		this.m_currentSpeed = moveSpeed;
 		this.m_velocity = tran.forward * this.m_currentSpeed;
 		this.m_chara.Move(Time.deltaTime * this.m_velocity);
 	}
 
-	public void turnAngle(Transform usercar, float distince, float horiverticle)
+	public void turnAngle(Transform usercar, float steerRotateSpeed, float steerInput)
 	{
-		this.steerAngle = distince;
-		this.tempZRotate = horiverticle;
+		this.steerAngle = steerRotateSpeed;
+		this.tempZRotate = steerInput;
 		// 57.29578 is degrees per radian, so the input × m_rotSpeed is treated as radians per
 		// second.
 		float turn = 57.29578f * Time.deltaTime * this.tempZRotate * this.m_rotSpeed;
@@ -153,10 +153,10 @@ public class CarCheshen : ICarControl
 		// At speed 20 or more, with steering input and the car more than jumpXiuZheng slider units
 		// off the centre line, steering back toward the centre starts a jump and resets the slip
 		// accumulators.
-		if (this.m_currentSpeed >= 20f && !this.myCar.IState && Mathf.Abs(horiverticle) != 0f && (sliderOffset > (float)this.jumpXiuZheng || sliderOffset < (float)(-(float)this.jumpXiuZheng)))
+		if (this.m_currentSpeed >= 20f && !this.myCar.IState && Mathf.Abs(steerInput) != 0f && (sliderOffset > (float)this.jumpXiuZheng || sliderOffset < (float)(-(float)this.jumpXiuZheng)))
 		{
-			this.sliderTempZRotate = horiverticle;
-			if ((sliderOffset > 0f && horiverticle < 0f) || (sliderOffset < 0f && horiverticle > 0f))
+			this.sliderTempZRotate = steerInput;
+			if ((sliderOffset > 0f && steerInput < 0f) || (sliderOffset < 0f && steerInput > 0f))
 			{
 				this.slipOut = (this.lastSlip = 0f);
 				this.m_minSpeed = this.m_carymaxspeed;
@@ -169,14 +169,14 @@ public class CarCheshen : ICarControl
 			// end it when the absolute input drops below 0.3.
 			if (GameFacadeManager.isGuide)
 			{
-				if (horiverticle == 0f || (this.sliderTempZRotate > 0f && horiverticle == -1f) || (this.sliderTempZRotate < 0f && horiverticle == 1f))
+				if (steerInput == 0f || (this.sliderTempZRotate > 0f && steerInput == -1f) || (this.sliderTempZRotate < 0f && steerInput == 1f))
 				{
 					this.myCar.stopJumpCarStart();
 				}
 			}
 			else
 			{
-				float absInput = Mathf.Abs(horiverticle);
+				float absInput = Mathf.Abs(steerInput);
 				if (absInput < 0.3f)
 				{
 					this.myCar.stopJumpCarStart();
@@ -185,11 +185,11 @@ public class CarCheshen : ICarControl
 		}
 		float slider = this.myCar.getSlider();
 		// At ±40 slider units, turning further outward is blocked.
-		if (slider >= 40f && horiverticle < 0f)
+		if (slider >= 40f && steerInput < 0f)
 		{
 			return;
 		}
-		if (slider <= -40f && horiverticle > 0f)
+		if (slider <= -40f && steerInput > 0f)
 		{
 			return;
 		}
@@ -205,15 +205,15 @@ public class CarCheshen : ICarControl
 	}
 
 	/// <summary>
-	/// slipOut == 0 is treated as the first call, and both accumulators are seeded from turn_angle.
+	/// slipOut == 0 is treated as the first call, and both accumulators are seeded from moveSpeed.
 	/// After that, forward slip decays at XiuzhengV/2 per second while sideways slip grows at
 	/// XiuzhengV per second.
 	/// </summary>
-	public void driftMove(Transform tran, float turn_angle, float user_angle)
+	public void driftMove(Transform tran, float moveSpeed, float user_angle)
 	{
 		if (this.slipOut == 0f)
 		{
-			this.slipOut = (this.lastSlip = turn_angle);
+			this.slipOut = (this.lastSlip = moveSpeed);
 		}
 		this.slipOut -= Time.deltaTime * (float)this.XiuzhengV * 0.5f;
 		this.lastSlip += Time.deltaTime * (float)this.XiuzhengV;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public interface ICarControl
 {
-    void Move(Transform tran, float distince, float steersv);
-    void turnAngle(Transform usercar, float distince, float horiverticle);
-    void driftMove(Transform tran, float turn_angle, float user_angle);
+    void Move(Transform tran, float moveSpeed, float steersv);
+    void turnAngle(Transform usercar, float steerRotateSpeed, float steerInput);
+    void driftMove(Transform tran, float moveSpeed, float user_angle);
 }
