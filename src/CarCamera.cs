@@ -78,7 +78,7 @@ public class CarCamera : MonoBehaviour
 
 	private float change;
 
-	private float power1;
+	private float shakeStepTime;
 
 	public Camera m_mainCamera;
 
@@ -205,7 +205,7 @@ public class CarCamera : MonoBehaviour
 		this.CollisionImageFun = new CarCamera.OnScreenFollow(this.hitcarIdle);
 		this.change = 1f;
 		this.power = 20f;
-		this.power1 = 0.03f;
+		this.shakeStepTime = 0.03f;
 		this.last_power = 0.005f;
 	}
 
@@ -262,15 +262,15 @@ public class CarCamera : MonoBehaviour
 				CarCamera.m_isShaking = false;
 				this.change = 1f;
 				this.power = 20f;
-				this.power1 = 0.03f;
+				this.shakeStepTime = 0.03f;
 				this.last_power = 0.005f;
 			}
 			else
 			{
-				this.power1 += Time.deltaTime;
-				if ((double)this.power1 > 1.0 / (double)this.power)
+				this.shakeStepTime += Time.deltaTime;
+				if ((double)this.shakeStepTime > 1.0 / (double)this.power)
 				{
-					this.power1 = 0f;
+					this.shakeStepTime = 0f;
 					this.m_mainCamera.rect = new Rect(this.last_power * (-this.shake_power + 2f * this.shake_power * UnityEngine.Random.value), this.last_power * (-this.shake_power + 2f * this.shake_power * UnityEngine.Random.value), this.shake_power, this.shake_power);
 				}
 			}
