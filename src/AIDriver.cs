@@ -189,7 +189,7 @@ public class AIDriver : CarBase {
         driftTime += Time.deltaTime;
         // 57.29578 converts radians to degrees; with ridyDrif 0.8 at 60 fps this is about 0.076
         // degrees per frame.
-        float turnStep = turnDir * ridyDrif * 57.29578f * Time.deltaTime * 0.1f;
+        float turnStep = turnDir * ridyDrif * Mathf.Rad2Deg * Time.deltaTime * 0.1f;
         // Rotation only happens in the first 0.2 seconds, while the exit back to line waits until
         // 1 second.
         if (turnStep != 0 && driftTime < 0.2f)
@@ -223,7 +223,7 @@ public class AIDriver : CarBase {
         driftTime += Time.deltaTime;
         // Twice the turn rate of executeHuandao: about 0.15 degrees per frame at 60 fps with
         // ridyDrif 0.8.
-        float turnStep = turnDir * ridyDrif * 57.29578f * Time.deltaTime * 0.2f;
+        float turnStep = turnDir * ridyDrif * Mathf.Rad2Deg * Time.deltaTime * 0.2f;
         if (turnStep != 0)
         {
             t.Rotate(Vector3.up, turnStep, Space.World);

@@ -148,7 +148,7 @@ public class CarCheshen : ICarControl
 		this.tempZRotate = steerInput;
 		// 57.29578 is degrees per radian, so the input × m_rotSpeed is treated as radians per
 		// second.
-		float turn = 57.29578f * Time.deltaTime * this.tempZRotate * this.m_rotSpeed;
+		float turn = Mathf.Rad2Deg * Time.deltaTime * this.tempZRotate * this.m_rotSpeed;
 		float sliderOffset = this.myCar.getSlider(this.myCar.carColor.fl.transform) - this.myCar.GetCenterLineSlider(this.myCar.carColor.fl.transform);
 		// At speed 20 or more, with steering input and the car more than jumpXiuZheng slider units
 		// off the centre line, steering back toward the centre starts a jump and resets the slip
