@@ -841,7 +841,7 @@ public class AIDriver : CarBase {
                     if (speedUpOdds != 0)
                     {
                         // Same odds as thunder, checked once a second for the speed-up skill.
-                        int speedUpRoll = (int)UnityEngine.Random.Range(0, speedUpOdds);
+                        int speedUpRoll = UnityEngine.Random.Range(0, speedUpOdds);
 
                         if (speedUpRoll == 1)
                         {

@@ -268,7 +268,7 @@ public class CarCamera : MonoBehaviour
 			else
 			{
 				this.shakeStepTime += Time.deltaTime;
-				if ((double)this.shakeStepTime > 1.0 / (double)this.power)
+				if (this.shakeStepTime > 1.0 / this.power)
 				{
 					this.shakeStepTime = 0f;
 					this.m_mainCamera.rect = new Rect(this.last_power * (-this.shake_power + 2f * this.shake_power * UnityEngine.Random.value), this.last_power * (-this.shake_power + 2f * this.shake_power * UnityEngine.Random.value), this.shake_power, this.shake_power);
@@ -362,7 +362,7 @@ public class CarCamera : MonoBehaviour
 					"from",
 					this.m_rotateValue,
 					"to",
-					(float)rotateStatus * this.m_maxRotateStep,
+					rotateStatus * this.m_maxRotateStep,
 					"time",
 					0.5f,
 					"easetype",
@@ -485,7 +485,7 @@ public class CarCamera : MonoBehaviour
 	{
 		this.dis -= Time.deltaTime * this.count_time;
 		this.count_time += 0.1f;
-		if ((double)this.dis <= -1.0)
+		if (this.dis <= -1.0)
 		{
 			this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.stopstartMatchEffect);
 		}
@@ -494,7 +494,7 @@ public class CarCamera : MonoBehaviour
 	private void stopstartMatchEffect()
 	{
 		this.dis += Time.deltaTime * 2f;
-		if ((double)this.dis >= 0.5)
+		if (this.dis >= 0.5)
 		{
 			this.OnScreenFollowFun = new CarCamera.OnScreenFollow(this.idle);
 		}
@@ -668,7 +668,7 @@ public class CarCamera : MonoBehaviour
 			{
 				this.m_shake = false;
 			}
-			offset.y += (float)direction * this.initpower;
+			offset.y += direction * this.initpower;
 			if (Mathf.Abs(this.initpower) >= this.m_shakeAmplitude)
 			{
 				this.initpower = 0f;

@@ -67,7 +67,7 @@ public class CarCheshen : ICarControl
 		}
 		else
 		{
-			startSpeed = (float)_CfgInfo.startpy / 10f;
+			startSpeed = _CfgInfo.startpy / 10f;
 		}
 		this.m_minSpeed = startSpeed;
 		this.m_carymaxspeed = startSpeed;
@@ -78,47 +78,47 @@ public class CarCheshen : ICarControl
 		}
 		else
 		{
-			endSpeed = (float)_CfgInfo.endpy / 10f;
+			endSpeed = _CfgInfo.endpy / 10f;
 		}
 		this.m_carymaxspeed1 = endSpeed;
 		float gravity;
-		if ((float)_CfgInfo.pinyiRate / 10f == 0f)
+		if (_CfgInfo.pinyiRate / 10f == 0f)
 		{
 			gravity = 0.2f;
 		}
 		else
 		{
-			gravity = (float)_CfgInfo.pinyiRate / 10f;
+			gravity = _CfgInfo.pinyiRate / 10f;
 		}
 		this.m_gravity = gravity;
 		float rotSpeed;
-		if ((float)_CfgInfo.turnSpeed / 10f == 0f)
+		if (_CfgInfo.turnSpeed / 10f == 0f)
 		{
 			rotSpeed = 1f;
 		}
 		else
 		{
-			rotSpeed = (float)_CfgInfo.turnSpeed / 10f;
+			rotSpeed = _CfgInfo.turnSpeed / 10f;
 		}
 		this.m_rotSpeed = rotSpeed;
 		float forwardStep;
-		if ((float)_CfgInfo.forwardRate / 10f == 0f)
+		if (_CfgInfo.forwardRate / 10f == 0f)
 		{
 			forwardStep = 0.8f;
 		}
 		else
 		{
-			forwardStep = (float)_CfgInfo.forwardRate / 10f;
+			forwardStep = _CfgInfo.forwardRate / 10f;
 		}
 		this.jumpMaxStep = forwardStep;
 		float rightStep;
-		if ((float)_CfgInfo.rightRate / 10f == 0f)
+		if (_CfgInfo.rightRate / 10f == 0f)
 		{
 			rightStep = 0.6f;
 		}
 		else
 		{
-			rightStep = (float)_CfgInfo.rightRate / 10f;
+			rightStep = _CfgInfo.rightRate / 10f;
 		}
 		this.jumpAngle = rightStep;
 		int correction;
@@ -153,7 +153,7 @@ public class CarCheshen : ICarControl
 		// At speed 20 or more, with steering input and the car more than jumpXiuZheng slider units
 		// off the centre line, steering back toward the centre starts a jump and resets the slip
 		// accumulators.
-		if (this.m_currentSpeed >= 20f && !this.myCar.IState && Mathf.Abs(steerInput) != 0f && (sliderOffset > (float)this.jumpXiuZheng || sliderOffset < (float)(-(float)this.jumpXiuZheng)))
+		if (this.m_currentSpeed >= 20f && !this.myCar.IState && Mathf.Abs(steerInput) != 0f && (sliderOffset > this.jumpXiuZheng || sliderOffset < -this.jumpXiuZheng))
 		{
 			this.sliderTempZRotate = steerInput;
 			if ((sliderOffset > 0f && steerInput < 0f) || (sliderOffset < 0f && steerInput > 0f))
@@ -215,8 +215,8 @@ public class CarCheshen : ICarControl
 		{
 			this.slipOut = (this.lastSlip = moveSpeed);
 		}
-		this.slipOut -= Time.deltaTime * (float)this.XiuzhengV * 0.5f;
-		this.lastSlip += Time.deltaTime * (float)this.XiuzhengV;
+		this.slipOut -= Time.deltaTime * this.XiuzhengV * 0.5f;
+		this.lastSlip += Time.deltaTime * this.XiuzhengV;
 		this.m_velocity = this.jumpMaxStep * this.slipOut * tran.forward + this.jumpAngle * this.lastSlip * tran.right * user_angle;
 		this.m_chara.Move(Time.deltaTime * this.m_velocity);
 	}

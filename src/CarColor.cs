@@ -35,9 +35,9 @@ public class CarColor : MonoBehaviour
 		{
 			return;
 		}
-		float r = (float)int.Parse(array[0]) / 255f;
-		float g = (float)int.Parse(array[1]) / 255f;
-		float b = (float)int.Parse(array[2]) / 255f;
+		float r = int.Parse(array[0]) / 255f;
+		float g = int.Parse(array[1]) / 255f;
+		float b = int.Parse(array[2]) / 255f;
 		MeshRenderer[] array2 = this.renders;
 		for(int i=0;i< array2.Length; ++i)
 		{

@@ -12,7 +12,7 @@ public class NoStopAnimator : MonoBehaviour
 	}
 	private void Start()
 	{
-		this.lastTime = (double)Time.realtimeSinceStartup;
+		this.lastTime = Time.realtimeSinceStartup;
 	}
 	private void Update()
 	{
@@ -21,6 +21,6 @@ public class NoStopAnimator : MonoBehaviour
 		float t = Time.realtimeSinceStartup - (float)this.lastTime;
 		// restart is false so the system advances from its current state instead of starting over.
 		this.particle.Simulate(t, true, false);
-		this.lastTime = (double)Time.realtimeSinceStartup;
+		this.lastTime = Time.realtimeSinceStartup;
 	}
 }

@@ -18,7 +18,7 @@ public class ShowFps : MonoBehaviour
 
 	private void Start()
 	{
-		this.lastInterval = (double)Time.realtimeSinceStartup;
+		this.lastInterval = Time.realtimeSinceStartup;
 		this.frames = 0;
 	}
 
@@ -28,9 +28,9 @@ public class ShowFps : MonoBehaviour
 		float realtimeSinceStartup = Time.realtimeSinceStartup;
 		if (realtimeSinceStartup > this.lastInterval + this.updateInterval)
 		{
-			this.currFPS = (float)((double)this.frames / ((double)realtimeSinceStartup - this.lastInterval));
+			this.currFPS = (float)(this.frames / (realtimeSinceStartup - this.lastInterval));
 			this.frames = 0;
-			this.lastInterval = (double)realtimeSinceStartup;
+			this.lastInterval = realtimeSinceStartup;
 		}
 		this.fpsLab.text = this.currFPS.ToString("f2");
 	}
