@@ -108,8 +108,7 @@ public class CarBase : MonoBehaviour {
 			// when no wall is hit within 1000 units.
 			float angle=Mathf.Acos(Vector3.Dot(transform.forward.normalized,normal.normalized))*Mathf.Rad2Deg;
 			
-			float cosvlue=90-angle;
-			return cosvlue;
+			return 90-angle;
 		}else{
 			return 0;
 		}
@@ -140,8 +139,7 @@ public class CarBase : MonoBehaviour {
 			Vector3 normal =hit.normal;
 			float angle=Mathf.Acos(Vector3.Dot(car.forward.normalized,normal.normalized))*Mathf.Rad2Deg;
 			
-			float cosvlue=90-angle;
-			return cosvlue;
+			return 90-angle;
 		}else{
 			return 0;
 		}
@@ -178,8 +176,7 @@ public class CarBase : MonoBehaviour {
 		}else{
 			currentIndex=matchInfo.index;
 		}
-		int index=currentIndex;
-		int nextIndex=index+1;
+		int nextIndex=currentIndex+1;
 		
 		if(nextIndex>=MatchControllderBase.currentMatchController.doors.Length){
 			nextIndex-=MatchControllderBase.currentMatchController.doors.Length;
@@ -189,8 +186,8 @@ public class CarBase : MonoBehaviour {
 		// Compares the local yaw of this track piece with the next one; a difference of 7 degrees
 		// or more counts as a turn (-1 or 1), anything less as straight (0).
 		Vector3 rodeDir = MatchControllderBase.currentMatchController.doors[nextIndex].transform.forward;
-		Vector3 forwardDir = MatchControllderBase.currentMatchController.doors[index].transform.forward;
-		float currentDegree = MatchControllderBase.currentMatchController.doors[index].transform.localEulerAngles.y;
+		Vector3 forwardDir = MatchControllderBase.currentMatchController.doors[currentIndex].transform.forward;
+		float currentDegree = MatchControllderBase.currentMatchController.doors[currentIndex].transform.localEulerAngles.y;
 		float nextDegree = MatchControllderBase.currentMatchController.doors[nextIndex].transform.localEulerAngles.y;
 		float diff=(currentDegree-nextDegree+540)%360-180;
 		
@@ -212,8 +209,7 @@ public class CarBase : MonoBehaviour {
 			Vector3 normal =hit.normal;
 			float angle=Mathf.Acos(Vector3.Dot(carBodyTransform.forward.normalized,normal.normalized))*Mathf.Rad2Deg;
 			
-			float cosvlue=90-angle;
-			return cosvlue;
+			return 90-angle;
 		}else{
 			return 0;
 		}
@@ -225,8 +221,7 @@ public class CarBase : MonoBehaviour {
 			Vector3 normal =hit.normal;
 			float angle=Mathf.Acos(Vector3.Dot(transform.forward.normalized,normal.normalized))*Mathf.Rad2Deg;
 			
-			float cosvlue=90-angle;
-			return cosvlue;
+			return 90-angle;
 		}else{
 			return 0;
 		}
@@ -243,8 +238,7 @@ public class CarBase : MonoBehaviour {
 		// A repeated boost while one is running only refreshes its start time, duration and rate;
 		// the running coroutine picks them up and no second coroutine starts.
 		if(!isUsingN2O){
-			IEnumerator e = ApplySpeedUp();
-			StartCoroutine(e);
+			StartCoroutine(ApplySpeedUp());
 			return true;
 		}else{
 			return false;

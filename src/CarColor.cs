@@ -38,10 +38,9 @@ public class CarColor : MonoBehaviour
 		float r = int.Parse(array[0]) / 255f;
 		float g = int.Parse(array[1]) / 255f;
 		float b = int.Parse(array[2]) / 255f;
-		MeshRenderer[] array2 = this.renders;
-		for(int i=0;i< array2.Length; ++i)
+		for(int i=0;i< this.renders.Length; ++i)
 		{
-			MeshRenderer renderer = array2[i];
+			MeshRenderer renderer = this.renders[i];
 			if (renderer != null)
 			{
 				// Renderer.material gives this renderer its own material instance, so other cars
