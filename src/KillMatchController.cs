@@ -38,9 +38,7 @@ public class KillMatchController : MatchControllderBase {
                 }
             }
          
-            string kn = finishedBox.ToString();
-            
-            matchUI.quanNum2L.text = kn.ToString();
+            matchUI.quanNum2L.text = finishedBox.ToString();
                 
             matchUI.tmpT += Time.deltaTime;
 
