@@ -48,10 +48,9 @@ public class DualMissileCrtl : SKillControllerBase
         {
             Vector3 normal = hit.normal;
             // The angle between the forward direction and the normal of a wall on the right.
-            // angle2 is 90 minus that, so a parallel wall gives 0.
+            // The result is 90 minus that, so a parallel wall gives 0.
             float angle = Mathf.Acos(Vector3.Dot(transform.forward.normalized, normal.normalized)) * Mathf.Rad2Deg;
-            float angle2 = 90 - angle;
-            return angle2;
+            return 90 - angle;
         }
         return 0f;
     }

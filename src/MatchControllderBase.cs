@@ -234,8 +234,7 @@ public class MatchControllderBase : MonoBehaviour
 	}
 
 	private void getConfig(){
-		int mm = ConfigManager.GetInstance().currLevel;
-		cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(mm);
+		cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 
 		ModelTimer = leftTime = cfg.limittime;
         cur = cfg.oldcreateVel;
