@@ -17,10 +17,8 @@ public class ReverseUI : PopBase
 	private void Start()
 	{
 		this.Refresh(null);
-		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.fucouBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.fuchouDown);
+		UIEventListener.Get(this.closeBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.fucouBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.fuchouDown);
 	}
 
 	private void closeDown(GameObject go)

@@ -16,10 +16,8 @@ public class ShijieEndUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.confirmBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.confirmDown);
+		UIEventListener.Get(this.closeBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.confirmBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.confirmDown);
 	}
 
 	private void closeDown(GameObject go)
