@@ -40,7 +40,7 @@ public class Borntriger : MonoBehaviour {
 					MatchControllderBase.currentMatchController.aiPointList[num].transform.eulerAngles = _points[i].eulerAngles;
 					
 					AIDriver robotAI = 
-						(AIDriver)MatchControllderBase.currentMatchController.aiPointList[num].transform.root.GetComponent<AIDriver>();
+						MatchControllderBase.currentMatchController.aiPointList[num].transform.root.GetComponent<AIDriver>();
 					
 					if(robotAI)
 					{

@@ -107,7 +107,7 @@ public class GernerateCar : MonoBehaviour
             {
                 // Outside the arena, the level's own match type overwrites the global match type
                 // as well as the controller's.
-                matchController.matchType = (MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
+                matchController.matchType = MatchManager.matchType = (MatchType)level.matchtype;
             }
             else
             {
@@ -353,7 +353,7 @@ public class GernerateCar : MonoBehaviour
 
         // Runs after the controller is created; an unlisted match type leaves the controller null
         // and this line throws.
-        matchController.matchType =(MatchType)(MatchManager.matchType = (MatchType)level.matchtype);
+        matchController.matchType =MatchManager.matchType = (MatchType)level.matchtype;
 
 
         for (int i = 1; i < tfs.Length; i++)
