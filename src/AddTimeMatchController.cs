@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class AddTimeMatchController : MatchControllderBase {
-    int _frame;
-    int _frame_old=-1;
+    int _lap;
+    int _lastLap=-1;
     // Trigger time, cleared by setTime.
     float _trigerTime;
 
@@ -20,7 +20,7 @@ public class AddTimeMatchController : MatchControllderBase {
 
     /// <summary>
     /// Returns true once the match is over, with gameOver and _rankIndex holding the result. Each
-    /// change of curLap is handled only once, through _frame_old.
+    /// change of curLap is handled only once, through _lastLap.
     /// </summary>
     protected override bool checkMatchStatus() {
         if (MatchManager.Instance.current.isRacing) {
@@ -28,11 +28,11 @@ public class AddTimeMatchController : MatchControllderBase {
             // While curLap is -1, the clock is kept at the full time.
             if (myCar != null && myCar.curLap==-1) { matchUI.time = ModelTimer; }
             if (myCar != null) {
-                _frame = myCar.curLap;
-                if (_frame_old != _frame) {
-                    _frame_old = _frame;
+                _lap = myCar.curLap;
+                if (_lastLap != _lap) {
+                    _lastLap = _lap;
 
-                    if (_frame_old == 0) {
+                    if (_lastLap == 0) {
 
                         matchUI.tmpT = 0;
                         matchUI.rankL.text = "1星目标";
@@ -43,14 +43,14 @@ public class AddTimeMatchController : MatchControllderBase {
                         matchUI.rankNumL.text = cfg.star1num.ToString();
                         matchUI.openTipLab("1星目标 ", "+" + cfg.star1num);
 
-                    }else if (_frame_old == 1) {
+                    }else if (_lastLap == 1) {
                         matchUI.rankL.text = "2星目标";
                         matchUI.quanNum1L.text = "2";
                         ModelTimer += cfg.star2num;
                         matchUI.rankNumL.text = cfg.star2num.ToString();
                         matchUI.openTipLab("2星目标 ", "+" + cfg.star2num);
 
-                    }else if (_frame_old == 2) {
+                    }else if (_lastLap == 2) {
                         matchUI.rankL.text = "3星目标";
                         matchUI.quanNum1L.text = "3";
                         ModelTimer += cfg.star3num;
@@ -63,27 +63,27 @@ public class AddTimeMatchController : MatchControllderBase {
             }
 
             // Nothing is judged before the first stage is reached.
-            if (_frame_old >= 0) {
+            if (_lastLap >= 0) {
                 matchUI.tmpT += Time.deltaTime;
 
                 // If time runs out in stage 0, the match is lost with no star. In stage 1 or 2 it
                 // is won with that many stars.
-                if (matchUI.time <= 0 && _frame_old==0) {
+                if (matchUI.time <= 0 && _lastLap==0) {
                     _rankIndex = 0;
                     gameOver = false;
                     return true;
                 }
-                if (matchUI.time <= 0 && _frame_old == 1) {
+                if (matchUI.time <= 0 && _lastLap == 1) {
                     gameOver = true; _rankIndex = 1;
                     return true;
                 }
-                if (matchUI.time <= 0 && _frame_old == 2) {
+                if (matchUI.time <= 0 && _lastLap == 2) {
                     gameOver = true; _rankIndex = 2;
                     return true;
                 }
 
                 // Reaching stage 3 wins with three stars at once, whatever time is left.
-                if (_frame_old == 3) {
+                if (_lastLap == 3) {
                     gameOver = true; _rankIndex = 3;
                     return true;
                 }

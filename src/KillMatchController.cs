@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class KillMatchController : MatchControllderBase {
     ConfigManager config = ConfigManager.GetInstance();
-    int _frame_old=-1; 
+    int _lastRank=-1; 
 
     
 
@@ -20,19 +20,19 @@ public class KillMatchController : MatchControllderBase {
         if (isRacing) {
             // Rank is the number of thresholds the kill count reaches, checked from the highest.
             // With star1 5, star2 10, star3 15 and 12 kills, the rank is 2.
-            int frame = calRank();
+            int rank = calRank();
 
-            _rankIndex = frame;
+            _rankIndex = rank;
             // The tip shows only when the rank changes. Rank n shows the kill target for star n+1.
-            if (_frame_old!= _rankIndex) {
-                _frame_old = _rankIndex;
-                if (_frame_old == 0) {
+            if (_lastRank!= _rankIndex) {
+                _lastRank = _rankIndex;
+                if (_lastRank == 0) {
                     matchUI.openTipLab("1星目标 ", cfg.star1num.ToString());
                     matchUI.quanNum1L.text = cfg.star1num.ToString();
-                } else if (_frame_old == 1) {
+                } else if (_lastRank == 1) {
                     matchUI.openTipLab("2星目标 ", cfg.star2num.ToString());
                     matchUI.quanNum1L.text = cfg.star2num.ToString();
-                } else if (_frame_old == 2) {
+                } else if (_lastRank == 2) {
                     matchUI.openTipLab("3星目标 ", cfg.star3num.ToString());
                     matchUI.quanNum1L.text = cfg.star3num.ToString();
                 }
@@ -45,7 +45,7 @@ public class KillMatchController : MatchControllderBase {
            
             // At time out, one or more stars counts as a win.
             if (matchUI.time <= 0) {
-                if (frame>0) {
+                if (rank>0) {
                     gameOver = true;
 
                 }else { gameOver = false; }

@@ -18,17 +18,17 @@ public class LapMatchController : MatchControllderBase {
 
 
 
-            int _frame = getCurrentIndex();
+            int place = getCurrentIndex();
             // Places 1 to 3 win, giving three, two or one star, which is stored for the current
             // map. Any worse place loses.
-            if (_frame <=3) {
-                if (_frame == 1) {
+            if (place <=3) {
+                if (place == 1) {
                     config.setPrefsLevelStar(config.currLevel, 3);
                     _rankIndex = 3;
-                } else if (_frame == 2) {
+                } else if (place == 2) {
                     config.setPrefsLevelStar(config.currLevel, 2);
                     _rankIndex = 2;
-                }else  if (_frame == 3) {
+                }else  if (place == 3) {
                     config.setPrefsLevelStar(config.currLevel, 1);
                     _rankIndex = 1;
                 }
