@@ -36,8 +36,8 @@ public class SkillManager : MonoBehaviour
         else if (skillType == SkillType.Misslile)
         {
             skill = Instantiate(Resources.Load(ResourcePathDefine.SKILLPath + "SK_DualMissile_BufEff")) as GameObject;
-            Missle thunder = skill.AddComponent<Missle>();
-            thunder.setSource(source, target, Vector3.zero, true, 0f, false);
+            Missle missile = skill.AddComponent<Missle>();
+            missile.setSource(source, target, Vector3.zero, true, 0f, false);
         }
         else if (skillType == SkillType.Shield)
         {
@@ -54,19 +54,19 @@ public class SkillManager : MonoBehaviour
             }
 
             skill = Instantiate(Resources.Load(ResourcePathDefine.SKILLPath + "SK_Shield")) as GameObject;
-            Shield thunder = skill.AddComponent<Shield>();
+            Shield shield = skill.AddComponent<Shield>();
 
             if (source is Car)
             {
                 if (awayShiled == 1)
                 {
                     awayShiled = 2;
-                    thunder.isForever = true;
+                    shield.isForever = true;
                 }
                 info = GameFacadeManager.Instance.getSkillItem(SkillType.Shield);
                 if (info != null)
                 {
-                    thunder.OpTime = info.opTime;
+                    shield.OpTime = info.opTime;
                 }
             }
             else
@@ -83,13 +83,13 @@ public class SkillManager : MonoBehaviour
                             info = GameFacadeManager.Instance.getSkillItem(SkillType.Shield, int.Parse(skillItem[2]));
                             if (info != null)
                             {
-                                thunder.OpTime = info.opTime;
+                                shield.OpTime = info.opTime;
                             }
                         }
                     }
                 }
             }
-            thunder.setSource(source, target, Vector3.zero, true, 0f, false);
+            shield.setSource(source, target, Vector3.zero, true, 0f, false);
         }
     }
 }
