@@ -17,39 +17,39 @@ public class PvpSuccessUI : PopBase {
 
 	void Start () {
         SoundController.instance.PlayBgmSound("win",true);
-        int b = 1;
-        float f = 0;
-        int a = 0;
+        int multiplier = 1;
+        float rate = 0;
+        int reward = 0;
         if(GameFacadeManager.Instance.isDoubleReward) {
-            b = 2;
+            multiplier = 2;
             GameFacadeManager.Instance.isDoubleReward = false;
         }
         CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)(ConfigManager.GetInstance()._pvpsCfgs.GetCfg(MatchManager.pvpCarID).cartype - 1));
         if(cfg.level == "youxidating_c") {
-            f = 0;
-            a = 1500*b;
+            rate = 0;
+            reward = 1500*multiplier;
         }else if(cfg.level == "youxidating_a"){
-            f = 0.05f;
-            a = 3000 * b;
+            rate = 0.05f;
+            reward = 3000 * multiplier;
         }else if(cfg.level == "youxidating_b") {
-            f = 0.1f;
-            a = 5000 * b;
+            rate = 0.1f;
+            reward = 5000 * multiplier;
         }else if(cfg.level == "youxidating_s") {
-            f = 0.2f;
-            a = 8000 * b;
+            rate = 0.2f;
+            reward = 8000 * multiplier;
         }
 
         UIEventListener.Get(cancelBtn.gameObject).onClick = cancelDown;
         UIEventListener.Get(confirmBtn.gameObject).onClick = confirmDown;
         MatchManager.playerLevel = MatchManager.pvpLevel;
         config = GameFacadeManager.Instance.getCarQianghuaConfig();
-        // Grade bonus on top of the base reward. Example: grade b doubled gives a = 10000, and f =
-        // 0.1 raises it to 11000.
-        a += ((int)(f * a));
-        // Assigns money directly to a; what the money setter does with this is defined in
+        // Grade bonus on top of the base reward. Example: grade b doubled gives reward = 10000, and
+        // rate = 0.1 raises it to 11000.
+        reward += ((int)(rate * reward));
+        // Assigns money directly to reward; what the money setter does with this is defined in
         // ConfigManager.
-        ConfigManager.GetInstance().belongs = a;
-        coinL.text = "+" + a.ToString()+"("+config.coinAdd +"%)";
+        ConfigManager.GetInstance().belongs = reward;
+        coinL.text = "+" + reward.ToString()+"("+config.coinAdd +"%)";
 
 
 
