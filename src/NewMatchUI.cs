@@ -16,7 +16,7 @@ public class NewMatchUI : UIBase {
     private TweenPosition tweenTipPos;
     public UIButton stopBtn;
 
-    private int jj;
+    private int lastJishi;
 
     private float moniSteer;
 
@@ -681,25 +681,25 @@ public class NewMatchUI : UIBase {
     /// name ends with the digit.
     /// </summary>
     public void startJishi(int L) {
-        if(L == jj) {
+        if(L == lastJishi) {
             return;
         }
         isJishi = true;
-        jj = L;
+        lastJishi = L;
         SoundController.instance.PlayEffectSound("U09-MatchCountDown1", false);
         jishiObj.gameObject.SetActive(true);
         daojishiSP.spriteName = "tuitusaiyouxizhong_" + L;
     }
 
     /// <summary>
-    /// jj is -1 after a close, so repeated calls don't replay the "go" sound.
+    /// lastJishi is -1 after a close, so repeated calls don't replay the "go" sound.
     /// </summary>
     public void closeJishi() {
-        if(jj == -1) {
+        if(lastJishi == -1) {
             return;
         }
         isJishi = false;
-        jj = -1;
+        lastJishi = -1;
         SoundController.instance.PlayEffectSound("U09-MatchCountDowngo", false);
         jishiObj.SetActive(false);
     }
