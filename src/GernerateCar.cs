@@ -65,7 +65,7 @@ public class GernerateCar : MonoBehaviour
         {
             carids = level.aicars.Split(',');
         }
-        int _tmpI = 0;
+        int aiIndex = 0;
 
         List<MatchInfo> ais = new List<MatchInfo>();
 
@@ -165,9 +165,9 @@ public class GernerateCar : MonoBehaviour
                             aiDriver.carType = aiDriver.pvpConfig.cartype - 1;                        
                         }                        
                     }         
-                    else if (carids != null && carids.Length > 0 && _tmpI < carids.Length)
+                    else if (carids != null && carids.Length > 0 && aiIndex < carids.Length)
                     {
-                        aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
+                        aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[aiIndex]));
                         if (aiDriver.aicarConfig != null)
                         {
                             aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
@@ -206,7 +206,7 @@ public class GernerateCar : MonoBehaviour
                     ai.AddComponent<BrokeFly>();
 
                     // Counts only AI spawns, so it stays aligned with the aicars list.
-                    _tmpI++;
+                    aiIndex++;
 
                 }
 
@@ -305,7 +305,7 @@ public class GernerateCar : MonoBehaviour
         {
             carids = level.aicars.Split(',');
         }
-        int _tmpI = 0;
+        int aiIndex = 0;
 
 
         GameObject obj1 = new GameObject();
@@ -364,9 +364,9 @@ public class GernerateCar : MonoBehaviour
                 ai = Instantiate(Resources.Load(ResourcePathDefine.charcatersPath + "AI")) as GameObject;
 
                 AIDriver aiDriver = ai.GetComponent<AIDriver>();
-                if (carids != null && carids.Length > 0 && _tmpI < carids.Length)
+                if (carids != null && carids.Length > 0 && aiIndex < carids.Length)
                 {
-                    aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[_tmpI]));
+                    aiDriver.aicarConfig = carsconfig.GetCfg(int.Parse(carids[aiIndex]));
                     if (aiDriver.aicarConfig != null)
                     {
                         aiDriver.maxSpeed = aiDriver.aicarConfig.maxspeed;
@@ -392,7 +392,7 @@ public class GernerateCar : MonoBehaviour
                     }
                 }
                 aiDriver.updateCar();
-                _tmpI++;
+                aiIndex++;
 
 
                 ai.AddComponent<BrokeFly>();
