@@ -923,7 +923,7 @@ public class MatchInfo : MonoBehaviour {
                         nt++;
                         if (nt >= 5)
                         {
-                            ((Car)car).transform.forward = -((Car)car).transform.forward;
+                            car.transform.forward = -car.transform.forward;
                         }
                     }
                     else
