@@ -234,8 +234,7 @@ public class MatchControllderBase : MonoBehaviour
 	}
 
 	private void getConfig(){
-		int mm = ConfigManager.GetInstance().currLevel;
-		cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(mm);
+		cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(ConfigManager.GetInstance().currLevel);
 
 		ModelTimer = leftTime = cfg.limittime;
         cur = cfg.oldcreateVel;
@@ -924,7 +923,7 @@ public class MatchInfo : MonoBehaviour {
                         nt++;
                         if (nt >= 5)
                         {
-                            ((Car)car).transform.forward = -((Car)car).transform.forward;
+                            car.transform.forward = -car.transform.forward;
                         }
                     }
                     else
