@@ -445,12 +445,12 @@ public class ConfigManager : MonoBehaviour {
         // The assigned value is a change, not a new total. The setter ignores any change that
         // would drop the count below zero.
         set {
-            int aa = PlayerPrefs.GetInt("currItem1");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem1");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem1 = aa;
+            mCurrItem1 = itemCount;
 
             PlayerPrefs.SetInt("currItem1", mCurrItem1);
         }
@@ -465,12 +465,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = PlayerPrefs.GetInt("currItem2");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem2");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem2 = aa;
+            mCurrItem2 = itemCount;
 
             PlayerPrefs.SetInt("currItem2", mCurrItem2);
         }
@@ -485,12 +485,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = PlayerPrefs.GetInt("currItem3");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem3");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem3 = aa;
+            mCurrItem3 = itemCount;
 
             PlayerPrefs.SetInt("currItem3", mCurrItem3);
         }
@@ -681,12 +681,12 @@ public class ConfigManager : MonoBehaviour {
         // The value is a change to the stored diamonds. A result below zero is rejected and the
         // balance is left unchanged.
         set {
-            int value1 = PlayerPrefs.GetInt("diamond");
-            value1 += value;
-            if (value1 < 0) {
+            int diamondValue = PlayerPrefs.GetInt("diamond");
+            diamondValue += value;
+            if (diamondValue < 0) {
                 return;
             }
-            mDiamond = value1;
+            mDiamond = diamondValue;
             PlayerPrefs.SetInt("diamond", mDiamond);
         }
     }
@@ -701,14 +701,14 @@ public class ConfigManager : MonoBehaviour {
         // example, 900 + 300 = 1200, which becomes 200 with the level raised by 1. But 900 + 2500
         // leaves 2400 and gives only one level.
         set {
-            int value1 = PlayerPrefs.GetInt("exp");
-            value1 += value;
-            if (value1 >= EXP_LEVELUP) {
-                value1 -= EXP_LEVELUP;
+            int expValue = PlayerPrefs.GetInt("exp");
+            expValue += value;
+            if (expValue >= EXP_LEVELUP) {
+                expValue -= EXP_LEVELUP;
                 playerLevel++;
                 GameFacadeManager.Instance.openTipTxt("恭喜升到"+playerLevel+"级");
             }
-            mExp = value1;
+            mExp = expValue;
             PlayerPrefs.SetInt("exp", mExp);
         }
     }
