@@ -747,7 +747,7 @@ public class GameFacadeManager : MonoBehaviour
 		UIManager.GetInstance().maskUI.gameObject.SetActive(false);
 	}
 
-	public void ffff()
+	public void stepBackState()
 	{
 		lastState = listGameState[listGameState.Count - 1];
 		nowState = listGameState[listGameState.Count - 2];
