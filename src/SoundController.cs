@@ -103,9 +103,9 @@ public class SoundController : MonoBehaviour
             Camera.main.audio.volume = musicVolume;
     }
 
-    public void SetEffectSoundVolume(float musicVolume)
+    public void SetEffectSoundVolume(float volume)
     {
-        effectVolume = Mathf.Clamp01(musicVolume);
+        effectVolume = Mathf.Clamp01(volume);
         AudioSource[] ass = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
         int num = 0;
         foreach (AudioSource source in ass)
