@@ -334,8 +334,7 @@ public class ConfigManager : MonoBehaviour {
         // starCount. With finishlevel 0 the loop is skipped and the count is 0.
         int starNum = 0;
         for (int i = 1; i <= finishlevel; i++) {
-            int value = ConfigManager.GetInstance().getPrefsLevelStar(i);
-            starNum += value;
+            starNum += ConfigManager.GetInstance().getPrefsLevelStar(i);
         }
         starCount = starNum;
         return starNum;
@@ -345,8 +344,7 @@ public class ConfigManager : MonoBehaviour {
         int starNum = 0;
         // Both bounds are inclusive. For example, (1, 3) adds the stars of levels 1, 2 and 3.
         for (int i = preIndex; i <= lastIndex; i++) {
-            int value = ConfigManager.GetInstance().getPrefsLevelStar(i);
-            starNum += value;
+            starNum += ConfigManager.GetInstance().getPrefsLevelStar(i);
         }
         return starNum;
     }
@@ -1779,8 +1777,7 @@ public class ConfigManager : MonoBehaviour {
     }
     //获得关卡星星数
     public int getPrefsLevelStar(int level) {
-        int level2 = PlayerPrefs.GetInt("star_" + level.ToString());
-        return level2;
+        return PlayerPrefs.GetInt("star_" + level.ToString());
     }
 
     public void setPrefsLevelStar(int pos, int starNum) {
@@ -1794,8 +1791,7 @@ public class ConfigManager : MonoBehaviour {
 
     public int getPrefsLevelSkill(int pos) {
         // Defaults to skill level 1 when nothing is stored.
-        int level = PlayerPrefs.GetInt("skilllevel" + pos.ToString(), 1);
-        return level;
+        return PlayerPrefs.GetInt("skilllevel" + pos.ToString(), 1);
     }
 
     public void setPrefsLevelSkill(int pos, int level) {
@@ -1806,8 +1802,7 @@ public class ConfigManager : MonoBehaviour {
 
     public int getPrefsUnLockBigLevel(int pos) {
 
-        int level = PlayerPrefs.GetInt("biglevel_" + pos.ToString());
-        return level;
+        return PlayerPrefs.GetInt("biglevel_" + pos.ToString());
     }
 
     /// <summary>
@@ -1832,9 +1827,8 @@ public class ConfigManager : MonoBehaviour {
     }
 
     public int getPrefsBoardIndex() {
-        int bo = PlayerPrefs.GetInt("boardIndex");
-        boardIndex = bo;
-        return bo;
+        boardIndex = PlayerPrefs.GetInt("boardIndex");
+        return boardIndex;
     }
 
     public void setPrefsBoardIndex(int bo) {
@@ -2004,8 +1998,7 @@ public class ConfigManager : MonoBehaviour {
     }
 
     private string GetResourceJsonPath() {
-        string jsonPath = ResourcePathDefine.GAME_CONFIG_PATH;
-        return jsonPath;
+        return ResourcePathDefine.GAME_CONFIG_PATH;
     }
 
     private void FillObjectFromItemsJSON(string json, uint step) {
