@@ -5,12 +5,11 @@ public class AicarsConfig
 	public List<AicarConfig> aicars;
 
 	/// <summary>
-	/// Looks up by list index. It returns null when the index is out of range, and the ulong casts
-	/// keep large uint values from wrapping.
+	/// Looks up by list index. It returns null when the index is out of range.
 	/// </summary>
 	public AicarConfig GetCfg(uint i)
 	{
-		if ((long)this.aicars.Count > (long)((ulong)i))
+		if (this.aicars.Count > i)
 		{
 			return this.aicars[(int)i];
 		}

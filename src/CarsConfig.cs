@@ -9,7 +9,7 @@ public class CarsConfig
 	/// </summary>
 	public CarConfig GetCfg(uint i)
 	{
-		if ((long)this.cars.Count > (long)((ulong)i))
+		if (this.cars.Count > i)
 		{
 			return this.cars[(int)i];
 		}

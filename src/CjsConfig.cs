@@ -9,7 +9,7 @@ public class CjsConfig
 	/// </summary>
 	public CjConfig GetCfg(uint i)
 	{
-		if ((long)this.cjs.Count > (long)((ulong)i))
+		if (this.cjs.Count > i)
 		{
 			return this.cjs[(int)i];
 		}

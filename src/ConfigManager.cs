@@ -1941,7 +1941,7 @@ public class ConfigManager : MonoBehaviour {
     /// </summary>
     void LoadAllResourceConfigObjects() {
         var keys = ServerInfo.GetAllConfigKeys();
-        for (uint i = 0; (ulong)i < (ulong)keys.Count; ++i) {
+        for (uint i = 0; i < keys.Count; ++i) {
             FillObjectFromJSON(i);
         }
     }
@@ -1949,7 +1949,7 @@ public class ConfigManager : MonoBehaviour {
     public bool FillObjectFromJSON(uint step) {
         var keys = ServerInfo.GetAllConfigKeys();
         // A step past the last key returns false without loading.
-        if ((ulong)step >= (ulong)keys.Count) {
+        if (step >= keys.Count) {
             return false;
         }
 

@@ -330,7 +330,7 @@ public class TaskManager : MonoBehaviour {
             {
                 if (DateTime.Now.ToString("hh:mm:ss") == timeTask[i].trigerValue)
                 {
-                    PageType ty = (PageType)(int)Enum.Parse(typeof(PageType), timeTask[i].pagetype);
+                    PageType ty = (PageType)Enum.Parse(typeof(PageType), timeTask[i].pagetype);
                     UIManager.GetInstance().openUI(ty);
                     // Removed after opening so each time page fires only once.
                     timeTask.Remove(timeTask[i]);
@@ -346,7 +346,7 @@ public class TaskManager : MonoBehaviour {
         if (tmpCjTask.Count>0&&GameFacadeManager.Instance.nowState == GameState.CarPort)
         {
             popcj = tmpCjTask.Pop();
-            PageType ty = (PageType)(int)Enum.Parse(typeof(PageType), popcj.pagetype);
+            PageType ty = (PageType)Enum.Parse(typeof(PageType), popcj.pagetype);
             tmpUI = UIManager.GetInstance().openUI(ty);
             // Next the code polls for this pop-up to close before showing another.
             cjExec = new TaskMethod(chengjiuClose);
