@@ -1448,7 +1448,7 @@ public class ConfigManager : MonoBehaviour {
     public void setFinishDayChengjiu(CjConfig cj, int isLinqu = 0) {
         // Only daily achievements are handled here. An achievement that is already finished and
         // claimed is ignored.
-        if (cj == null || cj.chengjiuType == 2) {
+        if (cj == null || cj.chengjiuType == (int)ChengjiuType.historyType) {
             return;
         }
         if (cj.isFinish && cj.isLinqu) {
@@ -1570,7 +1570,7 @@ public class ConfigManager : MonoBehaviour {
     public void setFinishHistoryChengjiu(CjConfig cj, int isLinqu = 0) {
         // The history counterpart of setFinishDayChengjiu. Daily achievements are ignored, and
         // records go to "historyChengjiu".
-        if (cj == null || cj.chengjiuType == 1) {
+        if (cj == null || cj.chengjiuType == (int)ChengjiuType.dayType) {
             return;
         }
         if (cj.isFinish && cj.isLinqu) {
@@ -1643,7 +1643,7 @@ public class ConfigManager : MonoBehaviour {
             for (int i = 0; i < finishDayStrings.Length - 1; i++) {
                 strs = finishDayStrings[i].Split('_');
                 cj = _cjsCfgs.GetCfg(int.Parse(strs[0]));
-                if (cj != null && cj.chengjiuType == 1) {
+                if (cj != null && cj.chengjiuType == (int)ChengjiuType.dayType) {
                     cj.isFinish = true;
                     // A flag of 0 means finished but unclaimed. Any other value means claimed.
                     if (int.Parse(strs[1]) == 0) {
@@ -1672,7 +1672,7 @@ public class ConfigManager : MonoBehaviour {
             for (int i = 0; i < finishHistoryStrings.Length - 1; i++) {
                 strs = finishHistoryStrings[i].Split('_');
                 cj = _cjsCfgs.GetCfg(int.Parse(strs[0]));
-                if (cj != null && cj.chengjiuType == 2) {
+                if (cj != null && cj.chengjiuType == (int)ChengjiuType.historyType) {
                     cj.isFinish = true;
                     if (int.Parse(strs[1]) == 0) {
                         cj.isLinqu = false;
@@ -1720,7 +1720,7 @@ public class ConfigManager : MonoBehaviour {
                 // Other types complete every matching entry whose target is at or below the value,
                 // so one large value can finish several tiers at once.
                 if (_cjsCfgs.cjs[i].conditionNum <= value) {
-                    if (_cjsCfgs.cjs[i].chengjiuType == 1) {
+                    if (_cjsCfgs.cjs[i].chengjiuType == (int)ChengjiuType.dayType) {
                         setFinishDayChengjiu(_cjsCfgs.cjs[i]);
                     } else {
                         setFinishHistoryChengjiu(_cjsCfgs.cjs[i]);
