@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class ConfigManager : MonoBehaviour {
     public const int TOTALCARS = 10;
-    private ExitUI upgradeProgressUI;
-    private MatchSzUI slideBase;
+    private ExitUI exitUI;
+    private MatchSzUI matchSzUI;
     public static int selectedLevel;
     public CarsConfig _carsCfgs;
     public LevelsConfig _levelsCfgs;
