@@ -181,7 +181,7 @@ public class MatchSzUI : PopBase{
 	//退出
 	public void fqDown(GameObject go)
 	{
-		TaskManager.Instance.reset2();
+		TaskManager.Instance.quitGuide();
         MatchManager.gamePause = false;
 		GameFacadeManager.Instance.nextPage(GameState.CarPort);
 		GameFacadeManager.Instance.IsStartTask = false;

@@ -271,7 +271,7 @@ public class TaskManager : MonoBehaviour {
         }
     }
 
-    public void reset2()
+    public void quitGuide()
     {
         // Index 2 marks the tutorial done, so Update stops calling taskExec.
         ConfigManager.GetInstance().newHandTaskIndex = 2;
