@@ -379,9 +379,9 @@ public class GameFacadeManager : MonoBehaviour
 		}
 	}
 
-	public void savePvpPlayer(string json)
+	public void savePvpPlayer(string nickName)
 	{
-		StartCoroutine("savePlayer", json);
+		StartCoroutine("savePlayer", nickName);
 	}
 	//连接服务器
 	public void connetPlayer()
