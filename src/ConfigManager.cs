@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class ConfigManager : MonoBehaviour {
     public const int TOTALCARS = 10;
-    private ExitUI upgradeProgressUI;
-    private MatchSzUI slideBase;
+    private ExitUI exitUI;
+    private MatchSzUI matchSzUI;
     public static int selectedLevel;
     public CarsConfig _carsCfgs;
     public LevelsConfig _levelsCfgs;
@@ -334,8 +334,7 @@ public class ConfigManager : MonoBehaviour {
         // starCount. With finishlevel 0 the loop is skipped and the count is 0.
         int starNum = 0;
         for (int i = 1; i <= finishlevel; i++) {
-            int value = ConfigManager.GetInstance().getPrefsLevelStar(i);
-            starNum += value;
+            starNum += ConfigManager.GetInstance().getPrefsLevelStar(i);
         }
         starCount = starNum;
         return starNum;
@@ -345,8 +344,7 @@ public class ConfigManager : MonoBehaviour {
         int starNum = 0;
         // Both bounds are inclusive. For example, (1, 3) adds the stars of levels 1, 2 and 3.
         for (int i = preIndex; i <= lastIndex; i++) {
-            int value = ConfigManager.GetInstance().getPrefsLevelStar(i);
-            starNum += value;
+            starNum += ConfigManager.GetInstance().getPrefsLevelStar(i);
         }
         return starNum;
     }
@@ -445,12 +443,12 @@ public class ConfigManager : MonoBehaviour {
         // The assigned value is a change, not a new total. The setter ignores any change that
         // would drop the count below zero.
         set {
-            int aa = PlayerPrefs.GetInt("currItem1");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem1");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem1 = aa;
+            mCurrItem1 = itemCount;
 
             PlayerPrefs.SetInt("currItem1", mCurrItem1);
         }
@@ -465,12 +463,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = PlayerPrefs.GetInt("currItem2");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem2");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem2 = aa;
+            mCurrItem2 = itemCount;
 
             PlayerPrefs.SetInt("currItem2", mCurrItem2);
         }
@@ -485,12 +483,12 @@ public class ConfigManager : MonoBehaviour {
         // Same rule as currItem1: the value is a change, and any change that would go below zero
         // is ignored.
         set {
-            int aa = PlayerPrefs.GetInt("currItem3");
-            aa += value;
-            if (aa < 0) {
+            int itemCount = PlayerPrefs.GetInt("currItem3");
+            itemCount += value;
+            if (itemCount < 0) {
                 return;
             }
-            mCurrItem3 = aa;
+            mCurrItem3 = itemCount;
 
             PlayerPrefs.SetInt("currItem3", mCurrItem3);
         }
@@ -681,12 +679,12 @@ public class ConfigManager : MonoBehaviour {
         // The value is a change to the stored diamonds. A result below zero is rejected and the
         // balance is left unchanged.
         set {
-            int value1 = PlayerPrefs.GetInt("diamond");
-            value1 += value;
-            if (value1 < 0) {
+            int diamondValue = PlayerPrefs.GetInt("diamond");
+            diamondValue += value;
+            if (diamondValue < 0) {
                 return;
             }
-            mDiamond = value1;
+            mDiamond = diamondValue;
             PlayerPrefs.SetInt("diamond", mDiamond);
         }
     }
@@ -701,14 +699,14 @@ public class ConfigManager : MonoBehaviour {
         // example, 900 + 300 = 1200, which becomes 200 with the level raised by 1. But 900 + 2500
         // leaves 2400 and gives only one level.
         set {
-            int value1 = PlayerPrefs.GetInt("exp");
-            value1 += value;
-            if (value1 >= EXP_LEVELUP) {
-                value1 -= EXP_LEVELUP;
+            int expValue = PlayerPrefs.GetInt("exp");
+            expValue += value;
+            if (expValue >= EXP_LEVELUP) {
+                expValue -= EXP_LEVELUP;
                 playerLevel++;
                 GameFacadeManager.Instance.openTipTxt("恭喜升到"+playerLevel+"级");
             }
-            mExp = value1;
+            mExp = expValue;
             PlayerPrefs.SetInt("exp", mExp);
         }
     }
@@ -1450,7 +1448,7 @@ public class ConfigManager : MonoBehaviour {
     public void setFinishDayChengjiu(CjConfig cj, int isLinqu = 0) {
         // Only daily achievements are handled here. An achievement that is already finished and
         // claimed is ignored.
-        if (cj == null || cj.chengjiuType == 2) {
+        if (cj == null || cj.chengjiuType == (int)ChengjiuType.historyType) {
             return;
         }
         if (cj.isFinish && cj.isLinqu) {
@@ -1572,7 +1570,7 @@ public class ConfigManager : MonoBehaviour {
     public void setFinishHistoryChengjiu(CjConfig cj, int isLinqu = 0) {
         // The history counterpart of setFinishDayChengjiu. Daily achievements are ignored, and
         // records go to "historyChengjiu".
-        if (cj == null || cj.chengjiuType == 1) {
+        if (cj == null || cj.chengjiuType == (int)ChengjiuType.dayType) {
             return;
         }
         if (cj.isFinish && cj.isLinqu) {
@@ -1645,7 +1643,7 @@ public class ConfigManager : MonoBehaviour {
             for (int i = 0; i < finishDayStrings.Length - 1; i++) {
                 strs = finishDayStrings[i].Split('_');
                 cj = _cjsCfgs.GetCfg(int.Parse(strs[0]));
-                if (cj != null && cj.chengjiuType == 1) {
+                if (cj != null && cj.chengjiuType == (int)ChengjiuType.dayType) {
                     cj.isFinish = true;
                     // A flag of 0 means finished but unclaimed. Any other value means claimed.
                     if (int.Parse(strs[1]) == 0) {
@@ -1674,7 +1672,7 @@ public class ConfigManager : MonoBehaviour {
             for (int i = 0; i < finishHistoryStrings.Length - 1; i++) {
                 strs = finishHistoryStrings[i].Split('_');
                 cj = _cjsCfgs.GetCfg(int.Parse(strs[0]));
-                if (cj != null && cj.chengjiuType == 2) {
+                if (cj != null && cj.chengjiuType == (int)ChengjiuType.historyType) {
                     cj.isFinish = true;
                     if (int.Parse(strs[1]) == 0) {
                         cj.isLinqu = false;
@@ -1722,7 +1720,7 @@ public class ConfigManager : MonoBehaviour {
                 // Other types complete every matching entry whose target is at or below the value,
                 // so one large value can finish several tiers at once.
                 if (_cjsCfgs.cjs[i].conditionNum <= value) {
-                    if (_cjsCfgs.cjs[i].chengjiuType == 1) {
+                    if (_cjsCfgs.cjs[i].chengjiuType == (int)ChengjiuType.dayType) {
                         setFinishDayChengjiu(_cjsCfgs.cjs[i]);
                     } else {
                         setFinishHistoryChengjiu(_cjsCfgs.cjs[i]);
@@ -1779,8 +1777,7 @@ public class ConfigManager : MonoBehaviour {
     }
     //获得关卡星星数
     public int getPrefsLevelStar(int level) {
-        int level2 = PlayerPrefs.GetInt("star_" + level.ToString());
-        return level2;
+        return PlayerPrefs.GetInt("star_" + level.ToString());
     }
 
     public void setPrefsLevelStar(int pos, int starNum) {
@@ -1794,8 +1791,7 @@ public class ConfigManager : MonoBehaviour {
 
     public int getPrefsLevelSkill(int pos) {
         // Defaults to skill level 1 when nothing is stored.
-        int level = PlayerPrefs.GetInt("skilllevel" + pos.ToString(), 1);
-        return level;
+        return PlayerPrefs.GetInt("skilllevel" + pos.ToString(), 1);
     }
 
     public void setPrefsLevelSkill(int pos, int level) {
@@ -1806,8 +1802,7 @@ public class ConfigManager : MonoBehaviour {
 
     public int getPrefsUnLockBigLevel(int pos) {
 
-        int level = PlayerPrefs.GetInt("biglevel_" + pos.ToString());
-        return level;
+        return PlayerPrefs.GetInt("biglevel_" + pos.ToString());
     }
 
     /// <summary>
@@ -1832,9 +1827,8 @@ public class ConfigManager : MonoBehaviour {
     }
 
     public int getPrefsBoardIndex() {
-        int bo = PlayerPrefs.GetInt("boardIndex");
-        boardIndex = bo;
-        return bo;
+        boardIndex = PlayerPrefs.GetInt("boardIndex");
+        return boardIndex;
     }
 
     public void setPrefsBoardIndex(int bo) {
@@ -1947,7 +1941,7 @@ public class ConfigManager : MonoBehaviour {
     /// </summary>
     void LoadAllResourceConfigObjects() {
         var keys = ServerInfo.GetAllConfigKeys();
-        for (uint i = 0; (ulong)i < (ulong)keys.Count; ++i) {
+        for (uint i = 0; i < keys.Count; ++i) {
             FillObjectFromJSON(i);
         }
     }
@@ -1955,7 +1949,7 @@ public class ConfigManager : MonoBehaviour {
     public bool FillObjectFromJSON(uint step) {
         var keys = ServerInfo.GetAllConfigKeys();
         // A step past the last key returns false without loading.
-        if ((ulong)step >= (ulong)keys.Count) {
+        if (step >= keys.Count) {
             return false;
         }
 
@@ -2004,8 +1998,7 @@ public class ConfigManager : MonoBehaviour {
     }
 
     private string GetResourceJsonPath() {
-        string jsonPath = ResourcePathDefine.GAME_CONFIG_PATH;
-        return jsonPath;
+        return ResourcePathDefine.GAME_CONFIG_PATH;
     }
 
     private void FillObjectFromItemsJSON(string json, uint step) {

@@ -379,9 +379,9 @@ public class GameFacadeManager : MonoBehaviour
 		}
 	}
 
-	public void savePvpPlayer(string json)
+	public void savePvpPlayer(string nickName)
 	{
-		StartCoroutine("savePlayer", json);
+		StartCoroutine("savePlayer", nickName);
 	}
 	//连接服务器
 	public void connetPlayer()
@@ -747,7 +747,7 @@ public class GameFacadeManager : MonoBehaviour
 		UIManager.GetInstance().maskUI.gameObject.SetActive(false);
 	}
 
-	public void ffff()
+	public void stepBackState()
 	{
 		lastState = listGameState[listGameState.Count - 1];
 		nowState = listGameState[listGameState.Count - 2];
