@@ -22,10 +22,8 @@ public class SaicheJyUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.closebtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.jixuBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.jixuDown);
+		UIEventListener.Get(this.closebtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.jixuBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.jixuDown);
 	}
 
 	private void closeDown(GameObject go)

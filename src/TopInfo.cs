@@ -25,10 +25,8 @@ public class TopInfo : MonoBehaviour
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.arrowBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.arrowDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.youhuiBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.youhuiDown);
+		UIEventListener.Get(this.arrowBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.arrowDown);
+		UIEventListener.Get(this.youhuiBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.youhuiDown);
 	}
 
 	public void setInfo(int jinbi, int diamond, int tili)

@@ -42,16 +42,11 @@ public class TopUI : UIBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.chengjiuBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.chengjiuDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.choujiangBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.choujiangDown);
-		UIEventListener uIEventListener2 = UIEventListener.Get(this.shangchengBtn.gameObject);
-		uIEventListener2.onClick = new UIEventListener.VoidDelegate(this.shangchengDown);
-		UIEventListener uIEventListener3 = UIEventListener.Get(this.scBtn.gameObject);
-		uIEventListener3.onClick = new UIEventListener.VoidDelegate(this.shangchengDown);
-		UIEventListener uIEventListener4 = UIEventListener.Get(this.backBtn.gameObject);
-		uIEventListener4.onClick = new UIEventListener.VoidDelegate(this.backDown);
+		UIEventListener.Get(this.chengjiuBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.chengjiuDown);
+		UIEventListener.Get(this.choujiangBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.choujiangDown);
+		UIEventListener.Get(this.shangchengBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.shangchengDown);
+		UIEventListener.Get(this.scBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.shangchengDown);
+		UIEventListener.Get(this.backBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.backDown);
 		this.Refresh(null);
 	}
 
