@@ -76,8 +76,7 @@ public class TreasureItem : MonoBehaviour
 			}
 			case 4:
 			{
-				CarsConfig carsConfig = ConfigManager.GetInstance()._carsCfgs;
-				CarConfig cfg = carsConfig.GetCfg((uint)num);
+				CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)num);
 				string str8 = cfg.carlogo;
 				this.sp.spriteName = str8;
 				this.spname = str8;

@@ -305,11 +305,9 @@ public class TreasureUI : UIBase
         List<int> bonuList = new List<int>();
         void jumpCalc()
         {
-                int tmp = 0;
                 for (int i = mutiIndex; i < M; i++)
                 {
-                        tmp = backJilv();
-                        bonuList.Add(tmp);
+                        bonuList.Add(backJilv());
                 }
         }
 
