@@ -54,7 +54,7 @@ public class LianxuChoujiang : PopBase {
             int x = 0;
 
 
-            for (int i =(int) startIndex; i < tmpList.Count; i++)
+            for (int i = startIndex; i < tmpList.Count; i++)
             {
                 currItem = treasureUI.getItem(tmpList[i]);
                 if (currItem.itemType == 0)

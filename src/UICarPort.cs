@@ -484,9 +484,9 @@ public class UICarPort : UIBase
 		il_level++;
 
 		ConfigManager.GetInstance().historystrongCarChengjiu++;
-		ConfigManager.GetInstance().isChengjiuConditionFinish((byte)2, 16, ConfigManager.GetInstance().historystrongCarChengjiu);
+		ConfigManager.GetInstance().isChengjiuConditionFinish(2, 16, ConfigManager.GetInstance().historystrongCarChengjiu);
 		ConfigManager.GetInstance().daystrongCarChengjiu++;
-		ConfigManager.GetInstance().isChengjiuConditionFinish((byte)1, 16, ConfigManager.GetInstance().daystrongCarChengjiu);
+		ConfigManager.GetInstance().isChengjiuConditionFinish(1, 16, ConfigManager.GetInstance().daystrongCarChengjiu);
 
 		this.qianghuaBtnL.text = cc.money.ToString();
 
