@@ -75,13 +75,13 @@ public class PopModelUI : PopBase {
             matchnameL.text = lvC.name;
             // Only match types 1, 2, 3 and 5 have a name; for any other type the previous text
             // stays.
-            if(lvC.matchtype == 2) {
+            if(lvC.matchtype == (int)MatchType.LAP_MATCH) {
                 modelNameL.text = "排位赛模式";
-            } else if(lvC.matchtype == 1) {
+            } else if(lvC.matchtype == (int)MatchType.KILL_MATCH) {
                 modelNameL.text = "破坏赛模式";
-            } else if(lvC.matchtype == 3) {
+            } else if(lvC.matchtype == (int)MatchType.TIME_MATCH) {
                 modelNameL.text = "限时赛模式";
-            } else if (lvC.matchtype == 5)
+            } else if (lvC.matchtype == (int)MatchType.PAOKU_MATCH)
             {
                 modelNameL.text = "跑酷赛模式";
             }
