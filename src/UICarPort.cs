@@ -438,15 +438,15 @@ public class UICarPort : UIBase
 	public void qianghuaDown(GameObject go)
 	{
 		int gold = ConfigManager.GetInstance().belongs;
-		int il_level = ConfigManager.GetInstance().getCarLevel(this.idx);
+		int level = ConfigManager.GetInstance().getCarLevel(this.idx);
 		QianghuaConfig cc = null;
 		if (!ConfigManager.GetInstance().isExistUnLockCar(this.idx))
 		{
-			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level);
+			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, level);
 		}
 		else
 		{
-			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level + 1);
+			cc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, level + 1);
 		}
 
 		// Paid-purchase cars are handed to the purchase dialog here, before the coin check.
@@ -474,14 +474,14 @@ public class UICarPort : UIBase
 		{
 			ConfigManager.GetInstance().setUnlockCar(this.idx);
 			GameFacadeManager.Instance.openTipTxt("购买成功");
-			ConfigManager.GetInstance().setCarLevel(this.idx, il_level);
+			ConfigManager.GetInstance().setCarLevel(this.idx, level);
 			ConfigManager.GetInstance().chanceCartype(this.idx);
 			this.updateBtn();
 			return;
 		}
 
 		// Upgrade counters feed both a task and an achievement with the same id, 16.
-		il_level++;
+		level++;
 
 		ConfigManager.GetInstance().historystrongCarChengjiu++;
 		ConfigManager.GetInstance().isChengjiuConditionFinish(2, 16, ConfigManager.GetInstance().historystrongCarChengjiu);
@@ -490,10 +490,10 @@ public class UICarPort : UIBase
 
 		this.qianghuaBtnL.text = cc.money.ToString();
 
-		ConfigManager.GetInstance().setCarLevel(this.idx, il_level);
+		ConfigManager.GetInstance().setCarLevel(this.idx, level);
 
 		qianghuaEffect();
-		GameFacadeManager.Instance.openTipTxt("强化" + il_level + "次");
+		GameFacadeManager.Instance.openTipTxt("强化" + level + "次");
 		PlayerPrefs.Save();
 		this.setCarSpeed();
 		this.updateBtn();
@@ -528,21 +528,21 @@ public class UICarPort : UIBase
 	public void setCarSpeed()
 	{
 		CarConfig cc = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)this.idx);
-		int il_level = ConfigManager.GetInstance().getCarLevel(this.idx);
-		QianghuaConfig qc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level);
-		QianghuaConfig qc2 = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, il_level + 1);
+		int level = ConfigManager.GetInstance().getCarLevel(this.idx);
+		QianghuaConfig qc = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, level);
+		QianghuaConfig qc2 = ConfigManager.GetInstance()._qianghuaCfgs.GetCfg(this.idx, level + 1);
 		if (qc == null)
 		{
 			return;
 		}
 		this.refreshStar(qc.level);
 
-		float max1 = 368f;
-		float max2 = 225f;
-		this.speedV = qc.xianshiSpeed / max1;
+		float maxSpeed = 368f;
+		float maxAcc = 225f;
+		this.speedV = qc.xianshiSpeed / maxSpeed;
 		this.speedL.text = qc.speed*8 + " KMH";
 
-		this.accV = qc.acc / max2;
+		this.accV = qc.acc / maxAcc;
 
 		float n = qc.acc / 10f;
 		n = 10 / n * 3;
@@ -555,8 +555,8 @@ public class UICarPort : UIBase
 		// At max level the next-level bars equal the current ones, so no extra gain is drawn.
 		if (qc2 != null)
 		{
-			this.accNextV = qc2.acc / max2;
-			this.speedNextV = qc2.xianshiSpeed / max1;
+			this.accNextV = qc2.acc / maxAcc;
+			this.speedNextV = qc2.xianshiSpeed / maxSpeed;
 		}
 		else
 		{
