@@ -10,7 +10,7 @@ public class loginUI : UIBase
 	public UIButton startBtn;
 	public UIButton dhBtn;
 	private ExitUI exitUI;
-	private GameObject gg;
+	private GameObject cameraGO;
 	private AudioSource audio;
 	private void Start()
 	{
@@ -51,15 +51,15 @@ public class loginUI : UIBase
 	{
 		// The camera is searched by name until found, then reused; its audio is muted once
 		// IsCloseAudio is set.
-		if (this.gg == null)
+		if (this.cameraGO == null)
 		{
-			this.gg = GameObject.Find("Camera");
+			this.cameraGO = GameObject.Find("Camera");
 		}
-		if (this.gg != null)
+		if (this.cameraGO != null)
 		{
 			if (this.audio == null)
 			{
-				this.audio = this.gg.GetComponent<AudioSource>();
+				this.audio = this.cameraGO.GetComponent<AudioSource>();
 			}
 			if (this.audio != null && this.audio.enabled && GameFacadeManager.Instance.IsCloseAudio)
 			{
