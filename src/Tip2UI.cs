@@ -21,13 +21,13 @@ public class Tip2UI : UIBase
 	/// A stack, so rewards pushed later are shown first.
 	/// </summary>
 	public Stack<Tip2UI.TIp2Info> tipStack = new Stack<Tip2UI.TIp2Info>();
-	public void pushInfo(int type, int value, string t = "")
+	public void pushInfo(int type, int value, string txt = "")
 	{
 		Tip2UI.TIp2Info item = new Tip2UI.TIp2Info
 		{
 			type = type,
 			value = value,
-			txt = t
+			txt = txt
 		};
 		this.tipStack.Push(item);
 	}
