@@ -52,9 +52,9 @@ public class SaicheJyUI : PopBase
 		else
 		{
 			base.isOpen = false;
-			GoumaiDefUI fatherUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
-			fatherUI.setFatherUI(this);
-			fatherUI.setText(this.money, 0, null, null);
+			GoumaiDefUI goumaiDefUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
+			goumaiDefUI.setFatherUI(this);
+			goumaiDefUI.setText(this.money, 0, null, null);
 		}
 	}
 
