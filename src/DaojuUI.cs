@@ -30,7 +30,7 @@ public class DaojuUI : PopBase {
 				PageConfig pageCfg = ConfigManager.GetInstance()._pagesCfgs.GetCfg( PageType.daoju.ToString() );
 				peizhiArr = pageCfg.peizhi.Split( ',' );
 			}
-			int pz = int.Parse( peizhiArr[ bindex ]);
+			int price = int.Parse( peizhiArr[ bindex ]);
 
 			countL.text = ( skillArr[ 0 ] * int.Parse( peizhiArr[ 0 ] ) + skillArr[ 1 ] * int.Parse( peizhiArr[ 1 ] ) + skillArr[ 2 ] * int.Parse( peizhiArr[ 2 ] ) ).ToString();
 			numL.text = num.ToString();
@@ -148,15 +148,15 @@ public class DaojuUI : PopBase {
 	
 	void confirmDown( GameObject go )
 	{
-		int pz = int.Parse( countL.text );
-		bool canGoumai = GameFacadeManager.Instance.isGoldEnough( pz );
+		int cost = int.Parse( countL.text );
+		bool canGoumai = GameFacadeManager.Instance.isGoldEnough( cost );
 		if ( !canGoumai )
 		{
 			base.isOpen = false;
 			//弹出１０元充值选择面板
 			GoumaiDefUI  goumaiDefUI = UIManager.GetInstance().openUI( PageType.goumaidef ) as GoumaiDefUI;
 			goumaiDefUI.setFatherUI( this );
-			goumaiDefUI.setText( pz ,0 );
+			goumaiDefUI.setText( cost ,0 );
 			return ;
 		}else{
 			matchContinue( true );
@@ -176,8 +176,8 @@ public class DaojuUI : PopBase {
 	{
 		if ( isContinue )
 		{
-			int pz = int.Parse( countL.text );
-			ConfigManager.GetInstance().belongs = -pz ;
+			int cost = int.Parse( countL.text );
+			ConfigManager.GetInstance().belongs = -cost ;
 			ConfigManager.GetInstance().currItem1 = skillArr[0] ;
 			ConfigManager.GetInstance().currItem2 = skillArr[1];
 			ConfigManager.GetInstance().currItem3 = skillArr[2];
