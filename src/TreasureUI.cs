@@ -146,7 +146,7 @@ public class TreasureUI : UIBase
         private void idle()
         {
         }
-        float ss;
+        float waitTimer;
         float beishu;
         float speed = 0.2f;
         float tmpspeed = 0.1f;
@@ -168,7 +168,7 @@ public class TreasureUI : UIBase
         }
 
         public UILabel label;
-        public int cc;
+        public int stepCount;
         void startOneDuobao()
         {
                 Time.timeScale = 1;
@@ -250,7 +250,7 @@ public class TreasureUI : UIBase
 
         private void duobao()
         {
-                tt = 0;
+                stepTimer = 0;
                 index++;
                 // Wrapping hides the highlight on slot 15 and takes one lap off the remaining
                 // distance.
@@ -280,7 +280,7 @@ public class TreasureUI : UIBase
                 jumpBtn.gameObject.SetActive(true);
                 Time.timeScale = 1;
                 speed = 0.2f;
-                cc = 0;
+                stepCount = 0;
                 IsForbidden = false;
                 mutiIndex = 0;
                 resetDuobao();
@@ -289,8 +289,8 @@ public class TreasureUI : UIBase
 
         void resetDuobao()
         {
-                tt = 0;
-                cc = 0;
+                stepTimer = 0;
+                stepCount = 0;
                 index = 0;
                 treasureArr[currPane].dangban.gameObject.SetActive(false);
                 // N is the slot index the highlight must stop on. It is drawn fresh here, so every
@@ -321,21 +321,21 @@ public class TreasureUI : UIBase
                 if (speed <= 0.01f)
                 {
                         speed = 0.01f;
-                        if (cc > 128)
+                        if (stepCount > 128)
                         {
 
-                                tt = 0;
+                                stepTimer = 0;
                                 exec = slowDuobao;
                                 return;
                         }
 
                 }
-                tt += Time.deltaTime;
+                stepTimer += Time.deltaTime;
                 setItem(index);
 
-                if (tt > speed)
+                if (stepTimer > speed)
                 {
-                        cc++;
+                        stepCount++;
                         speed -= 0.01f;
                         duobao();
                 }
@@ -344,10 +344,10 @@ public class TreasureUI : UIBase
 
         void slowDuobao()
         {
-                tt += Time.deltaTime;
+                stepTimer += Time.deltaTime;
                 setItem(index);
 
-                if (tt > speed)
+                if (stepTimer > speed)
                 {
                         // Steps grow by 0.1s up to 0.3s, so the highlight visibly slows down
                         // before it stops.
@@ -363,10 +363,10 @@ public class TreasureUI : UIBase
 
         void runSlowMutiDuobao()
         {
-                tt += Time.deltaTime;
+                stepTimer += Time.deltaTime;
                 setItem(index);
 
-                if (tt > speed)
+                if (stepTimer > speed)
                 {
                         speed += 0.1f;
                         if (speed > 0.3f)
@@ -383,22 +383,22 @@ public class TreasureUI : UIBase
                 if (speed <= 0.01f)
                 {
                         speed = 0.01f;
-                        if (cc > 128)
+                        if (stepCount > 128)
                         {
 
-                                tt = 0;
+                                stepTimer = 0;
                                 exec = runSlowMutiDuobao;
                                 return;
                         }
 
                 }
-                tt += Time.deltaTime;
+                stepTimer += Time.deltaTime;
                 setItem(index);
 
-                if (tt > speed)
+                if (stepTimer > speed)
                 {
 
-                        cc++;
+                        stepCount++;
                         speed -= 0.01f;
                         mduobao();
                 }
@@ -406,7 +406,7 @@ public class TreasureUI : UIBase
 
         void mduobao()
         {
-                tt = 0;
+                stepTimer = 0;
                 index++;
                 if (index == 16)
                 {
@@ -441,7 +441,7 @@ public class TreasureUI : UIBase
         /// </summary>
         void JiangliMutiType(int N)
         {
-                cc = 0;
+                stepCount = 0;
                 speed = 0.2f;
 
                 switch (N)
@@ -533,19 +533,19 @@ public class TreasureUI : UIBase
 
         void wait()
         {
-                ss += Time.deltaTime;
-                // ss is only cleared here, so each pause between ten-draw spins lasts just over
+                waitTimer += Time.deltaTime;
+                // waitTimer is only cleared here, so each pause between ten-draw spins lasts just over
                 // one second.
-                if (ss > 1)
+                if (waitTimer > 1)
                 {
-                        ss = 0;
+                        waitTimer = 0;
                         resetDuobao();
                         exec = runQuickMutiDuobao;
                 }
 
         }
 
-        float tt;
+        float stepTimer;
         runMeth exec;
         void Update()
         {
