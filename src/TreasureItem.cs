@@ -55,31 +55,31 @@ public class TreasureItem : MonoBehaviour
 			}
 			case 1:
 			{
-				string str2 = "ui_quanchangtisu";
-				this.sp.spriteName = str2;
-				this.spname = str2;
+				string str = "ui_quanchangtisu";
+				this.sp.spriteName = str;
+				this.spname = str;
 				break;
 			}
 			case 2:
 			{
-				string str4 = "ui_fangyu";
-				this.sp.spriteName = str4;
-				this.spname = str4;
+				string str = "ui_fangyu";
+				this.sp.spriteName = str;
+				this.spname = str;
 				break;
 			}
 			case 3:
 			{
-				string str6 = "ui_leidian";
-				this.sp.spriteName = str6;
-				this.spname = str6;
+				string str = "ui_leidian";
+				this.sp.spriteName = str;
+				this.spname = str;
 				break;
 			}
 			case 4:
 			{
 				CarConfig cfg = ConfigManager.GetInstance()._carsCfgs.GetCfg((uint)num);
-				string str8 = cfg.carlogo;
-				this.sp.spriteName = str8;
-				this.spname = str8;
+				string str = cfg.carlogo;
+				this.sp.spriteName = str;
+				this.spname = str;
 				this.carname = cfg.name;
 				this.treasureNameLab.text = cfg.carname;
 				break;
