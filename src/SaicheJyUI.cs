@@ -22,10 +22,8 @@ public class SaicheJyUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.closebtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.jixuBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.jixuDown);
+		UIEventListener.Get(this.closebtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.jixuBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.jixuDown);
 	}
 
 	private void closeDown(GameObject go)
@@ -54,9 +52,9 @@ public class SaicheJyUI : PopBase
 		else
 		{
 			base.isOpen = false;
-			GoumaiDefUI fatherUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
-			fatherUI.setFatherUI(this);
-			fatherUI.setText(this.money, 0, null, null);
+			GoumaiDefUI goumaiDefUI = UIManager.GetInstance().openUI(PageType.goumaidef) as GoumaiDefUI;
+			goumaiDefUI.setFatherUI(this);
+			goumaiDefUI.setText(this.money, 0, null, null);
 		}
 	}
 
