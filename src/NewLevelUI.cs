@@ -468,9 +468,8 @@ public class NewLevelUI : DangPage
 		}
 
 		int p = currentLevel % pageNum;
-		int bbb = bindex;
 		//判断本章节最大级数
-		int mmLevel = bbb * pageNum;
+		int mmLevel = bindex * pageNum;
 	
 		// When the player has already passed this chapter, its last level is selected instead of
 		// the next unplayed one.
