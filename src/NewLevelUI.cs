@@ -94,9 +94,9 @@ public class NewLevelUI : DangPage
 			scrollView.MoveRelative (new Vector3 (0, 280, 0));		
 		}
 	}
-	private string getIntroducename (int L)
+	private string getIntroducename (int raceType)
 	{
-		switch (L) {
+		switch (raceType) {
 		case 1:
 			return "时间结束前，撞毁指定\n数量的赛车。根据撞毁\n数量决定评分";
 		case 2:
@@ -193,8 +193,8 @@ public class NewLevelUI : DangPage
 	
 		UIEventListener.Get (startBtn.gameObject).onClick = startDown;
 		PagesConfig pageS = ConfigManager.GetInstance ()._pagesCfgs;
-		PageConfig pp =	pageS.GetCfg (PageType.level.ToString ());
-		levelnameArr = pp.peizhi.Split (new char[]{ ',' });
+		PageConfig levelPageCfg =	pageS.GetCfg (PageType.level.ToString ());
+		levelnameArr = levelPageCfg.peizhi.Split (new char[]{ ',' });
 		bigMaxLevel = levelnameArr.Length;
 
 
@@ -289,8 +289,8 @@ public class NewLevelUI : DangPage
 				lastBtn = currBtn;
 				// Slides the description panel out; fuckjieshao slides it back after 0.6 s with
 				// the new text, once the 0.3 s tween is done.
-				TweenPosition ttt = TweenPosition.Begin (tt, 0.3f, new Vector3 (1000, 0, 0));
-				ttt.PlayForward ();
+				TweenPosition slideTween = TweenPosition.Begin (tt, 0.3f, new Vector3 (1000, 0, 0));
+				slideTween.PlayForward ();
 				Invoke ("fuckjieshao", 0.6f);
 			} 
 		}
@@ -300,8 +300,8 @@ public class NewLevelUI : DangPage
 	private void fuckjieshao ()
 	{
 		if (currBtn != null) {
-			TweenPosition ttt = TweenPosition.Begin (tt, 0.3f, new Vector3 (0, 0, 0));
-			ttt.PlayForward ();
+			TweenPosition slideTween = TweenPosition.Begin (tt, 0.3f, new Vector3 (0, 0, 0));
+			slideTween.PlayForward ();
 			introduce1L.text = currBtn.levelC.name;
 			introduce2L.text = getIntroducename (currBtn.levelC.matchtype);
 		}
@@ -320,11 +320,11 @@ public class NewLevelUI : DangPage
 		UIManager.GetInstance().maskUI.gameObject.SetActive(false);
 
 		if (GameFacadeManager.Instance.IsCloseAudio) {
-			GameObject dd = GameObject.Find ("Camera");
-			if (dd != null) {
-				AudioSource mp3 = dd.GetComponent<AudioSource> ();
-				if (mp3 != null) {
-					mp3.enabled = false;
+			GameObject cameraObj = GameObject.Find ("Camera");
+			if (cameraObj != null) {
+				AudioSource audioSource = cameraObj.GetComponent<AudioSource> ();
+				if (audioSource != null) {
+					audioSource.enabled = false;
 				}
 			}
 
@@ -452,7 +452,7 @@ public class NewLevelUI : DangPage
 	public void chanceLevel3 ()
 	{
 		int currentLevel = ConfigManager.GetInstance ().finishlevel + 1;
-		int index2 = currentLevel;
+		int selectLevel = currentLevel;
 		// Recomputes the layout if this runs from Refresh before Start has set pageNum, which
 		// would otherwise cause division by zero below.
 		if (pageNum == 0) {
@@ -460,8 +460,8 @@ public class NewLevelUI : DangPage
 
 			if (bigMaxLevel == 0) {
 				PagesConfig pageS = ConfigManager.GetInstance ()._pagesCfgs;
-				PageConfig pp = pageS.GetCfg (PageType.level.ToString ());
-				levelnameArr = pp.peizhi.Split (new char[]{ ',' });
+				PageConfig levelPageCfg = pageS.GetCfg (PageType.level.ToString ());
+				levelnameArr = levelPageCfg.peizhi.Split (new char[]{ ',' });
 				bigMaxLevel = levelnameArr.Length;
 			}
 			pageNum = maxcount / levelnameArr.Length;
@@ -475,7 +475,7 @@ public class NewLevelUI : DangPage
 		// the next unplayed one.
 		if(ConfigManager.GetInstance ().finishlevel>=mmLevel)
 		{
-			index2 = mmLevel;
+			selectLevel = mmLevel;
 		}
 		if (currBtn != null) {
 			currBtn.quan.SetActive (false);
@@ -486,7 +486,7 @@ public class NewLevelUI : DangPage
 	
 		int gridT = -1;
 		for (int j = 0; j < levelList.Count; j++) {
-			if (levelList [j].lev == index2) {
+			if (levelList [j].lev == selectLevel) {
 				gridT = j;
 				currBtn = levelList [j];
 				Invoke ("ww", 0.5f);
@@ -495,22 +495,22 @@ public class NewLevelUI : DangPage
 		}
 		// Scroll offset from the button index, with fixed offsets for the first and last slot,
 		// then shifted back by the position within the chapter.
-		int zz = gridT * itemPadding;
+		int scrollOffset = gridT * itemPadding;
 		if (gridT == 0) {
-			zz = 176;
+			scrollOffset = 176;
 		}
 		if (gridT == pageNum - 1) {
-			zz = 1067;
+			scrollOffset = 1067;
 		} 
 		if (p >= 3) {
-			zz -= (p - 2) * itemPadding;
+			scrollOffset -= (p - 2) * itemPadding;
 		}
 
 		if (p == 0) {
-			zz = 0;
+			scrollOffset = 0;
 		}
 
-		scrollView.MoveRelative (new Vector3 (0, zz, 0));
+		scrollView.MoveRelative (new Vector3 (0, scrollOffset, 0));
 		refreshLevelJieshao ();
 	}
 }
