@@ -160,14 +160,14 @@ public class NewLevelUI : DangPage
 		if (currBtn != null) {
 			LevelConfig config = currBtn.levelC;
 			// Race type 7 awards three stars for finishing, so only the third label is used.
-			if (config.matchtype == 7) {
+			if (config.matchtype == (int)MatchType.GOLD_MATCH) {
 				star1L.gameObject.SetActive (false);
 				star2L.gameObject.SetActive (false);
 				star3L.text = "完成比赛即可获得三星";
 			} else {
 				star1L.gameObject.SetActive (true);
 				star2L.gameObject.SetActive (true);
-				if (config.matchtype == 2) {
+				if (config.matchtype == (int)MatchType.LAP_MATCH) {
 					// Race type 2 ranks pass the star rank (3, 2, 1) as the displayed place
 					// instead of the configured number.
 					getStarName (star1L, 2, config.star1num, 3);
@@ -415,7 +415,7 @@ public class NewLevelUI : DangPage
 		
 		if (currBtn != null) {
 
-			if (currBtn.levelC.matchtype == 7) {
+			if (currBtn.levelC.matchtype == (int)MatchType.GOLD_MATCH) {
 					// A type 7 level that has already been played opens the gold page while jb is
 					// zero, rather than starting the race.
 					if(ConfigManager.GetInstance().goldticket==0&&ConfigManager.GetInstance().finishlevel>=currBtn.lev)
