@@ -53,9 +53,9 @@ public class NewLevelBtn : MonoBehaviour
         if (ui)
         {
             bigLevel = ui.Bindex;
-            int bo = ConfigManager.GetInstance().getPrefsUnLockBigLevel(bigLevel);
+            int unlockFlag = ConfigManager.GetInstance().getPrefsUnLockBigLevel(bigLevel);
             // The big level counts as unlocked only when its flag is exactly 1.
-            if (bo == 1)
+            if (unlockFlag == 1)
             {
                 return true;
             }
