@@ -18,7 +18,7 @@ public class NewLevelBtn : MonoBehaviour
         set
         {
             isLock = value;
-            // CLEAR_LEVEL_FLAG shows every level as unlocked. A locked level also hides all three
+            // debugMode shows every level as unlocked. A locked level also hides all three
             // stars.
             if (isLock && !ConfigManager.debugMode)
             {
@@ -131,7 +131,7 @@ public class NewLevelBtn : MonoBehaviour
                 ui.startBtn.gameObject.SetActive(true);
             }
         }
-        // A locked level can still be highlighted and described, but it never changes CurLevel and
+        // A locked level can still be highlighted and described, but it never changes currLevel and
         // hides the start button.
         if (IsLock && !ConfigManager.debugMode)
         {
@@ -181,7 +181,7 @@ public class NewLevelBtn : MonoBehaviour
 
     void currLock()
     {
-        // Levels up to one past the last cleared level are open. For example, truePassLevelID 4
+        // Levels up to one past the last cleared level are open. For example, finishlevel 4
         // unlocks levels 1–5.
         if (lev <= ConfigManager.GetInstance().finishlevel + 1)
         {

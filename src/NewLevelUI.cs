@@ -416,7 +416,7 @@ public class NewLevelUI : DangPage
 		if (currBtn != null) {
 
 			if (currBtn.levelC.matchtype == (int)MatchType.GOLD_MATCH) {
-					// A type 7 level that has already been played opens the gold page while jb is
+					// A type 7 level that has already been played opens the gold page while goldticket is
 					// zero, rather than starting the race.
 					if(ConfigManager.GetInstance().goldticket==0&&ConfigManager.GetInstance().finishlevel>=currBtn.lev)
 					{
