@@ -22,13 +22,13 @@ public class JiesuoZhangjie : PopBase {
         {
             ui = UIManager.GetInstance().getUI(PageType.level) as NewLevelUI;
         }
-      int j = ui.Bindex - 1;
-        if (j == 0)
+      int prevChapter = ui.Bindex - 1;
+        if (prevChapter == 0)
         {
-            j = 1;
+            prevChapter = 1;
         }
         zhangL.text = "第" + ui.Bindex + "章:" + ui.levelName.text;
-        int id = j * GameFacadeManager.NonPreMapNum;
+        int id = prevChapter * GameFacadeManager.NonPreMapNum;
 
         LevelConfig cfg = ConfigManager.GetInstance()._levelsCfgs.GetCfg(id);
         contentL.text = "完成上一章节全部关卡且获得"+ cfg.condition + "颗星解锁";
