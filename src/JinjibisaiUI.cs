@@ -143,8 +143,8 @@ public class JinjibisaiUI : UIBase
 
 
         idL.text = myRank.ToString();
-       int sss = UnityEngine.Random.Range(0, 7);
-        if (sss == 5 && jinjiItemList.Count > 0)
+       int roll = UnityEngine.Random.Range(0, 7);
+        if (roll == 5 && jinjiItemList.Count > 0)
         {
             refreshItem();
         }
@@ -328,20 +328,20 @@ public class JinjibisaiUI : UIBase
         jinjiroles[0].rankL.text = r.ToString();
         jinjiroles[0].accL.text = (pCfg.accspeed / 10f ) + "";
         jinjiroles[0].speedL.text = pCfg.maxspeed * 4 + "";
-        int mm = 0;
+        int rankSpan = 0;
         if (myRank > 1000)
         {
-            mm = 1000;
+            rankSpan = 1000;
         }
         else if (myRank > 100 && myRank <= 1000)
         {
-            mm = 100;
+            rankSpan = 100;
         }
         else if (myRank >= 1 && myRank <= 100)
         {
-            mm = 10;
+            rankSpan = 10;
         }
-        var s = myRank - mm;
+        var s = myRank - rankSpan;
         if (s < 1)
         {
             s = 1;
