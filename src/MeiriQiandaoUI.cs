@@ -92,29 +92,29 @@ public class MeiriQiandaoUI : PopBase
         contentL.text = chanceTxt(peizhi, songpeizhi);
     }
 
-    string chanceTxt(string cc, string vv)
+    string chanceTxt(string rewardKind, string rewardCount)
     {
-        string zz = string.Empty;
-        switch (cc)
+        string kindName = string.Empty;
+        switch (rewardKind)
         {
             case "0":
-                zz = "金币";
+                kindName = "金币";
                 break;
             case "1":
-                zz = "冲刺";
+                kindName = "冲刺";
                 break;
             case "2":
-                zz = "护盾";
+                kindName = "护盾";
                 break;
             case "3":
-                zz = "闪电";
+                kindName = "闪电";
                 break;
             // "4" has a label here but no grant case in getJiangli.
             case "4":
-                zz = "金币加成";
+                kindName = "金币加成";
                 break;
         }
-        return zz + "  " + vv;
+        return kindName + "  " + rewardCount;
     }
 
     private void confirmDown(GameObject go)
