@@ -125,7 +125,7 @@ public class ChengjiuUI : UIBase {
 		ChengjiuItem cjItem = null;
 		for ( int i = 0; i < total ; i++ )
 		{
-			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == 1 )
+			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == ( int )ChengjiuType.dayType )
 			{
 				go = Instantiate( Resources.Load( ResourcePathDefine.cjItemPrefabPath + "chengjiubeijing" ) ) as GameObject;
 				go.name = "chengjiubeijing" + i;
@@ -149,7 +149,7 @@ public class ChengjiuUI : UIBase {
 		ChengjiuItem cjItem = null;
 		for ( int i = 0; i < total ; i++ )
 		{
-			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == 2 )
+			if ( ConfigManager.GetInstance()._cjsCfgs.cjs[ i ].chengjiuType == ( int )ChengjiuType.historyType )
 			{
 				go = Instantiate( Resources.Load( ResourcePathDefine.cjItemPrefabPath + "chengjiubeijing" ) ) as GameObject;
 				go.name = "chengjiubeijing" + i;

@@ -122,7 +122,7 @@ public class MeiriQiandaoUI : PopBase
         // The sign-in count is incremented and stored before the reward is given, so it advances
         // even if the grant throws.
         ConfigManager.GetInstance().historyQiandaoChengjiu = 1;
-        ConfigManager.GetInstance().isChengjiuConditionFinish(2, 35, ConfigManager.GetInstance().historyQiandaoChengjiu);
+        ConfigManager.GetInstance().isChengjiuConditionFinish((int)ChengjiuType.historyType, 35, ConfigManager.GetInstance().historyQiandaoChengjiu);
         getJiangli(n);
         Exit();
     }

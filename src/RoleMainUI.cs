@@ -131,7 +131,7 @@ public class RoleMainUI : PopBase
 		for (num1 = 0; num1 < instance.GetCount(); num1++)
 		{
 			CjConfig item = instance.cjs[num1];
-			if (item.chengjiuType == 1)
+			if (item.chengjiuType == (int)ChengjiuType.dayType)
 			{
 				this.dayConfigs.Add(item);
 			}
