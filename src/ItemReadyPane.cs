@@ -31,13 +31,13 @@ public class ItemReadyPane : MonoBehaviour {
     public void qianghuaDown(GameObject go)
     {
         Debug.Log("fuck---");
-        bool b = false;
+        bool isMax = false;
         string str = string.Empty;
         if (skillId == 1)
         {
             str = "速度技能+1";
-            b =  GameFacadeManager.Instance.addSkillLevel(SkillType.SpeedUp);
-            if (b)
+            isMax =  GameFacadeManager.Instance.addSkillLevel(SkillType.SpeedUp);
+            if (isMax)
             {
                 str = "速度满级";
             }
@@ -45,8 +45,8 @@ public class ItemReadyPane : MonoBehaviour {
         if (skillId == 2)
         {
             str = "闪电技能+1";
-            b = GameFacadeManager.Instance.addSkillLevel(SkillType.Thunder);
-            if (b)
+            isMax = GameFacadeManager.Instance.addSkillLevel(SkillType.Thunder);
+            if (isMax)
             {
                 str = "闪电满级";
             }
@@ -54,8 +54,8 @@ public class ItemReadyPane : MonoBehaviour {
         if (skillId == 3)
         {
             str = "护盾技能+1";
-            b = GameFacadeManager.Instance.addSkillLevel(SkillType.Shield);
-            if (b)
+            isMax = GameFacadeManager.Instance.addSkillLevel(SkillType.Shield);
+            if (isMax)
             {
                 str = "护盾满级";
             }
@@ -63,10 +63,10 @@ public class ItemReadyPane : MonoBehaviour {
         tip(str);
     }
 
-    private void tip(string L)
+    private void tip(string tipText)
     {
         tipL.gameObject.SetActive(true);
-        tipL.text = L;
+        tipL.text = tipText;
         Invoke("aa",1f);
     }
 
