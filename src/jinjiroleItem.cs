@@ -22,7 +22,7 @@ public class jinjiroleItem : MonoBehaviour
 	public void chanceL(int aiId, int carId, string username, int rank)
 	{
 		AicarConfig cfg = ConfigManager.GetInstance()._aicarsCfgs.GetCfg(aiId);
-		this.accL.text = ((float)(cfg.accspeed / 10f)).ToString();
+		this.accL.text = (cfg.accspeed / 10f).ToString();
 		this.speedL.text = cfg.maxspeed.ToString();
 		this.usernameL.text = username;
 		CarConfig cfg2 = ConfigManager.GetInstance()._carsCfgs.GetCfg(carId);
