@@ -25,9 +25,9 @@ public class jinjiroleItem : MonoBehaviour
 		this.accL.text = (cfg.accspeed / 10f).ToString();
 		this.speedL.text = cfg.maxspeed.ToString();
 		this.usernameL.text = username;
-		CarConfig cfg2 = ConfigManager.GetInstance()._carsCfgs.GetCfg(carId);
-		this.chepai.spriteName = cfg2.carlogo;
-		this.carnameL.text = cfg2.name;
+		CarConfig carCfg = ConfigManager.GetInstance()._carsCfgs.GetCfg(carId);
+		this.chepai.spriteName = carCfg.carlogo;
+		this.carnameL.text = carCfg.name;
 		this.rankL.text = rank.ToString();
 	}
 	private void tiaozhanDown(GameObject go)
