@@ -172,8 +172,8 @@ public class UIMatching : UIBase {
             UISpriteData data = this.CurRanking.atlas.GetSprite(str);
             if (data != null)
             {
-                this.CurRanking.width = (int)((float)data.width * 1.5f);
-                this.CurRanking.height = (int)((float)data.height * 1.5f);
+                this.CurRanking.width = (int)(data.width * 1.5f);
+                this.CurRanking.height = (int)(data.height * 1.5f);
             }
         }
         this.AllRanking.spriteName = MatchInfo.PlayerCount.ToString();
