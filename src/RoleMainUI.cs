@@ -77,7 +77,7 @@ public class RoleMainUI : PopBase
 		this.jinbiL.text = ConfigManager.GetInstance().belongs.ToString();
 		this.diamondL.text = ConfigManager.GetInstance().diamond.ToString();
 		this.setBindex(ConfigManager.GetInstance().getPrefsHeadImg());
-		this.tiliBar.value = (float)ConfigManager.GetInstance().tili / 10f;
+		this.tiliBar.value = ConfigManager.GetInstance().tili / 10f;
 		this.expBar.value = (float)ConfigManager.GetInstance().exp / (float)ConfigManager.EXP_LEVELUP;
 		this.barTiliL.text = string.Concat(ConfigManager.GetInstance().tili.ToString(), "/", 10.ToString());
 		this.barLevelL.text = string.Concat(ConfigManager.GetInstance().exp.ToString(), "/", ConfigManager.EXP_LEVELUP.ToString());
@@ -106,11 +106,11 @@ public class RoleMainUI : PopBase
 	{
 		ConfigManager.GetInstance().getUnlockCar();
 		string[] strArrs = ConfigManager.GetInstance()._cars;
-		for (int i = 0; i < (int)this.itemArr.Length; i++)
+		for (int i = 0; i < this.itemArr.Length; i++)
 		{
 			this.itemArr[i].toLock();
 		}
-		for (int j = 0; j < (int)strArrs.Length - 1; j++)
+		for (int j = 0; j < strArrs.Length - 1; j++)
 		{
 			if (strArrs[j] == string.Empty)
 			{
