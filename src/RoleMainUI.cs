@@ -52,10 +52,8 @@ public class RoleMainUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.headBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.headDown);
+		UIEventListener.Get(this.closeBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.headBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.headDown);
 		this.Refresh(null);
 	}
 

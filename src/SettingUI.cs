@@ -123,14 +123,10 @@ public class SettingUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.effectButton.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.effectDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.musicButton.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.musicDown);
-		UIEventListener uIEventListener2 = UIEventListener.Get(this.gracityBtn.gameObject);
-		uIEventListener2.onClick = new UIEventListener.VoidDelegate(this.gravityDown);
-		UIEventListener uIEventListener3 = UIEventListener.Get(this.closeBtn.gameObject);
-		uIEventListener3.onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.effectButton.gameObject).onClick = new UIEventListener.VoidDelegate(this.effectDown);
+		UIEventListener.Get(this.musicButton.gameObject).onClick = new UIEventListener.VoidDelegate(this.musicDown);
+		UIEventListener.Get(this.gracityBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.gravityDown);
+		UIEventListener.Get(this.closeBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
 	}
 
 	private void effectDown(GameObject go)

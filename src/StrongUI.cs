@@ -17,8 +17,7 @@ public class StrongUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.btn1.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.b1Down);
+		UIEventListener.Get(this.btn1.gameObject).onClick = new UIEventListener.VoidDelegate(this.b1Down);
 		this.Refresh(null);
 	}
 
