@@ -43,21 +43,21 @@ public class SettingUI : PopBase
 			{
 				GameFacadeManager.Instance.IsCloseYinxiao = true;
 				this.yinxiaoSp.SetActive(true);
-				GameObject gameObject = GameObject.Find("Camera");
-				if (gameObject != null)
+				GameObject cameraObj = GameObject.Find("Camera");
+				if (cameraObj != null)
 				{
-					AudioSource component = gameObject.GetComponent<AudioSource>();
-					component.enabled = false;
+					AudioSource audioSource = cameraObj.GetComponent<AudioSource>();
+					audioSource.enabled = false;
 				}
 			}
 			else
 			{
 				GameFacadeManager.Instance.IsCloseYinxiao = false;
 				this.yinxiaoSp.SetActive(false);
-				GameObject gameObject1 = GameObject.Find("Camera");
-				if (gameObject1 != null)
+				GameObject cameraObj = GameObject.Find("Camera");
+				if (cameraObj != null)
 				{
-					AudioSource audioSource = gameObject1.GetComponent<AudioSource>();
+					AudioSource audioSource = cameraObj.GetComponent<AudioSource>();
 					audioSource.enabled = true;
 				}
 			}
