@@ -125,10 +125,10 @@ public class RoleMainUI : PopBase
 		int num = 0;
 		int num1 = 0;
 		this.dayConfigs.Clear();
-		CjsConfig instance = ConfigManager.GetInstance()._cjsCfgs;
-		for (num1 = 0; num1 < instance.GetCount(); num1++)
+		CjsConfig cjsCfg = ConfigManager.GetInstance()._cjsCfgs;
+		for (num1 = 0; num1 < cjsCfg.GetCount(); num1++)
 		{
-			CjConfig item = instance.cjs[num1];
+			CjConfig item = cjsCfg.cjs[num1];
 			if (item.chengjiuType == (int)ChengjiuType.dayType)
 			{
 				this.dayConfigs.Add(item);
