@@ -52,10 +52,8 @@ public class RoleMainUI : PopBase
 
 	private void Start()
 	{
-		UIEventListener uIEventListener = UIEventListener.Get(this.closeBtn.gameObject);
-		uIEventListener.onClick = new UIEventListener.VoidDelegate(this.closeDown);
-		UIEventListener uIEventListener1 = UIEventListener.Get(this.headBtn.gameObject);
-		uIEventListener1.onClick = new UIEventListener.VoidDelegate(this.headDown);
+		UIEventListener.Get(this.closeBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.closeDown);
+		UIEventListener.Get(this.headBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.headDown);
 		this.Refresh(null);
 	}
 
@@ -77,7 +75,7 @@ public class RoleMainUI : PopBase
 		this.jinbiL.text = ConfigManager.GetInstance().belongs.ToString();
 		this.diamondL.text = ConfigManager.GetInstance().diamond.ToString();
 		this.setBindex(ConfigManager.GetInstance().getPrefsHeadImg());
-		this.tiliBar.value = (float)ConfigManager.GetInstance().tili / 10f;
+		this.tiliBar.value = ConfigManager.GetInstance().tili / 10f;
 		this.expBar.value = (float)ConfigManager.GetInstance().exp / (float)ConfigManager.EXP_LEVELUP;
 		this.barTiliL.text = string.Concat(ConfigManager.GetInstance().tili.ToString(), "/", 10.ToString());
 		this.barLevelL.text = string.Concat(ConfigManager.GetInstance().exp.ToString(), "/", ConfigManager.EXP_LEVELUP.ToString());
@@ -106,11 +104,11 @@ public class RoleMainUI : PopBase
 	{
 		ConfigManager.GetInstance().getUnlockCar();
 		string[] strArrs = ConfigManager.GetInstance()._cars;
-		for (int i = 0; i < (int)this.itemArr.Length; i++)
+		for (int i = 0; i < this.itemArr.Length; i++)
 		{
 			this.itemArr[i].toLock();
 		}
-		for (int j = 0; j < (int)strArrs.Length - 1; j++)
+		for (int j = 0; j < strArrs.Length - 1; j++)
 		{
 			if (strArrs[j] == string.Empty)
 			{
@@ -127,11 +125,11 @@ public class RoleMainUI : PopBase
 		int num = 0;
 		int num1 = 0;
 		this.dayConfigs.Clear();
-		CjsConfig instance = ConfigManager.GetInstance()._cjsCfgs;
-		for (num1 = 0; num1 < instance.GetCount(); num1++)
+		CjsConfig cjsCfg = ConfigManager.GetInstance()._cjsCfgs;
+		for (num1 = 0; num1 < cjsCfg.GetCount(); num1++)
 		{
-			CjConfig item = instance.cjs[num1];
-			if (item.chengjiuType == 1)
+			CjConfig item = cjsCfg.cjs[num1];
+			if (item.chengjiuType == (int)ChengjiuType.dayType)
 			{
 				this.dayConfigs.Add(item);
 			}
