@@ -187,7 +187,7 @@ public class AIDriver : CarBase {
         }
 
         driftTime += Time.deltaTime;
-        // 57.29578 converts radians to degrees; with ridyDrif 0.8 at 60 fps this is about 0.076
+        // Rad2Deg converts radians to degrees; with ridyDrif 0.8 at 60 fps this is about 0.076
         // degrees per frame.
         float turnStep = turnDir * ridyDrif * Mathf.Rad2Deg * Time.deltaTime * 0.1f;
         // Rotation only happens in the first 0.2 seconds, while the exit back to line waits until

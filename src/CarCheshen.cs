@@ -146,7 +146,7 @@ public class CarCheshen : ICarControl
 	{
 		this.steerAngle = steerRotateSpeed;
 		this.tempZRotate = steerInput;
-		// 57.29578 is degrees per radian, so the input × m_rotSpeed is treated as radians per
+		// Rad2Deg is degrees per radian, so the input × m_rotSpeed is treated as radians per
 		// second.
 		float turn = Mathf.Rad2Deg * Time.deltaTime * this.tempZRotate * this.m_rotSpeed;
 		float sliderOffset = this.myCar.getSlider(this.myCar.carColor.fl.transform) - this.myCar.GetCenterLineSlider(this.myCar.carColor.fl.transform);
