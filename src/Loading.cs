@@ -9,7 +9,7 @@ public class Loading : PopBase
     void Update()
     {
         // Rotates 20 degrees on Z every frame, so spin speed follows frame rate. The tip is
-        // re-read every frame, so a change to iamgeNum shows up immediately.
+        // re-read every frame, so a change to tempscense shows up immediately.
         obj.transform.Rotate(new Vector3(0, 0, 20));
         open();
     }
