@@ -130,8 +130,7 @@ public class GernerateCar : MonoBehaviour
                     // spawned last.
                     obj = Instantiate(Resources.Load(ResourcePathDefine.charcatersPath + "Player")) as GameObject;
                     obj.transform.position = tfs[i].position;
-                    // The marker's local rotation is used as a world rotation, so markers are
-                    // expected to sit unrotated under an unrotated parent.
+                    // The car takes the marker's world rotation, whatever its parent's rotation.
                     obj.transform.eulerAngles = tfs[i].eulerAngles;
                     GameObject mc = GameObject.Find("Main Camera");
                     CarCamera cc = mc.GetComponent<CarCamera>();
